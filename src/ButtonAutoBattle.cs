@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonAutoBattle : MonoBehaviour
+{
+
+    void OnClick()
+    {
+        // Forwards the click to BattleMain.
+        BattleMain.Instance.AutoBattle();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonSkipBattle : MonoBehaviour
+{
+    void OnClick()
+    {
+        BattleMain.Instance.SkipBattle();
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// 通用回调委托
+/// </summary>
+public delegate void Callback();
+/// <summary>
+/// Generic forms with one to three arguments, for handlers that need data.
+/// </summary>
+public delegate void Callback<T>(T arg);
+public delegate void Callback<T1, T2>(T1 arg1, T2 arg2);
+public delegate void Callback<T1, T2, T3>(T1 arg1, T2 arg2, T3 arg3);

@@ -1,0 +1,22 @@
+using UnityEngine;
+using LitJson;
+
+public class TargetCardOnclick : MonoBehaviour
+{
+    private void OnClick()
+    {
+        main.Instance.LoadingCircle(true);
+
+        DragMenuMain.Instance.ShowDragMenu(false);
+
+        // On the other panels remarkCardChoose keeps whatever value it had before.
+        if (CardStrengthenMain.Instance.currentShowInterface == CardStrengthenMain.CardStrengthenType.CardStrengthen)
+        {
+            CardStrengthenMain.Instance.remarkCardChoose = 1;
+        }
+
+
+        CardStrengthenMain.Instance.ShowCardSelect(true);
+    
+    }
+}
