@@ -1,7 +1,5 @@
 using UnityEngine;
-using JSONDATA;
 using LitJson;
-using U3D.ST;
 public class AchievementButton : MonoBehaviour
 {
     public TaskType type;                               //对应任务类型  1,新手任务,2.每日任务,3.成就任务

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
-using JSONDATA;
-using NetWork;
-using U3D.ST;
 public class AchievementControler : LoginControlerBase
 {
     public GameObject itemGrid;

@@ -1,7 +1,5 @@
 using UnityEngine;
-using JSONDATA;
 using LitJson;
-using NetWork;
 
 public class ActControler : MonoBehaviour
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
-using NetWork;
-using JSONDATA;
 using LitJson;
-using U3D.ST;
 
 public class ActTip : MonoBehaviour {
     void OnClick()

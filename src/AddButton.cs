@@ -1,6 +1,4 @@
 using UnityEngine;
-using NetWork;
-using U3D.ST;
 
 public class AddButton : MonoBehaviour
 {

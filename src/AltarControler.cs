@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Common.ResLib;
 
 /// <summary>
 /// Altar screen: shows attack and hp bonuses for the selected faction, from 8 config entries sent

@@ -1,5 +1,4 @@
 using UnityEngine;
-using JSONDATA;
 using LitJson;
 
 public class BuyBtn : ButtonBasic
@@ -38,7 +37,7 @@ public class BuyBtn : ButtonBasic
             RechargeItem _item = transform.parent.GetComponent<RechargeItem>();
             if (_item == null) return;
             // Under the ChannelSN product version a recharge click does nothing.
-            if (main.Instance.ThisVersion != ProductVersion.ChannelSN)
+            if (main.Instance.ThisVersion != SDKVersion.ChannelSN)
             {
                 main.Instance.SDKBuy(_item);
             }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.ResLib;
 public class BuyJhByGold : MonoBehaviour
 {
     public HunYuControler hunYuControler;

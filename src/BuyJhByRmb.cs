@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.ResLib;
 public class BuyJhByRmb : MonoBehaviour
 {
     public HunYuControler hunYuControler;

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
+#if DUPLICATE_DEFINITIONS // GameEnums.cs holds the SelectType and SelectItemType the game builds
 public enum SelectType
 {
     None,
@@ -52,6 +53,7 @@ public enum SelectItemType
     MagicStyleWater,
     MagicStyleEarth,
 }
+#endif
 
 public class CardSelect : MonoBehaviour
 {
@@ -997,8 +999,9 @@ public class CardSelect : MonoBehaviour
     //   攻防（默认）、等级（升、降），攻击（升、降），生命（升、降），带兵（升、降），等待回合（升、降）/法阵等级（升、降）;
     //   星级（全选+1~6星）/法阵星级（全选+1~6星）;
     //   阵营（全选+西、北、东、群）/法阵属性（全选+水、火、土、风）
-    public void CardPanelInit(bool isCheckBoxActivate, SelectItemType rank, SelectItemType star, SelectItemType camp)
+    public void CardPanelInit(bool isCheckBoxActivate, SelectItemType attItems, SelectItemType starItems, SelectItemType campItems)
     {
+        SelectItemType rank = attItems, star = starItems, camp = campItems;
         // The loading indicator is turned off only at the very end of this method. An exception on
         // the way, for example a uID missing from a dictionary, would leave it showing.
         main.Instance.LoadingCircle(true);

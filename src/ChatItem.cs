@@ -1,6 +1,4 @@
 using UnityEngine;
-using JSONDATA;
-using U3D.ST;
 using LitJson;
 
 public class ChatItem : MonoBehaviour

@@ -183,7 +183,7 @@ public class DragMenuMain : MonoBehaviour
 		ShowDragMenu(true);
 		// Tutorial steps 13 and 14 raise the buttons by 250, and step 15 raises them by 375; the
 		// next tutorial step runs after the 0.4 second tween.
-		int GTID = main.Instance.HelperManager.GettyroID();
+		int GTID = (int)main.Instance.HelperManager.GettyroID();
 		switch(GTID)
 		{
 		case 13:

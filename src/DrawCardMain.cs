@@ -1,7 +1,6 @@
 using UnityEngine;
 
 
-using Common.ResLib;
 
 /// <summary>
 /// Scene entry for the draw screen, reached through Instance by network replies.

@@ -330,6 +330,11 @@ public enum SDKVersion
     IOSItools,
     IOSKy,
     mo9,
+    SDKNull,
+    Localtest,
+    iOSLocal,
+    appstore,
+    ChannelSN,
 }
 
 /// <summary>
@@ -414,6 +419,7 @@ public enum SellType
 
 public enum ServerType
 {
+    INIT,
     Eight = 1,
     EightOut = 2,
 }
@@ -424,6 +430,9 @@ public enum ShowInterface
     ShowRisingStar,
     ShowSkillUp,
     ShowReborn,
+    // The upgrade screen under the names the picker scripts check it by.
+    ShowStrengThen = ShowUpgrade,
+    None = ShowUpgrade,
 }
 
 /// <summary>

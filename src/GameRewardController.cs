@@ -1,13 +1,5 @@
 using UnityEngine;
 using System;
-using Protocol;
-using Mogo.GameData;
-using common;
-using ProtoBuf.Meta;
-using Engine;
-using Engine.Utility;
-using Mogo.Util;
-using AppNet;
 
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameConfig;
 
 /// <summary>
 /// Drives the collection panel: builds one HandBookItem per configured card or spell in the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameConfig;
 
 /// <summary>
 /// 可显示预览头像，卡片，法术图鉴

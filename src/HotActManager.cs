@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameConfig;
 
 /// <summary>
 /// The events panel. It keeps a local copy of the server's state and updates that copy right after

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mogo.GameData;
 
 /// <summary>
 /// Shows one reward item icon with its stack count and opens the card or magic view on click.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Engine.Utility;
-using proto;
 
 /// <summary>
 /// Inventory panel controller: holds the owned-item list, the filter state and the selected

@@ -1,11 +1,4 @@
 using UnityEngine;
-using Protocol;
-using common;
-using ProtoBuf.Meta;
-using Engine;
-using Engine.Utility;
-using Mogo.Util;
-using AppNet;
 
 public class KeyExchangePanel : InterfacePanelBasic {
 

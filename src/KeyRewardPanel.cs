@@ -1,12 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
-using common;
-using ProtoBuf.Meta;
-using Engine;
-using Engine.Utility;
-using Mogo.Util;
-using AppNet;
 
 
 	/// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Protocol;
-using Mogo.GameData;
 
 /// <summary>
 /// One row of the level or login reward list; type 1 is level, 2 is daily login, 3 is the monthly

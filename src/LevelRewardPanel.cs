@@ -1,13 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
-using common;
-using ProtoBuf.Meta;
-using Engine;
-using Engine.Utility;
-using Mogo.Util;
-using AppNet;
-using Mogo.GameData;
 
 	/// <summary>
 	/// Builds a scrollable list with one row per level reward entry.

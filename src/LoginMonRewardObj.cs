@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mogo.GameData;
 
 /// <summary>
 /// Fields for a monthly login row; InitPanel does nothing.

@@ -117,7 +117,7 @@ public class LoginRewardBtn : MonoBehaviour
     {
         isDrawing = true;
         //发请求
-        proto.stUserTakeLoginRewardCmd cmd = new proto.stUserTakeLoginRewardCmd();
+        stUserTakeLoginRewardCmd cmd = new stUserTakeLoginRewardCmd();
         NetworkManager.Instance.Send(cmd);
         main.Instance.LoadingCircle(true);
     }

@@ -30,7 +30,7 @@ public class LoginRewardManager : MonoBehaviour
     /// <summary>
     /// 在界面显示前
     /// </summary>
-    public void RefreshPanel(proto.stUserReturnLoginInfoCmd cmd)
+    public void RefreshPanel(stUserReturnLoginInfoCmd cmd)
     {
         if (!ConfigManager.Instance.RewardDataDic.ContainsKey(cmd.monLoginRewardID))
         {
@@ -125,7 +125,7 @@ public class LoginRewardManager : MonoBehaviour
             case 3:
                 Step++;
                 //点击界面 点过一次 以后都不可点击
-                proto.stUserRequestRewardBoxCmd cmd = new proto.stUserRequestRewardBoxCmd();
+                stUserRequestRewardBoxCmd cmd = new stUserRequestRewardBoxCmd();
                 NetworkManager.Instance.Send(cmd);
                 // The close runs after the 0.25 s scale-out tween has played.
                 GetComponent<TweenScale>().Play(false);

@@ -114,12 +114,12 @@ public class MapMain : MonoBehaviour
 
 				if(Type==BattleMapLevelType.Active)
 				{
-					string Muname=ConfigManager.Instance.MapDataDic[Chap.Value[0].mapID].muname;
+					string SpeMuname=ConfigManager.Instance.MapDataDic[Chap.Value[0].mapID].muname;
 					MuManager.transform.localPosition = new Vector3(0,106,0);
 					//给脚本赋值
-					MuController Mu=MuManager.GetComponent<MuController> ();
-					MuScript.Add(Chap.Key,Mu);
-					Mu.SetSpeMu(Chap.Key,Muname);
+					MuController SpeMu=MuManager.GetComponent<MuController> ();
+					MuScript.Add(Chap.Key,SpeMu);
+					SpeMu.SetSpeMu(Chap.Key,SpeMuname);
 					main.Instance.CurrentMu=Chap.Key;
 					break;
 				}

@@ -158,7 +158,7 @@ public class NetworkClient
 	}
 	
 	// Warning: resist urge to change method signature to non-private. The receive thread needs this signature.
-	private void RecvData(Object _recvSocket)
+	private void RecvData(object _recvSocket)
 	{
 		Socket recvSocket = _recvSocket as Socket;
 		bool chunk_in_progress = false; // True if m_PartialChunk is valid.

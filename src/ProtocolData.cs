@@ -44,6 +44,7 @@ public class stUserReturnLoginCmd : stLogonUserCmd
         E_LOGIN_FORBID,				//禁止登录
         E_LOGIN_NOUSER,				//没有此用户
         E_LOGIN_DBERROR,
+        E_LOGIN_FAILURE,
     };
     public LoginResult result;
     public uint id;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameConfig;
 
 /// <summary>
 /// One stage row of the top-up rewards: its gift icons, and either a claim button or a claimed

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Engine.Utility;
-using proto;
 
 /// <summary>
 /// Holds the widgets that ItemsController fills in for the reward tip.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Engine.Utility;
-using proto;
 
 public class ShowItemPanel : MonoBehaviour {
 	// Use this for initialization

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using U3D.ST;
 /// <summary>
 /// Has no members.
 /// </summary>

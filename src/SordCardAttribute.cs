@@ -20,6 +20,7 @@ public class SortCreateTimeAscendingComparer : IComparer<Card>
         return a.createTime.CompareTo(b.createTime);
     }   
 }
+#if DUPLICATE_DEFINITIONS // CardSelect.cs holds the fuller comparers the game builds
 public class SortAtkAscendingComparer : IComparer<Card>
 {
     public int Compare(Card a, Card b)
@@ -62,6 +63,7 @@ public class SortHpDescendingComparer : IComparer<Card>
         return b.hp.CompareTo(a.hp);
     }
 }
+#endif
 /// <summary>
 /// The speed comparers sort by waitTurn, the same key as the wait turn comparers.
 /// </summary>
@@ -79,6 +81,7 @@ public class SortSpeedDescendingComparer : IComparer<Card>
         return b.waitTurn.CompareTo(a.waitTurn);
     }
 }
+#if DUPLICATE_DEFINITIONS // CardSelect.cs holds the fuller comparers the game builds
 public class SortLevelAscendingComparer : IComparer<Card>
 {
     public int Compare(Card a, Card b)
@@ -157,3 +160,4 @@ public class MagicSortCreateTimeAscendingComparer : IComparer<Magic>
         return a.createTime.CompareTo(b.createTime);
     }
 }
+#endif

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using U3D.ST;
 using System.Collections.Generic;
 
 public class SucaiCardControl : MonoBehaviour

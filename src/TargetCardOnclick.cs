@@ -10,7 +10,7 @@ public class TargetCardOnclick : MonoBehaviour
         DragMenuMain.Instance.ShowDragMenu(false);
 
         // On the other panels remarkCardChoose keeps whatever value it had before.
-        if (CardStrengthenMain.Instance.currentShowInterface == CardStrengthenMain.CardStrengthenType.CardStrengthen)
+        if (CardStrengthenMain.Instance.currentShowInterface == ShowInterface.ShowStrengThen)
         {
             CardStrengthenMain.Instance.remarkCardChoose = 1;
         }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Mogo.GameData;
 
 	/// <summary>
 	/// Shows the next online reward and lets it be claimed once the countdown ends.

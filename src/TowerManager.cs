@@ -108,7 +108,7 @@ public class TowerManager : MonoBehaviour
     /// </summary>
     public void TowerFight()
     {
-        if (!main.Instance.CheckPackage(1))
+        if (!main.Instance.CheckPackage(1, 0))
         {
             return;
         }

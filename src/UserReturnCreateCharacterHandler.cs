@@ -6,7 +6,7 @@ public class IsCharacterHandler : NetworkHandlerBase
     {
         stUserReturnIsCharacterCmd message = (stUserReturnIsCharacterCmd)param;
 
-        if (message.result == stUserReturnIsCharacterCmd.EnterResult.CHARACTER_NONE)
+        if (message.result == stUserReturnIsCharacterCmd.CharacterResult.NotExist)
         {
             LoginMain.Instance.ShowCreateCharacter();
         }
