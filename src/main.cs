@@ -662,6 +662,13 @@ public class main : MonoBehaviour
         }
     }
     /// <summary>
+    /// 卡牌总属性: the card's attack plus hp, as the server sends them.
+    /// </summary>
+    public float GetCardAtkAndHp(Card card)
+    {
+        return (float)card.att + card.hp;
+    }
+    /// <summary>
     /// 法术经验条
     /// </summary>
     /// <param name="magic"></param>
