@@ -2927,11 +2927,11 @@ public class SortAtkDescendingComparer : IComparer<Card>
 {
     public int Compare(Card a, Card b)
     {
-        if (a.att - b.att > 0)
+        if (a.att > b.att)
         {
             return -1;//a大
         }
-        else if (a.att - b.att < 0)
+        else if (a.att < b.att)
         {
             return 1;//a小
         }
@@ -2946,11 +2946,11 @@ public class SortAtkAscendingComparer : IComparer<Card>
 {
     public int Compare(Card a, Card b)
     {
-        if (a.att - b.att > 0)
+        if (a.att > b.att)
         {
             return 1;//a小
         }
-        else if (a.att - b.att < 0)
+        else if (a.att < b.att)
         {
             return -1;//a大
         }
@@ -2965,11 +2965,11 @@ public class SortHpAscendingComparer : IComparer<Card>
 {
     public int Compare(Card a, Card b)
     {
-        if (a.hp - b.hp > 0)
+        if (a.hp > b.hp)
         {
             return 1;//a小
         }
-        else if (a.hp - b.hp < 0)
+        else if (a.hp < b.hp)
         {
             return -1;//a大
         }
@@ -2984,11 +2984,11 @@ public class SortHpDescendingComparer : IComparer<Card>
 {
     public int Compare(Card a, Card b)
     {
-        if (a.hp - b.hp > 0)
+        if (a.hp > b.hp)
         {
             return -1;//a大
         }
-        else if (a.hp - b.hp < 0)
+        else if (a.hp < b.hp)
         {
             return 1;//a小
         }
@@ -3001,11 +3001,11 @@ public class SortLeadAscendingComparer : IComparer<Card>
 {
     public int Compare(Card a, Card b)
     {
-        if (a.cost - b.cost > 0)
+        if (a.cost > b.cost)
         {
             return 1;//a小
         }
-        else if (a.cost - b.cost < 0)
+        else if (a.cost < b.cost)
         {
             return -1;//a大
         }
@@ -3020,11 +3020,11 @@ public class SortLeadDescendingComparer : IComparer<Card>
 {
     public int Compare(Card a, Card b)
     {
-        if (a.cost - b.cost > 0)
+        if (a.cost > b.cost)
         {
             return -1;//a大
         }
-        else if (a.cost - b.cost < 0)
+        else if (a.cost < b.cost)
         {
             return 1;//a小
         }
@@ -3039,11 +3039,11 @@ public class SortWaitTurnAscendingComparer : IComparer<Card>
 {
     public int Compare(Card a, Card b)
     {
-        if (a.waitTurn - b.waitTurn > 0)
+        if (a.waitTurn > b.waitTurn)
         {
             return 1;//a小
         }
-        else if (a.waitTurn - b.waitTurn < 0)
+        else if (a.waitTurn < b.waitTurn)
         {
             return -1;//a大
         }
@@ -3059,11 +3059,11 @@ public class SortWaitTurnDescendingComparer : IComparer<Card>
 {
     public int Compare(Card a, Card b)
     {
-        if (a.waitTurn - b.waitTurn > 0)
+        if (a.waitTurn > b.waitTurn)
         {
             return -1;//a大
         }
-        else if (a.waitTurn - b.waitTurn < 0)
+        else if (a.waitTurn < b.waitTurn)
         {
             return 1;//a小
         }
@@ -3122,11 +3122,11 @@ public class MagicSortCreateTimeAscendingComparer : IComparer<Magic>
     {
         // The None sort for circles puts later createTime first, despite the Ascending in the
         // class name, and then higher level first.
-        if (a.createTime - b.createTime > 0)
+        if (a.createTime > b.createTime)
         {
             return -1;//a大
         }
-        else if (a.createTime - b.createTime < 0)
+        else if (a.createTime < b.createTime)
         {
             return 1;//a小
         }
