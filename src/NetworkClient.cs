@@ -44,9 +44,8 @@ public class NetworkClient
 	public void Connect(string ip, int port)
 	{
 		m_Socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-		// The socket is non-blocking, so Connect may throw while the connection is still in
-		// progress; that exception is only logged, and in that case no receive thread is started.
-		m_Socket.Blocking = false;
+		// Connect blocks until the connection is made; a failure is only logged, and in that case
+		// no receive thread is started.
 		Debug.Log("IP=" + ip + ",port=" + port);
 		try
 		{

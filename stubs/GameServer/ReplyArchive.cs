@@ -43,8 +43,13 @@ public class ReplyArchive : Archive
     }
 
     public int GetSize() { return m_Out.GetSize(); }
-    public bool IsSending() { return true; }
-    public bool IsReceiving() { return false; }
+
+    /// <summary>
+    /// It writes what the client's receiving archive reads, so a class that writes more when
+    /// sending (stUserChatCmd's length before each string) is written through the receiving branch.
+    /// </summary>
+    public bool IsSending() { return false; }
+    public bool IsReceiving() { return true; }
     public int GetBuffPos() { return m_Out.GetBuffPos(); }
 
     public void DoSomething(Serializable t) { t.Serialize(this); }

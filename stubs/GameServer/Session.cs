@@ -1,0 +1,929 @@
+// Stand-in for the game server: one client's connection and the replies to its requests.
+using System;
+using System.Collections.Generic;
+using System.Net.Sockets;
+
+/// <summary>
+/// Reads the client's frames ([u32 length with itself][id][sub][body]) and answers each request
+/// with the replies its handler expects, in one chunk of the client's receive framing. Replies
+/// come from the account's state and the request; where a game rule would decide a value, the
+/// plainest valid one is taken.
+/// </summary>
+class Session
+{
+    GameServer m_Server;
+    Socket m_Socket;
+    Account m_Account;
+    uint m_LoginTime;
+    bool m_LoginInfoSent;
+    BattleType m_BattleType;
+    uint m_BattleID;
+
+    public Session(GameServer server, Socket socket)
+    {
+        m_Server = server;
+        m_Socket = socket;
+    }
+
+    public void Run()
+    {
+        try
+        {
+            byte[] size = new byte[4];
+            while (Read(size))
+            {
+                byte[] message = new byte[BitConverter.ToInt32(size, 0) - 4];
+                if (!Read(message))
+                    break;
+                ProtocolMessage request = m_Server.Read(message);
+                if (request == null)
+                    continue;
+                lock (m_Server)
+                    Answer(request);
+            }
+        }
+        catch (Exception e)
+        {
+            if (!(e is SocketException || e is ObjectDisposedException))
+                Console.WriteLine("GameServer: " + e);
+        }
+        m_Server.Ended(this);
+        m_Socket.Close();
+    }
+
+    bool Read(byte[] buffer)
+    {
+        int done = 0;
+        while (done < buffer.Length)
+        {
+            int got = m_Socket.Receive(buffer, done, buffer.Length - done, SocketFlags.None);
+            if (got == 0)
+                return false;
+            done += got;
+        }
+        return true;
+    }
+
+    public void Close()
+    {
+        m_Socket.Close();
+    }
+
+    /// <summary>
+    /// Sends the messages as one chunk. A client already gone is left to its own session to notice.
+    /// </summary>
+    void Send(params ProtocolMessage[] messages)
+    {
+        byte[] chunk = ReplyArchive.Chunk(messages);
+        lock (this)
+        {
+            try
+            {
+                m_Socket.Send(chunk);
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+
+    void Answer(ProtocolMessage request)
+    {
+        switch (request.GetType().Name)
+        {
+        case "ProtocolMessage":
+            return;     //a keepalive: echoing it would make the client echo it back, for ever
+        case "stUserRequestLoginCmd":
+            Login((stUserRequestLoginCmd)request);
+            return;
+        case "stUserRequestRegisterAccountCmd":
+            Register((stUserRequestRegisterAccountCmd)request);
+            return;
+        case "stUserRequestGuestCountCmd":
+            stUserReturnGuestCountCmd guest = new stUserReturnGuestCountCmd();
+            do
+                guest.count = ++m_Server.guestCount;
+            while (m_Server.FindAccount(guest.count.ToString()) != null);
+            Send(guest);
+            return;
+        }
+        if (m_Account == null)
+        {
+            Console.WriteLine("GameServer: not logged in, " + request.GetType().Name + " left unanswered");
+            return;
+        }
+        switch (request.GetType().Name)
+        {
+        case "stUserRequestIsCreateCharacterCmd":
+            IsCharacterReply character = new IsCharacterReply();
+            character.result = stUserReturnIsCharacterCmd.CharacterResult.NotExist;
+            character.player.name = "";
+            if (m_Account.player != null)
+            {
+                character.result = stUserReturnIsCharacterCmd.CharacterResult.Exist;
+                character.player = PlayerInfo().PlayerInfo;
+            }
+            character.serverid = 1;     //the server list's only entry
+            Send(character);
+            return;
+        case "stUserRequestCreateCharacterCmd":
+            CreateCharacter((stUserRequestCreateCharacterCmd)request);
+            return;
+        }
+        if (m_Account.player == null)
+        {
+            Console.WriteLine("GameServer: no character, " + request.GetType().Name + " left unanswered");
+            return;
+        }
+        switch (request.GetType().Name)
+        {
+        case "stEnterLobbyCmd":
+            stUserSyncSystemTimeCmd time = new stUserSyncSystemTimeCmd();
+            time.time = GameServer.Now();
+            Send(time, Dialogs(), PlayerInfo());
+            break;
+
+        // battle
+        case "stUserRequestBattleCmd":
+            StartBattle(BattleType.PVE, ((stUserRequestBattleCmd)request).MapID, m_Account);
+            break;
+        case "stUserRequestPvPBattleCmd":
+            uint rank = ((stUserRequestPvPBattleCmd)request).rank;
+            List<Account> characters = m_Server.Characters();
+            StartBattle(BattleType.PVP, rank, rank >= 1 && rank <= characters.Count ? characters[(int)rank - 1] : m_Account);
+            break;
+        case "stUserRequestYqdqBattleCmd":
+            StartBattle(BattleType.Tower, m_Account.towerLayer, m_Account);
+            break;
+        case "stUserRequestAutoBattleCmd":
+        case "stUserManualBattleCmd":
+            BattleReportReply report = new BattleReportReply();
+            if (m_BattleType == BattleType.PVE)
+                m_Account.maps[m_BattleID] = (byte)Math.Min(m_Account.maps.ContainsKey(m_BattleID) ? m_Account.maps[m_BattleID] + 1 : 1, 255);
+            if (m_BattleType == BattleType.PVP)
+            {
+                m_Account.pvpWins++;
+                m_Account.pvpBattles++;
+            }
+            Send(report, PlayerInfo());
+            break;
+        case "stUserManualCardHandToBattleCmd":
+        case "stUserManualCardBattleToHandCmd":
+            break;      //the client moves the card itself
+        case "stUserCleanMapCmd":
+            CleanMapRewardReply reward = new CleanMapRewardReply();
+            Send(reward, PlayerInfo());
+            break;
+        case "stUserRequestCleanMapEndTimeCmd":
+            Send(new stUserReturnCleanMapEndTimeCmd());     //no mop-up cool-down is ever started
+            break;
+        case "stUserResetCleanMapEndTimeCmd":
+            Send(new stUserReturnCleanMapEndTimeCmd(), PlayerInfo());
+            break;
+
+        // character
+        case "stUserRequestMapDataCmd":
+            stUserReturnMapDataCmd maps = new stUserReturnMapDataCmd();
+            int mapCount = 0;
+            foreach (KeyValuePair<uint, byte> map in m_Account.maps)
+            {
+                maps.mapData[mapCount] = new MapData();
+                maps.mapData[mapCount].mapID = map.Key;
+                maps.mapData[mapCount].time = map.Value;
+                mapCount++;
+            }
+            Fill(maps.mapData);
+            Send(maps);
+            break;
+        case "stUserRequestStartBetCmd":
+            m_Account.betCount++;
+            m_Account.bet = new byte[] { 1, 2, 3, 4, 5 };
+            Send(BetResult());
+            break;
+        case "stUserChangeBetResultCmd":
+            byte[] change = ((stUserChangeBetResultCmd)request).result;
+            for (int i = 0; i < 5; i++)
+            {
+                if (change[i] != 0)
+                    m_Account.bet[i] = 6;
+            }
+            Send(BetResult());
+            break;
+        case "stUserTakeBetRewardCmd":
+            m_Account.bet = new byte[5];
+            Send(PlayerInfo());
+            break;
+        case "stUserRequestBetDayCountCmd":
+            stUserReturnBetDayCountCmd betDays = new stUserReturnBetDayCountCmd();
+            betDays.betDayCount = m_Account.betCount;
+            betDays.result = m_Account.bet;
+            Send(betDays);
+            break;
+        case "stUserStartHuntCmd":
+            int free = Array.IndexOf(m_Account.huntPack, 0u);
+            if (free >= 0)
+                m_Account.huntPack[free] = m_Server.FirstReward(2);
+            Send(HuntData(), PlayerInfo());
+            break;
+        case "stUserRequestHuntDataCmd":
+            Send(HuntData());
+            break;
+        case "stUserRequestGetHuntRewardCmd":
+            for (int i = 0; i < m_Account.huntPack.Length; i++)
+            {
+                if (m_Account.huntPack[i] != 0)
+                    m_Account.magics.Add(m_Server.NewMagic(m_Server.RewardItem(m_Account.huntPack[i])));
+                m_Account.huntPack[i] = 0;
+            }
+            Send(HuntData(), PlayerInfo());
+            break;
+        case "stUserRequestHuntChangeCmd":
+            stUserMagicChangeCmd exchanged = new stUserMagicChangeCmd();
+            exchanged.changeType = 1;
+            exchanged.magic = m_Server.NewMagic(((stUserRequestHuntChangeCmd)request).magicID);
+            m_Account.magics.Add(exchanged.magic);
+            Send(HuntData(), exchanged, PlayerInfo());
+            break;
+        case "stUserDrawOutCmd":
+            Card drawn = m_Server.NewCard(m_Server.RewardItem(m_Server.FirstReward(1)));
+            m_Account.cards.Add(drawn);
+            if (((stUserDrawOutCmd)request).drawID <= 3)
+                m_Account.freeDraws++;
+            stUserReturnDrawResultCmd draw = new stUserReturnDrawResultCmd();
+            draw.cardID = drawn.cardID;
+            Send(draw, PlayerInfo());
+            break;
+        case "stUserRequestDrawDataCmd":
+            stUserReturnDrawDataCmd drawData = new stUserReturnDrawDataCmd();
+            drawData.freeDrawC = m_Account.freeDraws;
+            Send(drawData);
+            break;
+        case "stUserBuyJiangHunCmd":
+            m_Account.jiangHun += ((stUserBuyJiangHunCmd)request).count;
+            Send(JiangHun(), PlayerInfo());
+            break;
+        case "stUserRequstJiangHunInfoCmd":
+            Send(JiangHun());
+            break;
+        case "stUserGetHunYuCmd":
+            m_Account.hunYuID = ((stUserGetHunYuCmd)request).hunYuID;
+            Send(JiangHun(), PlayerInfo());
+            break;
+        case "stUserUpgradeHunYuCmd":
+            Send(JiangHun(), PlayerInfo());     //which jade comes next is a game rule: it stays
+            break;
+        case "stUserResetHunYuCmd":
+            m_Account.hunYuID = 0;
+            Send(JiangHun(), PlayerInfo());
+            break;
+        case "stUserGetDrumCmd":
+            m_Account.drumID = ((stUserGetDrumCmd)request).drumID;
+            m_Account.drumEndTime = GameServer.Now() + 24 * 3600;
+            Send(Drum(), PlayerInfo());
+            break;
+        case "stUserRequestDrumInfoCmd":
+            Send(Drum());
+            break;
+        case "stUserRequestRewardBoxCmd":
+            Send(new stUserReturnRewardBoxCmd());
+            break;
+        case "stUserExchangeItemCmd":
+            uint goods = ((stUserExchangeItemCmd)request).itemID;
+            stUserReturnExchangeItemCmd bought = new stUserReturnExchangeItemCmd();
+            bought.type = 2;    //"bought, see the bag"
+            if (m_Server.itemTable.ContainsKey(goods))
+                Send(bought, ItemChange(goods, Items(goods) + 1));
+            else
+                Send(bought);
+            break;
+        case "stUserRequestAltarInfoCmd":
+        case "stUserUpdataAltarCmd":
+            stUserReturnAltarInfoCmd altars = new stUserReturnAltarInfoCmd();
+            altars.altarID = m_Account.altars;      //the next altar level is a game rule: they stay
+            Send(altars);
+            break;
+        case "stUserFinishTyroIdCmd":
+            break;
+        case "stUserRequestTuJianCmd":
+            List<uint> cardIDs = new List<uint>();
+            foreach (Card card in m_Account.cards)
+            {
+                if (!cardIDs.Contains(card.cardID))
+                    cardIDs.Add(card.cardID);
+            }
+            List<uint> magicIDs = new List<uint>();
+            foreach (Magic magic in m_Account.magics)
+            {
+                if (!magicIDs.Contains(magic.magicID))
+                    magicIDs.Add(magic.magicID);
+            }
+            stUserReturnTuJianCmd book = new stUserReturnTuJianCmd();
+            cardIDs.CopyTo(0, book.cards, 0, Math.Min(cardIDs.Count, book.cards.Length));
+            magicIDs.CopyTo(0, book.magics, 0, Math.Min(magicIDs.Count, book.magics.Length));
+            Send(book);
+            break;
+        case "stUserRequestReturnAddTyroCmd":
+            Send(new stUserRequestReturnAddTyroCmd());
+            break;
+        case "stUserSetHeadCmd":
+            m_Account.player.head = ((stUserSetHeadCmd)request).head;
+            Send(PlayerInfo());
+            break;
+        case "stUserAddActionCmd":
+        case "stUserAddCardPackCmd":
+        case "stUserTakeEncourageRewardCmd":
+            Send(PlayerInfo());
+            break;
+        case "stUserRequestPayDoubleInfoCmd":
+            stUserReturnPayDoubleInfoCmd payDouble = new stUserReturnPayDoubleInfoCmd();
+            payDouble.isDoubled = 1;    //not taken
+            Send(payDouble);
+            break;
+        case "stUserTakeLoginRewardCmd":
+            stUserReturnLoginRewardCmd loginReward = new stUserReturnLoginRewardCmd();
+            loginReward.rewardID = m_Server.FirstReward(4);
+            Send(loginReward);
+            break;
+        case "stUserRequestSetDialogBoxShowCmd":
+            stUserRequestSetDialogBoxShowCmd dialog = (stUserRequestSetDialogBoxShowCmd)request;
+            if (dialog.getenumDialopType < m_Account.dialog.Length)
+                m_Account.dialog[dialog.getenumDialopType] = dialog.value;
+            Send(Dialogs());
+            break;
+        case "stUserRequestEncourageInfoCmd":
+            stUserReturnEncourageInfoCmd encourage = new stUserReturnEncourageInfoCmd();
+            encourage.onlineTotalTime = GameServer.Now() - m_LoginTime;
+            if (m_LoginInfoSent)
+            {
+                Send(encourage);
+                break;
+            }
+            // The login info has no request of its own, and only the main interface takes it, which
+            // asks for this first; login reward taken, so the client goes on to the reward boxes.
+            m_LoginInfoSent = true;
+            stUserReturnLoginInfoCmd loginInfo = new stUserReturnLoginInfoCmd();
+            loginInfo.isLoginTake = 1;
+            Send(encourage, loginInfo);
+            break;
+        case "stUserBuyMonCardCmd":
+            m_Account.monCardEndTime = GameServer.Now() + 30 * 24 * 3600;
+            Send(MonCard(), PlayerInfo());
+            break;
+        case "stUserRequestMonCardInfoCmd":
+            Send(MonCard());
+            break;
+        case "stUserTakeMonCardRewardCmd":
+            m_Account.monCardTaken = 1;
+            Send(MonCard(), PlayerInfo());
+            break;
+        case "stUserExChangeGiftCodeCmd":
+            stUserChatCmd noCode = Chat(SysInfoType.SYS_INFO_TYPE_GHOST, "", "兑换码无效");     //no gift codes exist
+            Send(noCode);
+            break;
+        case "stUserExchangeGoldCmd":
+            m_Account.exGoldCount++;
+            Send(HotInfo(), PlayerInfo());
+            break;
+        case "stUserRequestHotInfoCmd":
+            Send(HotInfo());
+            break;
+        case "stUserTakeActionCmd":
+            m_Account.takeAction[DateTime.UtcNow.AddHours(8).Hour < 16 ? 0 : 1] = 1;   //noon or evening
+            Send(PlayerInfo());
+            break;
+        case "stUserTakeTotalChongzhiCmd":
+            uint stage = ((stUserTakeTotalChongzhiCmd)request).id - 1001;
+            if (stage < m_Account.takeTotalConsume.Length)
+                m_Account.takeTotalConsume[stage] = 1;
+            Send(HotInfo());
+            break;
+        case "stUserRequestWorldChatCountCmd":
+            stUserReturnWorldChatCountCmd chatCount = new stUserReturnWorldChatCountCmd();
+            chatCount.count = Math.Min(m_Account.chatCount, 10);
+            Send(chatCount);
+            break;
+
+        // chat
+        case "stUserChatCmd":
+            stUserChatCmd said = (stUserChatCmd)request;
+            m_Account.chatCount++;
+            stUserChatCmd chat = Chat(SysInfoType.SYS_INFO_TYPE_NORMAL, said.toName, said.content);
+            chat.chatType = said.chatType;
+            foreach (Session session in m_Server.Sessions())
+            {
+                if (session.m_Account == null || session.m_Account.player == null)
+                    continue;
+                if (said.toName == "" || session == this || session.m_Account.player.name == said.toName)
+                    session.Send(chat);
+            }
+            break;
+
+        // friends
+        case "stUserAddFriendCmd":
+            AddFriendReply added = new AddFriendReply();
+            Account asked = m_Server.FindCharacter(((stUserAddFriendCmd)request).name);
+            added.finfo = Friend(asked == null ? m_Account : asked);
+            if (asked == null || asked == m_Account)
+                added.result = 1;       //no such player
+            else if (m_Account.friends.Contains(asked.id))
+                added.result = 2;       //already a friend
+            else
+            {
+                if (!asked.invites.Contains(m_Account.id))
+                    asked.invites.Add(m_Account.id);
+                added.result = 3;       //asked
+            }
+            Send(added);
+            break;
+        case "stUserDelFriendCmd":
+            uint unfriend = ((stUserDelFriendCmd)request).userid;
+            m_Account.friends.Remove(unfriend);
+            if (m_Server.FindAccount(unfriend) != null)
+                m_Server.FindAccount(unfriend).friends.Remove(m_Account.id);
+            Send(FriendList());
+            break;
+        case "stUserRequestFriendListCmd":
+            Send(FriendList());
+            break;
+        case "stUserRequestAddInviteListCmd":
+            InviteListReply invites = new InviteListReply();
+            invites.data = Friends(m_Account.invites);
+            Send(invites);
+            break;
+        case "stUserAgreeInviteCmd":
+            stUserAgreeInviteCmd agree = (stUserAgreeInviteCmd)request;
+            Account inviter = m_Server.FindAccount(agree.inviteID);
+            m_Account.invites.Remove(agree.inviteID);
+            if (agree.isAgree != 0 && inviter != null && !m_Account.friends.Contains(inviter.id))
+            {
+                m_Account.friends.Add(inviter.id);
+                inviter.friends.Add(m_Account.id);
+            }
+            break;      //the client asks for the invites again
+
+        // tasks
+        case "stUserRequestTaskInfoCmd":
+            TaskListReply tasks = new TaskListReply();
+            tasks.data = m_Account.tasks.ToArray();
+            Send(tasks);
+            break;
+
+        // cards
+        case "stUserRequestCardInfoCmd":
+            Send(CardInfo());
+            break;
+        case "stUserSettingCardArrCmd":
+            stUserSettingCardArrCmd group = (stUserSettingCardArrCmd)request;
+            if (group.arrNnm >= 1 && group.arrNnm <= 4)
+            {
+                m_Account.cardGroups[group.arrNnm - 1] = group.cardA;
+                m_Account.magicGroups[group.arrNnm - 1] = group.magic;
+            }
+            break;
+        case "stUserSelectBattleCardarrCmd":
+            byte arrNum = ((stUserSelectBattleCardarrCmd)request).arrNum;
+            if (arrNum >= 1 && arrNum <= 4)
+                m_Account.battleArr = arrNum;
+            break;
+        case "stUserUpdateCardLevelCmd":
+            stUserUpdateCardLevelCmd level = (stUserUpdateCardLevelCmd)request;
+            Upgraded(level.uCardUID, level.mCardUID);
+            break;
+        case "stUserUpdateCardStarCmd":
+            Upgraded(((stUserUpdateCardStarCmd)request).uCardUID, new uint[0]);
+            break;
+        case "stUserUpdateMagicLevelCmd":
+            stUserUpdateMagicLevelCmd magicLevel = (stUserUpdateMagicLevelCmd)request;
+            Upgraded(magicLevel.uMagicUID, magicLevel.mMagicUID);
+            break;
+        case "stUserSellCardCmd":
+            List<ProtocolMessage> sold = Removed(((stUserSellCardCmd)request).uID);
+            sold.Add(PlayerInfo());
+            Send(sold.ToArray());
+            break;
+
+        // arena
+        case "stUserRequestPvPMatchEnemyCmd":
+            stUserReturnPvPmatchEnemyCmd match = new stUserReturnPvPmatchEnemyCmd();
+            List<Account> ranked = m_Server.Characters();
+            int shown = 0;
+            for (int i = 0; i < ranked.Count && shown < match.pvpData.Length; i++)
+            {
+                if (ranked[i] != m_Account)
+                    match.pvpData[shown++] = PvP(ranked, i);
+            }
+            Fill(match.pvpData);
+            match.pvpRank = (uint)ranked.IndexOf(m_Account) + 1;
+            match.winCount = m_Account.pvpWins;
+            match.pvpBattleCount = m_Account.pvpBattles;
+            match.pvpDayCount = 10;
+            match.pvpEndTime = GameServer.Now() + 24 * 3600;
+            Send(match);
+            break;
+        case "stUserRequestPvpTop10InfoCmd":
+            stUserReturnPvpTop10InfoCmd top = new stUserReturnPvpTop10InfoCmd();
+            List<Account> all = m_Server.Characters();
+            for (int i = 0; i < all.Count && i < top.pvpTop10Data.Length; i++)
+                top.pvpTop10Data[i] = PvP(all, i);
+            Fill(top.pvpTop10Data);
+            Send(top);
+            break;
+        case "stUserClearPvpCdTimeCmd":
+            break;      //no cool-down is ever started
+
+        // tower
+        case "stUserRequestYqdqInfoCmd":
+        case "stUserExchangeYqdqShopCmd":
+            Send(TowerInfo());
+            break;
+        case "stUserRefreshFightCampCmd":
+            m_Account.towerRefresh++;
+            Send(TowerInfo());
+            break;
+        case "stUserResetFightCmd":
+            m_Account.towerReset++;
+            m_Account.towerLayer = 1;
+            Send(TowerInfo());
+            break;
+        case "stUserBuyYqdqCmd":
+            m_Account.towerBuy++;
+            break;      //the client goes to the battle at once: a tower reply would find no map
+        case "stUserYqdqCkCmd":
+            Card towerCard = m_Server.NewCard(m_Server.RewardItem(m_Server.FirstReward(1)));
+            m_Account.cards.Add(towerCard);
+            stUserReturnDrawResultCmd towerDraw = new stUserReturnDrawResultCmd();
+            towerDraw.cardID = towerCard.cardID;
+            Send(towerDraw);
+            break;
+
+        // items
+        case "stUserUseItemCmd":
+            stUserUseItemCmd use = (stUserUseItemCmd)request;
+            Send(ItemChange(use.itemID, Items(use.itemID) - Math.Min(use.useNum, Items(use.itemID))), PlayerInfo());
+            break;
+        case "stUserRequestItemInfoCmd":
+            ItemInfoReply items = new ItemInfoReply();
+            List<Item> bag = new List<Item>();
+            foreach (KeyValuePair<uint, uint> held in m_Account.items)
+            {
+                Item item = new Item();
+                item.itemID = held.Key;
+                item.itemNum = held.Value;
+                bag.Add(item);
+            }
+            items.data = bag.ToArray();
+            Send(items);
+            break;
+
+        default:
+            Console.WriteLine("GameServer: no reply for " + request.GetType().Name);
+            break;
+        }
+    }
+
+    void Login(stUserRequestLoginCmd login)
+    {
+        Account account = m_Server.FindAccount(login.name);
+        if (account == null && login.isGuest)
+            account = m_Server.AddAccount(login.name, login.password);
+        LoginReply reply = new LoginReply();
+        reply.isGuest = login.isGuest;
+        if (account == null || account.password != login.password)
+            reply.result = stUserReturnLoginCmd.LoginResult.E_LOGIN_NOUSER;
+        else
+        {
+            m_Account = account;
+            m_LoginTime = GameServer.Now();
+            m_LoginInfoSent = false;
+            reply.result = stUserReturnLoginCmd.LoginResult.E_LOGIN_OK;
+            reply.id = account.id;
+        }
+        Send(reply);
+    }
+
+    void Register(stUserRequestRegisterAccountCmd register)
+    {
+        stUserReturnRegisterAccountCmd reply = new stUserReturnRegisterAccountCmd();
+        reply.result = 1;
+        foreach (Account account in m_Server.accounts)
+        {
+            if (account.nickname == register.name)
+                reply.result = 2;   //name taken
+        }
+        if (m_Server.FindAccount(register.account) != null)
+            reply.result = 0;       //account taken
+        if (reply.result == 1)
+            m_Server.AddAccount(register.account, register.passwd).nickname = register.name;
+        Send(reply);
+    }
+
+    /// <summary>
+    /// The character starts at level 1 with the chosen card as its head and its only card, which
+    /// stands first in group 1, and with the tasks of Config/task in progress.
+    /// </summary>
+    void CreateCharacter(stUserRequestCreateCharacterCmd create)
+    {
+        CreateCharacterReply reply = new CreateCharacterReply();
+        if (m_Server.FindCharacter(create.name) != null)
+            reply.result = stUserReturnCreateCharacterCmd.CreateCharacterResult.REPEAT_ERR;
+        else if (m_Account.player != null || !m_Server.cardTable.ContainsKey(create.selectCardid))
+            reply.result = stUserReturnCreateCharacterCmd.CreateCharacterResult.DB_ERR;
+        else
+        {
+            Player player = new Player();
+            player.name = create.name;
+            player.head = create.selectCardid;
+            player.level = 1;
+            player.gold = 1000;
+            player.diamond = 100;
+            player.action = 100;
+            player.cost = uint.Parse(m_Server.heroTable[1][2]);
+            m_Account.player = player;
+            Card card = m_Server.NewCard(create.selectCardid);
+            m_Account.cards.Add(card);
+            m_Account.cardGroups[0][0] = card.uID;
+            foreach (uint taskID in m_Server.taskTable.Keys)
+            {
+                TaskInfo task = new TaskInfo();
+                task.taskID = taskID;
+                task.tasktype = (byte)TaskType.TaskNewHelper;
+                task.taskstate = 1;
+                task.rewardid = m_Server.FirstReward(4);
+                task.rewardtype = 4;
+                m_Account.tasks.Add(task);
+            }
+            reply.result = stUserReturnCreateCharacterCmd.CreateCharacterResult.OK;
+        }
+        Send(reply);
+    }
+
+    /// <summary>
+    /// Sends the battle's cards: this character's group in use at home, and away the other
+    /// character's group, or for a fight with no other character the same cards anew.
+    /// </summary>
+    void StartBattle(BattleType type, uint battleID, Account enemy)
+    {
+        m_BattleType = type;
+        m_BattleID = battleID;
+        stUserReturnCardDataCmd cards = new stUserReturnCardDataCmd();
+        cards.homeHeroHp = uint.Parse(m_Server.heroTable[(uint)m_Account.player.level][3]);
+        cards.awayHeroHp = uint.Parse(m_Server.heroTable[(uint)enemy.player.level][3]);
+        BattleSide(m_Account, false, cards.homeCard, cards.homeMagic);
+        BattleSide(enemy, enemy == m_Account, cards.awayCard, cards.awayMagic);
+        cards.enemyHead = enemy.player.head;
+        cards.enemyLevel = enemy.player.level;
+        Send(cards);
+    }
+
+    void BattleSide(Account account, bool anew, Card[] cards, BattleMagic[] magics)
+    {
+        for (int i = 0; i < cards.Length; i++)
+        {
+            Card card = account.FindCard(account.cardGroups[account.battleArr - 1][i]);
+            if (card != null && anew)
+                card = m_Server.NewCard(card.cardID);
+            cards[i] = card == null ? new Card() : card;
+        }
+        for (int i = 0; i < magics.Length; i++)
+        {
+            Magic magic = account.FindMagic(account.magicGroups[account.battleArr - 1][i]);
+            magics[i] = new BattleMagic();
+            if (magic == null)
+                continue;
+            magics[i].magicID = magic.magicID;
+            magics[i].magicSkillID = uint.Parse(m_Server.magicTable[magic.magicID][5]);
+            magics[i].style = uint.Parse(m_Server.magicTable[magic.magicID][7]);
+        }
+    }
+
+    /// <summary>
+    /// An upgrade uses up its materials; the upgraded card or magic itself comes back as it was,
+    /// since its new level is a game rule.
+    /// </summary>
+    void Upgraded(uint target, uint[] materials)
+    {
+        List<ProtocolMessage> replies = Removed(materials);
+        Card card = m_Account.FindCard(target);
+        Magic magic = m_Account.FindMagic(target);
+        if (card != null)
+            replies.Add(CardChange(2, card));
+        if (magic != null)
+            replies.Add(MagicChange(2, magic));
+        replies.Add(PlayerInfo());
+        Send(replies.ToArray());
+    }
+
+    List<ProtocolMessage> Removed(uint[] uIDs)
+    {
+        List<ProtocolMessage> replies = new List<ProtocolMessage>();
+        foreach (uint uID in uIDs)
+        {
+            Card card = m_Account.FindCard(uID);
+            Magic magic = m_Account.FindMagic(uID);
+            if (card != null)
+                replies.Add(CardChange(3, card));
+            if (magic != null)
+                replies.Add(MagicChange(3, magic));
+            m_Account.Remove(uID);
+        }
+        return replies;
+    }
+
+    static stUserCardChangeCmd CardChange(byte type, Card card)
+    {
+        stUserCardChangeCmd change = new stUserCardChangeCmd();
+        change.changeType = type;
+        change.card = card;
+        return change;
+    }
+
+    static stUserMagicChangeCmd MagicChange(byte type, Magic magic)
+    {
+        stUserMagicChangeCmd change = new stUserMagicChangeCmd();
+        change.changeType = type;
+        change.magic = magic;
+        return change;
+    }
+
+    stUserReturnUserInfoCmd PlayerInfo()
+    {
+        m_Account.player.cardCurPack = (uint)m_Account.cards.Count;
+        m_Account.player.magicCurPack = (uint)m_Account.magics.Count;
+        stUserReturnUserInfoCmd info = new stUserReturnUserInfoCmd();
+        info.PlayerInfo = m_Account.player;
+        return info;
+    }
+
+    stUserSetDialogBoxRemindCmd Dialogs()
+    {
+        stUserSetDialogBoxRemindCmd dialogs = new stUserSetDialogBoxRemindCmd();
+        dialogs.dialog = m_Account.dialog;
+        return dialogs;
+    }
+
+    stUserReturnCardInfoCmd CardInfo()
+    {
+        stUserReturnCardInfoCmd info = new stUserReturnCardInfoCmd();
+        m_Account.cards.CopyTo(0, info.cards, 0, Math.Min(m_Account.cards.Count, info.cards.Length));
+        m_Account.magics.CopyTo(0, info.magic, 0, Math.Min(m_Account.magics.Count, info.magic.Length));
+        Fill(info.cards);
+        Fill(info.magic);
+        info.cardA1 = m_Account.cardGroups[0];
+        info.cardA2 = m_Account.cardGroups[1];
+        info.cardA3 = m_Account.cardGroups[2];
+        info.cardA4 = m_Account.cardGroups[3];
+        info.eMagic1 = m_Account.magicGroups[0];
+        info.eMagic2 = m_Account.magicGroups[1];
+        info.eMagic3 = m_Account.magicGroups[2];
+        info.eMagic4 = m_Account.magicGroups[3];
+        info.battleArr = m_Account.battleArr;
+        return info;
+    }
+
+    stUserReturnBetResultCmd BetResult()
+    {
+        stUserReturnBetResultCmd result = new stUserReturnBetResultCmd();
+        result.result = m_Account.bet;
+        return result;
+    }
+
+    stUserReturnHuntDataCmd HuntData()
+    {
+        stUserReturnHuntDataCmd hunt = new stUserReturnHuntDataCmd();
+        hunt.huntTmpPack = m_Account.huntPack;
+        return hunt;
+    }
+
+    stUserReturnJiangHunInfoCmd JiangHun()
+    {
+        stUserReturnJiangHunInfoCmd info = new stUserReturnJiangHunInfoCmd();
+        info.jiangHunValue = m_Account.jiangHun;
+        info.hunYuID = m_Account.hunYuID;
+        return info;
+    }
+
+    stUserReturnDrumInfoCmd Drum()
+    {
+        stUserReturnDrumInfoCmd drum = new stUserReturnDrumInfoCmd();
+        drum.drumID = m_Account.drumID;
+        drum.drumEndTime = m_Account.drumEndTime;
+        return drum;
+    }
+
+    stUserReturnMonCardInfoCmd MonCard()
+    {
+        stUserReturnMonCardInfoCmd card = new stUserReturnMonCardInfoCmd();
+        card.endTime = m_Account.monCardEndTime;
+        card.isTakeToday = m_Account.monCardTaken;
+        return card;
+    }
+
+    stUserReturnHotInfoCmd HotInfo()
+    {
+        stUserReturnHotInfoCmd hot = new stUserReturnHotInfoCmd();
+        hot.exGoldCount = m_Account.exGoldCount;
+        hot.takeAction = m_Account.takeAction;
+        hot.takeTotalConsume = m_Account.takeTotalConsume;
+        return hot;
+    }
+
+    stUserReturnYqdqInfoCmd TowerInfo()
+    {
+        stUserReturnYqdqInfoCmd tower = new stUserReturnYqdqInfoCmd();
+        tower.layer = m_Account.towerLayer;
+        tower.fightCamp = m_Account.fightCamp;
+        tower.refreshYqdq = m_Account.towerRefresh;
+        tower.resetYqdq = m_Account.towerReset;
+        tower.yqdqBuyCount = m_Account.towerBuy;
+        return tower;
+    }
+
+    uint Items(uint itemID)
+    {
+        return m_Account.items.ContainsKey(itemID) ? m_Account.items[itemID] : 0;
+    }
+
+    stUserItemChangeCmd ItemChange(uint itemID, uint number)
+    {
+        if (number == 0)
+            m_Account.items.Remove(itemID);
+        else
+            m_Account.items[itemID] = number;
+        stUserItemChangeCmd change = new stUserItemChangeCmd();
+        change.itemID = itemID;
+        change.itemNum = number;
+        return change;
+    }
+
+    stUserChatCmd Chat(SysInfoType type, string toName, string content)
+    {
+        stUserChatCmd chat = new stUserChatCmd();
+        chat.sysInfoType = (byte)type;
+        chat.chatTime = GameServer.Now();
+        chat.name = m_Account.player == null ? "" : m_Account.player.name;
+        chat.head = m_Account.player == null ? 0 : m_Account.player.head;
+        chat.toName = toName;
+        chat.content = content;
+        return chat;
+    }
+
+    static friendInfo Friend(Account account)
+    {
+        friendInfo info = new friendInfo();
+        info.userid = account.id;
+        info.name = account.player.name;
+        info.head = account.player.head;
+        info.level = account.player.level;
+        return info;
+    }
+
+    friendInfo[] Friends(List<uint> ids)
+    {
+        List<friendInfo> friends = new List<friendInfo>();
+        foreach (uint id in ids)
+            friends.Add(Friend(m_Server.FindAccount(id)));
+        return friends.ToArray();
+    }
+
+    FriendListReply FriendList()
+    {
+        FriendListReply list = new FriendListReply();
+        list.data = Friends(m_Account.friends);
+        return list;
+    }
+
+    static PvPData PvP(List<Account> ranked, int index)
+    {
+        PvPData data = new PvPData();
+        data.rank = (uint)index + 1;
+        data.head = ranked[index].player.head;
+        data.name = ranked[index].player.name;
+        data.winCount = ranked[index].pvpWins;
+        data.battleCount = ranked[index].pvpBattles;
+        return data;
+    }
+
+    /// <summary>
+    /// Gives every empty slot of a fixed-size array an empty record: the archive cannot write null.
+    /// </summary>
+    static void Fill<T>(T[] records) where T : new()
+    {
+        for (int i = 0; i < records.Length; i++)
+        {
+            if (records[i] == null)
+                records[i] = new T();
+        }
+    }
+
+    static void Fill(PvPData[] records)
+    {
+        for (int i = 0; i < records.Length; i++)
+        {
+            if (records[i] == null)
+            {
+                records[i] = new PvPData();
+                records[i].name = "";
+            }
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The program started as the example starts it, against the game server's stand-in on free
+/// ports; the config host is reached through http_proxy, as on the command line.
+/// </summary>
+public class BootedGame : IDisposable
+{
+    public readonly GameServer Server;
+
+    public BootedGame()
+    {
+        FrameLoop.Reset();
+        int gamePort = FreePort();
+        int httpPort = FreePort();
+        Server = new GameServer(gamePort, httpPort, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"));
+        Server.Start();
+        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + httpPort);
+        Scenes.BuildBoot();
+        StepUntil(() => LoginMain.Instance != null && Connected);
+    }
+
+    public bool Connected
+    {
+        get { return NetworkManager.Instance.NetworkClient != null && NetworkManager.Instance.NetworkClient.isConnect(); }
+    }
+
+    static int FreePort()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    /// <summary>
+    /// Runs frames of a thirtieth of a second until done holds, for at most 30 seconds.
+    /// </summary>
+    public void StepUntil(Func<bool> done)
+    {
+        DateTime end = DateTime.Now.AddSeconds(30);
+        while (!done())
+        {
+            Assert.True(DateTime.Now < end, "the game did not get there in 30 seconds");
+            FrameLoop.Step(1f / 30);
+            Thread.Sleep(2);
+        }
+    }
+
+    public void Dispose()
+    {
+        FrameLoop.Quit();
+        FrameLoop.Reset();
+        Server.Stop();
+    }
+}
+
+[CollectionDefinition("Game")]
+public class GameCollection : ICollectionFixture<BootedGame>
+{
+}
