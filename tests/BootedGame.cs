@@ -13,6 +13,8 @@ using Xunit;
 public class BootedGame : IDisposable
 {
     public readonly GameServer Server;
+    public readonly string BootLevel;
+    public readonly Level BootCurrentLevel;
 
     public BootedGame()
     {
@@ -24,6 +26,52 @@ public class BootedGame : IDisposable
         Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + httpPort);
         Scenes.BuildBoot();
         StepUntil(() => LoginMain.Instance != null && Connected);
+        BootLevel = Application.loadedLevelName;
+        BootCurrentLevel = LeveLManager.Instance.CurrentLevel;
+    }
+
+    /// <summary>
+    /// Plays a guest through the Login scene as a user does: the start button, then the create
+    /// button with the offered name, until the character is in the lobby. The Login level is
+    /// loaded first where another level is showing.
+    /// </summary>
+    public void EnterAsGuest()
+    {
+        if (LeveLManager.Instance.CurrentLevel != Level.Login)
+        {
+            main.Instance.LoadLeveL(Level.Login);
+            StepUntil(() => LoginMain.Instance != null && LeveLManager.Instance.CurrentLevel == Level.Login);
+        }
+        GameActManager notices = LoginMain.Instance.GameActController;
+        notices.DargPanel = Child<UIDraggablePanel>(notices.gameObject, "Panel");
+        notices.ActPrefab = new GameObject("Act");
+        notices.ActPrefab.AddComponent<UIDragPanelContents>();
+        notices.ActPrefab.AddComponent<GameActObjManager>().Titlelabel = Child<UILabel>(notices.ActPrefab, "Title");
+        Child<StartGame>(LoginMain.Instance.GuestLoginControler.gameObject, "Start").gameObject.SendMessage("OnClick");
+        CreateCharacterControler create = LoginMain.Instance.CreateCharacterControler;
+        StepUntil(() => (create.gameObject.activeSelf && create.PetName != "") || Entered);
+        if (!Entered)
+        {
+            Child<RequestcreatCharacter>(create.gameObject, "Create").gameObject.SendMessage("OnClick");
+            StepUntil(() => Entered);
+        }
+    }
+
+    bool Entered
+    {
+        get { return !string.IsNullOrEmpty(main.Instance.playInfo.name) && LoginMain.Instance.GameActController.gameObject.activeSelf; }
+    }
+
+    public static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    public static T Child<T>(GameObject parent, string name) where T : Component
+    {
+        return Child(parent, name).AddComponent<T>();
     }
 
     public bool Connected

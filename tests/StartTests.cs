@@ -19,8 +19,8 @@ public class StartTests
     [Fact]
     public void BootReachesAConnectedLoginScreenAndKeepsItsHeartbeat()
     {
-        Assert.Equal("Scene1_Login", Application.loadedLevelName);
-        Assert.Equal(Level.Login, LeveLManager.Instance.CurrentLevel);
+        Assert.Equal("Scene1_Login", game.BootLevel);
+        Assert.Equal(Level.Login, game.BootCurrentLevel);
         Assert.Equal("127.0.0.1", main.Instance.ChooseServer.serverip);
         int beats = game.Server.Received.Count(m => m.GetId() == 0 && m.GetSubId() == 0);
         game.StepUntil(() => game.Server.Received.Count(m => m.GetId() == 0 && m.GetSubId() == 0) > beats);
