@@ -31,15 +31,6 @@ public class RechargeControler : MonoBehaviour
         RefreshMoney();
     }
 
-    // main.ShowDiamondShop(false) destroys the panel; player info replies must not reach it after.
-    void OnDestroy()
-    {
-        if (s_Instance == this)
-        {
-            s_Instance = null;
-        }
-    }
-
     public void RefreshMoney()
     {
         diamond.text = main.Instance.playInfo.diamond.ToString();
