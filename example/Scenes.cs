@@ -1,11 +1,13 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// The engine's part for the scenes: the objects the boot scene and the Login scene hold, with the
-/// inspector values their scripts are given. The scripts do everything else.
+/// The engine's part for the scenes and prefabs: the objects each holds, with the inspector values
+/// their scripts are given. The scripts do everything else. The boot scene is here; each scene
+/// the code loads, and the prefabs, are in a file of their own.
 /// </summary>
-public static class Scenes
+public static partial class Scenes
 {
     static GameObject Child(GameObject parent, string name)
     {
@@ -20,6 +22,45 @@ public static class Scenes
     }
 
     /// <summary>
+    /// Gives each of the script's object fields that is still empty a child named after the
+    /// field: a plain object for a GameObject or Transform field, else one holding a script of
+    /// the field's type. Lists, prefabs and values are the scene's to set.
+    /// </summary>
+    static T Fill<T>(T script) where T : Component
+    {
+        for (System.Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true) || f.IsDefined(typeof(HideInInspector), true))
+                    continue;
+                if (f.GetValue(script) as Object != null)
+                    continue;
+                if (f.FieldType == typeof(GameObject))
+                    f.SetValue(script, Child(script.gameObject, f.Name));
+                else if (f.FieldType == typeof(Transform))
+                    f.SetValue(script, Child(script.gameObject, f.Name).transform);
+                else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
+                    f.SetValue(script, Child(script.gameObject, f.Name).AddComponent(f.FieldType));
+            }
+        }
+        return script;
+    }
+
+    /// <summary>
+    /// A prefab that an inspector field names: outside the scene, running no scripts.
+    /// </summary>
+    static GameObject Prefab(string name, System.Action<GameObject> build)
+    {
+        return FrameLoop.BuildAsset(delegate
+        {
+            GameObject prefab = new GameObject(name);
+            build(prefab);
+            return prefab;
+        });
+    }
+
+    /// <summary>
     /// The boot scene: main, the objects its inspector fields name, and the side menu that every
     /// level load hides. main's inspector values pick the ipay build and the server list's first
     /// entry. Scenes the code loads later are added by LoadLevel.
@@ -27,6 +68,7 @@ public static class Scenes
     public static main BuildBoot()
     {
         FrameLoop.LevelLoader = LoadLevel;
+        FrameLoop.PrefabLoader = LoadPrefab;
         GameObject root = new GameObject("main");
         root.SetActive(false);
         main game = root.AddComponent<main>();
@@ -124,32 +166,30 @@ public static class Scenes
     static void LoadLevel(string name)
     {
         Debug.Log("Level loaded: " + name);
-        if (name == "Scene1_Login")
+        switch (name)
         {
+        case "Scene1_Login":
             BuildLogin();
+            break;
+        case "Scene5_Group":
+            BuildGroup();
+            break;
         }
     }
 
     /// <summary>
-    /// The Login scene: LoginMain and the panels its Start shows and hides.
+    /// Called by the engine when the code loads a prefab from Resources: its objects, or null for
+    /// one whose scripts look nothing up (a blank placeholder then).
     /// </summary>
-    static void BuildLogin()
+    static GameObject LoadPrefab(string path)
     {
-        GameObject root = new GameObject("Login");
-        root.SetActive(false);
-        LoginMain login = root.AddComponent<LoginMain>();
-        login.AccountLoginControler = Child<AccountLoginControler>(root, "AccountLogin");
-        Child<UIInput>(login.AccountLoginControler.gameObject, "Input_Account");
-        Child<UIInput>(login.AccountLoginControler.gameObject, "Input_Password");
-        login.ChooseServerControler = Child<ChooseServerControler>(root, "ChooseServer");
-        login.CreateCharacterControler = Child<CreateCharacterControler>(root, "CreateCharacter");
-        Child<UIInput>(login.CreateCharacterControler.gameObject, "PetName");
-        Child<UIInput>(login.CreateCharacterControler.gameObject, "InviteCode");
-        login.GuestLoginControler = Child<GuestLoginControler>(root, "GuestLogin");
-        login.RegisteredControler = Child<RegisteredControler>(root, "Registered");
-        login.LoadingBar = Child<ApplicationMethod>(root, "LoadingBar");
-        login.GameActController = Child<GameActManager>(root, "GameAct");
-        login.GameActController.gameObject.SetActive(false);
-        root.SetActive(true);
+        switch (path)
+        {
+        case "ScenePrefab/Public/Card":
+            return CardPrefab();
+        case "ScenePrefab/Public/Recharge":
+            return RechargePrefab();
+        }
+        return null;
     }
 }

@@ -42,17 +42,12 @@ public class BootedGame : IDisposable
             main.Instance.LoadLeveL(Level.Login);
             StepUntil(() => LoginMain.Instance != null && LeveLManager.Instance.CurrentLevel == Level.Login);
         }
-        GameActManager notices = LoginMain.Instance.GameActController;
-        notices.DargPanel = Child<UIDraggablePanel>(notices.gameObject, "Panel");
-        notices.ActPrefab = new GameObject("Act");
-        notices.ActPrefab.AddComponent<UIDragPanelContents>();
-        notices.ActPrefab.AddComponent<GameActObjManager>().Titlelabel = Child<UILabel>(notices.ActPrefab, "Title");
-        Child<StartGame>(LoginMain.Instance.GuestLoginControler.gameObject, "Start").gameObject.SendMessage("OnClick");
+        Commands.Click("Login/GuestLogin/Start");
         CreateCharacterControler create = LoginMain.Instance.CreateCharacterControler;
         StepUntil(() => (create.gameObject.activeSelf && create.PetName != "") || Entered);
         if (!Entered)
         {
-            Child<RequestcreatCharacter>(create.gameObject, "Create").gameObject.SendMessage("OnClick");
+            Commands.Click("Login/CreateCharacter/Create");
             StepUntil(() => Entered);
         }
     }
@@ -60,18 +55,6 @@ public class BootedGame : IDisposable
     bool Entered
     {
         get { return !string.IsNullOrEmpty(main.Instance.playInfo.name) && LoginMain.Instance.GameActController.gameObject.activeSelf; }
-    }
-
-    public static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go;
-    }
-
-    public static T Child<T>(GameObject parent, string name) where T : Component
-    {
-        return Child(parent, name).AddComponent<T>();
     }
 
     public bool Connected

@@ -21,12 +21,10 @@ public class RechargeTests
         game.EnterAsGuest();
         uint diamonds = main.Instance.playInfo.diamond;
         int sent = game.Server.Received.Count(m => m.GetId() != 0);
-        GameObject row = new GameObject("Recharge");
-        row.AddComponent<RechargeItem>();
-        BuyBtn buy = BootedGame.Child<BuyBtn>(row, "Buy");
-        buy.currentType = BuyBtn.BuyType.recharge;
+        main.Instance.ShowDiamondShop(true);
+        game.StepUntil(() => RechargeControler.Instance != null && RechargeControler.Instance.itemGrid.transform.childCount > 0);
 
-        buy.gameObject.SendMessage("OnClick");
+        Assert.True(Commands.Click("main/Camera/Recharge(Clone)/itemGrid/RechargeItem(Clone)/Buy"));
         float end = Time.time + 2;
         game.StepUntil(() => Time.time > end);
 

@@ -19,6 +19,39 @@ namespace UnityEngine
 		/// that are not DontDestroyOnLoad are destroyed), so the host adds that scene's objects.
 		public static Action<string> LevelLoader;
 
+		/// Called by Resources.Load for a prefab, so the host builds its objects (scripts,
+		/// children, inspector values; no art): what it builds then is an asset, outside the
+		/// scene, running no scripts. Null, or no loader, gives an empty placeholder.
+		public static Func<string, GameObject> PrefabLoader;
+		internal static int prefabDepth;
+
+		/// Builds an asset: the objects made by build are outside the scene and run no scripts,
+		/// as a prefab that an inspector field names.
+		public static GameObject BuildAsset(Func<GameObject> build)
+		{
+			prefabDepth++;
+			try
+			{
+				return build();
+			}
+			finally
+			{
+				prefabDepth--;
+			}
+		}
+
+		/// The scene's root objects, in creation order.
+		public static List<GameObject> SceneRoots()
+		{
+			List<GameObject> roots = new List<GameObject>();
+			foreach (GameObject go in objects)
+			{
+				if (!go.destroyed && go.transform.parent == null)
+					roots.Add(go);
+			}
+			return roots;
+		}
+
 		/// One frame: level loads asked for earlier, pending Start, FixedUpdate (once a frame),
 		/// Update, coroutines, LateUpdate, WaitForEndOfFrame coroutines, then the Destroy calls
 		/// of the frame. Time advances by deltaTime at the frame's start.

@@ -33,7 +33,10 @@ namespace UnityEngine
 			activeSelfFlag = active;
 			m_Transform = new Transform();
 			Attach(m_Transform);
-			FrameLoop.objects.Add(this);
+			// While the host builds a prefab (FrameLoop.PrefabLoader) its objects are assets.
+			inScene = FrameLoop.prefabDepth == 0;
+			if (inScene)
+				FrameLoop.objects.Add(this);
 		}
 
 		public Transform transform
@@ -59,10 +62,12 @@ namespace UnityEngine
 			return (T)AddComponent(typeof(T));
 		}
 
-		/// Awake and OnEnable run at once when the object is active, as in Unity.
+		/// Awake and OnEnable run at once when the object is active, as in Unity. The script's
+		/// serialized lists and arrays start empty, as the engine's serializer gives them.
 		public Component AddComponent(Type componentType)
 		{
 			Component c = (Component)Activator.CreateInstance(componentType, true);
+			Object.InitSerializedLists(c);
 			Attach(c);
 			c.Refresh();
 			return c;

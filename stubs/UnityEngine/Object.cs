@@ -180,6 +180,26 @@ namespace UnityEngine
 			}
 		}
 
+		/// The serialized list and array fields left null by the script's constructor get an
+		/// empty one, as a script added in the editor is given by the engine's serializer.
+		internal static void InitSerializedLists(Component c)
+		{
+			for (Type t = c.GetType(); t != null && t != typeof(Object); t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsNotSerialized || f.IsInitOnly || !IsSerializable(f.FieldType) || f.GetValue(c) != null)
+						continue;
+					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))
+						continue;
+					if (f.FieldType.IsArray)
+						f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+					else if (f.FieldType.IsGenericType)
+						f.SetValue(c, Activator.CreateInstance(f.FieldType));
+				}
+			}
+		}
+
 		static bool IsSerializable(Type type)
 		{
 			if (type.IsArray)

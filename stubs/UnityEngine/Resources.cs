@@ -9,8 +9,9 @@ namespace UnityEngine
 	/// as in Unity. The art (prefabs, textures, sounds) is missing, so those loads give a blank
 	/// placeholder: a Texture2D when one is asked for (typeof(Texture2D), or an untyped load
 	/// under CardImgSimple/), an AudioClip (typeof(AudioClip), or untyped under a ...Sound/
-	/// folder), otherwise an empty GameObject with no components, outside the scene, named
-	/// like the prefab. Each path gives the same object every time, as Unity does.
+	/// folder), otherwise the prefab that the host builds (FrameLoop.PrefabLoader), or an
+	/// empty GameObject with no components, outside the scene, named like the prefab. Each
+	/// path gives the same object every time, as Unity does.
 	public static class Resources
 	{
 		internal static Dictionary<string, Object> cache = new Dictionary<string, Object>();
@@ -50,10 +51,11 @@ namespace UnityEngine
 				blank = new AudioClip();
 			else
 			{
-				GameObject prefab = new GameObject(name);
-				prefab.inScene = false;
-				FrameLoop.objects.Remove(prefab);
-				blank = prefab;
+				blank = FrameLoop.BuildAsset(delegate
+				{
+					GameObject prefab = FrameLoop.PrefabLoader != null ? FrameLoop.PrefabLoader(path) : null;
+					return prefab != null ? prefab : new GameObject(name);
+				});
 			}
 			blank.name = name;
 			return blank;

@@ -1,0 +1,33 @@
+using System.Linq;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    /// <summary>
+    /// The Group scene: GroupMain with its ten card slots, four spell panels, lock labels and
+    /// attribute labels.
+    /// </summary>
+    static void BuildGroup()
+    {
+        GameObject root = new GameObject("Group");
+        root.SetActive(false);
+        GroupMain group = root.AddComponent<GroupMain>();
+        group.groupPanel = Child(root, "GroupPanel");
+        group.groupCardController = Child<GroupCardController>(group.groupPanel, "Cards");
+        group.groupCardController.labelLockList = Enumerable.Range(0, 10).Select(i => Child<UILabel>(group.groupCardController.gameObject, "Lock" + i)).ToList();
+        group.currentCardGroupObj = Enumerable.Range(0, 10).Select(i => CardView(group.groupCardController.gameObject, "Slot" + i)).ToArray();
+        group.groupMagicController = Child<GroupMagicController>(group.groupPanel, "Magics");
+        MagicPanelController[] panels = Enumerable.Range(0, 4).Select(i => Child<MagicPanelController>(group.groupMagicController.gameObject, "Magic" + i)).ToArray();
+        foreach (MagicPanelController panel in panels)
+        {
+            panel.magicObj = CardView(panel.gameObject, "View");
+            panel.labelLock = Child<UILabel>(panel.gameObject, "Lock");
+        }
+        group.groupMagicController.magicPanelController1 = panels[0];
+        group.groupMagicController.magicPanelController2 = panels[1];
+        group.groupMagicController.magicPanelController3 = panels[2];
+        group.groupMagicController.magicPanelController4 = panels[3];
+        group.attributeLabelList = Enumerable.Range(0, 3).Select(i => Child<UILabel>(group.groupPanel, "Attribute" + i)).ToList();
+        root.SetActive(true);
+    }
+}
