@@ -27,6 +27,8 @@ public class GameServer
     // The state; a session changes it only while it holds the lock on this server.
     internal List<Account> accounts = new List<Account>();
     internal uint guestCount;
+    /// <summary>The level a new character starts at, so the screens behind a level check can be tried.</summary>
+    public short NewCharacterLevel = 1;
     uint m_LastUID;
 
     // The game's own config tables (Resources/Config beside the program), by first field.

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the program, run as GameServer.exe <gamePort> <httpPort>.
+// Stand-in for the game server: the program, run as GameServer.exe <gamePort> <httpPort> [new character's level].
 using System;
 using System.IO;
 using System.Threading;
@@ -13,6 +13,8 @@ static class Program
         int gamePort = int.Parse(args[0]);
         int httpPort = int.Parse(args[1]);
         GameServer server = new GameServer(gamePort, httpPort, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"));
+        if (args.Length > 2)
+            server.NewCharacterLevel = short.Parse(args[2]);
         server.Start();
         Console.WriteLine("GameServer: game on 127.0.0.1:" + gamePort + ", config host on port " + httpPort + " (http_proxy=http://127.0.0.1:" + httpPort + ")");
         Thread.Sleep(Timeout.Infinite);

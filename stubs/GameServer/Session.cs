@@ -618,8 +618,9 @@ class Session
     }
 
     /// <summary>
-    /// The character starts at level 1 with the chosen card as its head and its only card, which
-    /// stands first in group 1, and with the tasks of Config/task in progress.
+    /// The character starts at the server's new-character level (1 unless set) with the chosen card
+    /// as its head and its only card, which stands first in group 1, and with the tasks of
+    /// Config/task in progress.
     /// </summary>
     void CreateCharacter(stUserRequestCreateCharacterCmd create)
     {
@@ -633,11 +634,11 @@ class Session
             Player player = new Player();
             player.name = create.name;
             player.head = create.selectCardid;
-            player.level = 1;
+            player.level = m_Server.NewCharacterLevel;
             player.gold = 1000;
             player.diamond = 100;
             player.action = 100;
-            player.cost = uint.Parse(m_Server.heroTable[1][2]);
+            player.cost = uint.Parse(m_Server.heroTable[(uint)player.level][2]);
             m_Account.player = player;
             Card card = m_Server.NewCard(create.selectCardid);
             m_Account.cards.Add(card);
