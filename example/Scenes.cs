@@ -84,10 +84,51 @@ public static partial class Scenes
         game.MessageBoxPanel.SetActive(false);
         game.LoadingCirclePanel = Child(ui, "LoadingCircle");
         game.LoadingCirclePanel.SetActive(false);
-        game.MessagePanelManager = Child<MessagePanelManager>(ui, "MessagePanel");
-        game.MessagePanelManager.MessageLabel = Child<UILabel>(game.MessagePanelManager.gameObject, "Label");
-        game.MessagePanelManager.gameObject.SetActive(false);
-        game.HelperManager = Child<NewHelperManager>(ui, "NewHelper");
+        // The confirm panel: its message, three buttons (left, middle, right) and the
+        // "don't show again" tick.
+        MessagePanelManager confirm = Child<MessagePanelManager>(ui, "MessagePanel");
+        game.MessagePanelManager = confirm;
+        confirm.MessageLabel = Child<UILabel>(confirm.gameObject, "Label");
+        confirm.buttons = new MessagePanelButton[3];
+        for (int i = 0; i < 3; i++)
+        {
+            confirm.buttons[i] = Child<MessagePanelButton>(confirm.gameObject, "Button" + (i + 1));
+            confirm.buttons[i].Manager = confirm;
+            confirm.buttons[i].ButtonImg = Child<UISprite>(confirm.buttons[i].gameObject, "Img");
+        }
+        MessagePanelTip tick = Child<MessagePanelTip>(confirm.gameObject, "TipCheck");
+        tick.Manager = confirm;
+        tick.TipS = Child<UISprite>(tick.gameObject, "Tick");
+        tick.TipS.enabled = false;
+        confirm.TipCheck = tick.gameObject;
+        confirm.TipCheck.SetActive(false);
+        confirm.gameObject.SetActive(false);
+
+        // The tutorial: its arrow, dialog box, and the mask with a button for each masked step
+        // (Config/newplayer names the mask by the button's number).
+        NewHelperManager helper = Child<NewHelperManager>(ui, "NewHelper");
+        game.HelperManager = helper;
+        helper.ArrowCon = Child<ArrowController>(helper.gameObject, "Arrow");
+        helper.ArrowCon.Img = Child<TweenPosition>(helper.ArrowCon.gameObject, "Img");
+        helper.ArrowCon.Img.enabled = false;
+        helper.HelperBoxCon = Fill(Child<HelperBoxController>(helper.gameObject, "HelperBox"));
+        helper.HelperBoxCon.Manager = helper;
+        helper.HelperBoxCon.gameObject.AddComponent<BoxCollider>();
+        helper.HelperBoxCon.SKipLabel.AddComponent<TweenPosition>().enabled = false;
+        helper.HeiMuCon = Child<HeiMuController>(helper.gameObject, "HeiMu");
+        helper.HeiMuCon.img = Child<UISprite>(helper.HeiMuCon.gameObject, "Img");
+        helper.HeiMuCon.HeimuButton = new GameObject[60];
+        for (int i = 0; i < helper.HeiMuCon.HeimuButton.Length; i++)
+        {
+            HeiMuButton button = Child<HeiMuButton>(helper.HeiMuCon.gameObject, "Button" + (i + 1));
+            button.Heimuindex = i + 1;
+            helper.HeiMuCon.HeimuButton[i] = button.gameObject;
+        }
+        helper.Bg = Child(helper.gameObject, "Bg");
+        helper.ArrowCon.gameObject.SetActive(false);
+        helper.HelperBoxCon.gameObject.SetActive(false);
+        helper.HeiMuCon.gameObject.SetActive(false);
+        helper.gameObject.SetActive(false);
 
         game.LevelAnimTexture = Child<UITexture>(ui, "LevelAnim");
         game.LevelAnimTexture.material = new Material();
@@ -117,10 +158,20 @@ public static partial class Scenes
         game.UpLevelAnim = Child(ui, "UpLevelAnim");
         game.UpLevelAnim.SetActive(false);
         game.GetRewardController = Child<GetRewardManager>(ui, "GetReward");
+        game.GetRewardController.RewardManagerList = new IconManager[4];
+        for (int i = 0; i < 4; i++)
+            game.GetRewardController.RewardManagerList[i] = Fill(Child<IconManager>(game.GetRewardController.gameObject, "Reward" + (i + 1)));
         game.GetRewardController.gameObject.SetActive(false);
         game.SdkBindObj = Child(root, "SdkBind");
+        // The card and spell detail view: name, camp, level, exp and four skills with their
+        // descriptions (labels 0 to 12), and the unload button of the Group scene.
         CheckCard detail = Child<CheckCard>(ui, "CardDetail");
-        detail.unLoadButton = Child(detail.gameObject, "UnLoad");
+        for (int i = 0; i < 13; i++)
+            detail.labelsList.Add(Child<UILabel>(detail.gameObject, "Label" + i));
+        Fill(detail);
+        detail.expBar.foreground = Child(detail.expBar.gameObject, "Foreground").transform;
+        detail.TipWord.SetActive(false);
+        detail.unLoadButton.SetActive(false);
         game.cardDetailView = detail.gameObject;
         game.cardDetailView.SetActive(false);
 
@@ -129,7 +180,7 @@ public static partial class Scenes
         menu.DragMenuControler.AddComponent<UIPanel>();
         menu.MenuPos = menu.DragMenuControler.AddComponent<TweenPosition>();
         menu.MenuPos.enabled = false;
-        menu.ButtonRetrun = Child(menu.gameObject, "Return");
+        menu.ButtonRetrun = Child<DrawCardBackBtn>(menu.gameObject, "Return").gameObject;
         menu.SecondaryController = Child<SecondaryControler>(menu.gameObject, "Secondary");
         menu.SecondaryController.StrengthenMenu = Page(menu.SecondaryController, "Strengthen", SecondaryButton.RoleStreng, SecondaryButton.MagicStreng, SecondaryButton.Sell);
         menu.SecondaryController.TempleMenu = Page(menu.SecondaryController, "Temple", SecondaryButton.Soul, SecondaryButton.Altar, SecondaryButton.Wardrum);
