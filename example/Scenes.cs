@@ -222,6 +222,9 @@ public static partial class Scenes
         case "Scene1_Login":
             BuildLogin();
             break;
+        case "Scene4_Interface":
+            BuildInterface();
+            break;
         case "Scene5_Group":
             BuildGroup();
             break;
