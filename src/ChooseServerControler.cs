@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class ChooseServerControler : LoginControlerBase
 {
+    public GameObject ServerPrefab;
+
     public ChooseServerControler ()
     {
     }
@@ -18,6 +20,13 @@ public class ChooseServerControler : LoginControlerBase
 
     private void ReadServerXml()
     {
-
+        // A ServerChoose button per entry of the server list, named by the entry.
+        for (int i = 0; i < ConfigManager.Instance.ServerInfoList.Count; i++)
+        {
+            GameObject obj = Instantiate(ServerPrefab) as GameObject;
+            obj.transform.parent = transform;
+            obj.transform.localPosition = new Vector3(0, (180 - i * 70), 0);
+            obj.GetComponent<ServerChoose>().ServerName = ConfigManager.Instance.ServerInfoList[i].name;
+        }
     }
 }

@@ -14,6 +14,8 @@ public class GameActManager : MonoBehaviour {
     }
 
     public void RefreshPanel() {
+        foreach (Transform row in DargPanel.transform)
+            Destroy(row.gameObject);
         int count = 0;
         foreach (var item in ConfigManager.Instance.GameActDataDic)
         {

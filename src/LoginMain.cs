@@ -192,7 +192,7 @@ public class LoginMain : MonoBehaviour {
         else if (cmd.result == 1)
         {
             RegisteredControler.CoutTip = "注册成功";
-            NetworkManager.Instance.AccoutLogin(RegisteredControler.Count, RegisteredControler.PassWork,false);
+            NetworkManager.Instance.AccoutLogin(RegisteredControler.Count.Trim(), RegisteredControler.PassWork.Trim(),false);
         }
 
     }

@@ -84,10 +84,7 @@ public class NetworkManager : NetworkClientListener
                 }
                 else
                 {
-                    if (LeveLManager.Instance.CurrentLevel != Level.Login)
-                    {
-                        main.Instance.LoadLeveL(Level.Login);
-                    }
+                    main.Instance.LoadLeveL(Level.Login);
                 }
                 main.Instance.InitGameMain();
             }
@@ -111,6 +108,7 @@ public class NetworkManager : NetworkClientListener
 
     public void Login()
     {    
+        this.Logout();
         if (m_Client == null)
         {
             m_Client = new NetworkClient();
@@ -122,6 +120,11 @@ public class NetworkManager : NetworkClientListener
                 m_Client.Connect("192.168.0.240", 12800);
                 break;
             case ServerType.EightOut:
+                foreach (ServerInfo server in ConfigManager.Instance.ServerInfoList)
+                {
+                    if (server.name == PlayerPrefs.GetString(PlayerPrefsKey.Server.ToString()))
+                        main.Instance.ChooseServer = server;
+                }
                 m_Client.Connect(main.Instance.ChooseServer.serverip, main.Instance.ChooseServer.serverport);
                 break;
         }

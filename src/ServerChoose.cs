@@ -26,6 +26,7 @@ public class ServerChoose : MonoBehaviour {
     void OnClick()
     {
         PlayerPrefs.SetString(PlayerPrefsKey.Server.ToString(), ServerName);
+        NetworkManager.Instance.Login();
         LoginMain.Instance.ShowGuestLogin();
     }
 }

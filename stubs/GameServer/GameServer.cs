@@ -309,8 +309,8 @@ public class GameServer
     }
 
     /// <summary>
-    /// The config host: the server list names this server, the other files come from the data
-    /// folder.
+    /// The config host: the server list names this server twice (by address and by host name), the
+    /// other files come from the data folder.
     /// </summary>
     void ServeConfig()
     {
@@ -329,7 +329,7 @@ public class GameServer
             Console.WriteLine("GameServer: config host GET " + path);
             byte[] body = null;
             if (path == "/asset/serverinfo.txt")
-                body = Encoding.UTF8.GetBytes("1,Local,127.0.0.1," + m_GamePort);
+                body = Encoding.UTF8.GetBytes("1,Local,127.0.0.1," + m_GamePort + "|2,Localhost,localhost," + m_GamePort);
             else if (path == "/asset/mapdata.txt" || path == "/asset/task.txt" || path == "/asset/activitiesdisplay.txt")
                 body = File.ReadAllBytes(Path.Combine(m_DataDir, path.Substring("/asset/".Length)));
             if (body == null)

@@ -123,7 +123,7 @@ class Session
                 character.result = stUserReturnIsCharacterCmd.CharacterResult.Exist;
                 character.player = PlayerInfo().PlayerInfo;
             }
-            character.serverid = 1;     //the server list's only entry
+            character.serverid = 1;     //the server list's first entry
             Send(character);
             return;
         case "stUserRequestCreateCharacterCmd":
@@ -592,6 +592,14 @@ class Session
             reply.result = stUserReturnLoginCmd.LoginResult.E_LOGIN_NOUSER;
         else
         {
+            foreach (Session other in m_Server.Sessions())
+            {
+                if (other != this && other.m_Account == account)
+                {
+                    other.m_Account = null;     //the older session is kicked
+                    other.Send(new stUserNtfKickPlayerCmd());
+                }
+            }
             m_Account = account;
             m_LoginTime = GameServer.Now();
             m_LoginInfoSent = false;

@@ -1,4 +1,4 @@
-// Stand-in for the NGUI library: buttons and inputs (UIButtonColor, UIButton, UIInput, UISlider).
+// Stand-in for the NGUI library: buttons and inputs (UIButtonColor, UIButton, UIInput, UISlider, UIButtonMessage).
 using System;
 using UnityEngine;
 
@@ -106,5 +106,20 @@ public class UISlider : IgnoreTimeScale
     {
         get { return mValue; }
         set { mValue = Math.Max(0f, Math.Min(1f, value)); }
+    }
+}
+
+/// <summary>
+/// A button that calls a method by name when clicked: functionName on the scripts of target, or
+/// of this object where no target is set.
+/// </summary>
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    void OnClick()
+    {
+        (target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
     }
 }

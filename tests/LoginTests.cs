@@ -1,0 +1,149 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The Login scene's jobs, played through its buttons against the server's stand-in: choose a
+/// server, account login, guest start, register and create a character.
+/// </summary>
+[Collection("Game")]
+public class LoginTests
+{
+    BootedGame game;
+
+    public LoginTests(BootedGame game)
+    {
+        this.game = game;
+    }
+
+    /// <summary>
+    /// The Login level loaded anew: a new connection, not logged in, on the guest panel.
+    /// </summary>
+    void FreshLogin()
+    {
+        LoginMain old = LoginMain.Instance;
+        main.Instance.LoadLeveL(Level.Login);
+        game.StepUntil(() => LoginMain.Instance != old && LeveLManager.Instance.CurrentLevel == Level.Login && game.Connected);
+    }
+
+    void Register(string account, string password)
+    {
+        FreshLogin();
+        Commands.Click("Login/GuestLogin/Register");
+        Commands.Type("Login/Registered/Count", account);
+        Commands.Type("Login/Registered/PassWork", password);
+        Commands.Type("Login/Registered/PassWorkDouble", password);
+        Commands.Click("Login/Registered/Register");
+    }
+
+    void CreateCharacter(string name)
+    {
+        game.StepUntil(() => LoginMain.Instance.CreateCharacterControler.gameObject.activeSelf);
+        Commands.Type("Login/CreateCharacter/PetName", name);
+        Commands.Click("Login/CreateCharacter/Create");
+    }
+
+    string Message
+    {
+        get { return main.Instance.MessageBoxPanel.GetComponentInChildren<UILabel>().text; }
+    }
+
+    void StepUntilMessage(string text)
+    {
+        game.StepUntil(() => main.Instance.MessageBoxPanel.activeSelf && Message == text);
+        main.Instance.MessageBoxPanel.GetComponentInChildren<UILabel>().text = "";
+    }
+
+    [Fact]
+    public void ChoosingAServerConnectsToIt()
+    {
+        FreshLogin();
+        Commands.Click("Login/GuestLogin/Server");
+        game.StepUntil(() => LoginMain.Instance.ChooseServerControler.transform.childCount > 0);
+        Assert.Equal(new string[] { "Local", "Localhost" }, LoginMain.Instance.ChooseServerControler.GetComponentsInChildren<UILabel>().Select(l => l.text));
+
+        Assert.True(Commands.Click("Login/ChooseServer/Server(Clone)[2]"));
+        Assert.Equal("localhost", main.Instance.ChooseServer.serverip);
+        Assert.True(game.Connected);
+        Assert.NotNull(Commands.Find("Login/GuestLogin/Start"));
+
+        Commands.Click("Login/GuestLogin/Server");
+        Commands.Click("Login/ChooseServer/Server(Clone)[1]");
+        Assert.Equal("127.0.0.1", main.Instance.ChooseServer.serverip);
+        Assert.True(game.Connected);
+    }
+
+    [Fact]
+    public void AccountLoginChecksItsFieldsAndEntersWithTheRightPassword()
+    {
+        Register("ann", "secret1");
+        CreateCharacter("Ann");
+        game.StepUntil(() => LoginMain.Instance.GameActController.gameObject.activeSelf);
+        FreshLogin();
+        Commands.Click("Login/GuestLogin/Account");
+        Commands.Type("Login/AccountLogin/Input_Account", " ");
+        Commands.Click("Login/AccountLogin/Login");
+        StepUntilMessage("账号不能为空");
+        Commands.Type("Login/AccountLogin/Input_Account", "ann");
+        Commands.Type("Login/AccountLogin/Input_Password", "");
+        Commands.Click("Login/AccountLogin/Login");
+        StepUntilMessage("密码不能为空");
+        Commands.Type("Login/AccountLogin/Input_Password", "wrong1");
+        Commands.Click("Login/AccountLogin/Login");
+        StepUntilMessage("没有此账户或者密码错误!");
+
+        Commands.Type("Login/AccountLogin/Input_Password", "secret1");
+        Commands.Click("Login/AccountLogin/Login");
+        game.StepUntil(() => LoginMain.Instance.GameActController.gameObject.activeSelf);
+        Assert.Equal("Ann", main.Instance.playInfo.name);
+        Assert.Equal(new string[] { "Title1", "Title2" }, LoginMain.Instance.GameActController.DargPanel.GetComponentsInChildren<UILabel>().Select(l => l.text));
+    }
+
+    [Fact]
+    public void GuestStartReachesTheNoticeBoardWhoseOkLoadsTheHub()
+    {
+        FreshLogin();
+        game.EnterAsGuest();
+        Assert.Null(Commands.Find("Login/GuestLogin"));
+        Commands.Click("Login/GameAct/Panel/Act(Clone)[2]");
+        Assert.Equal("Title2", LoginMain.Instance.GameActController.ShowManager.Titlelabel.text);
+        Assert.NotEqual("", LoginMain.Instance.GameActController.ShowManager.Infolabel.text);
+        Commands.Click("Login/GameAct/Info");
+        Assert.Null(Commands.Find("Login/GameAct/Info"));
+
+        Commands.Click("Login/GameAct/OK");
+        Assert.NotNull(Commands.Find("Login/LoadingBar/LoadingPanel"));
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Interface);
+    }
+
+    [Fact]
+    public void RegisteringLogsInWithTheTrimmedAccountAndATakenAccountIsRefused()
+    {
+        Register(" bob ", "secret1");
+        game.StepUntil(() => LoginMain.Instance.CreateCharacterControler.gameObject.activeSelf);
+        stUserRequestLoginCmd login = game.Server.Received.OfType<stUserRequestLoginCmd>().Last();
+        Assert.Equal(new object[] { "bob", "secret1" }, new object[] { login.name, login.password });
+
+        Register("bob", "secret2");
+        UILabel tip = LoginMain.Instance.RegisteredControler.transform.FindChild("CountTip").GetComponent<UILabel>();
+        game.StepUntil(() => tip.text == "该账户已被注册");
+        Assert.Equal("", LoginMain.Instance.RegisteredControler.Count);
+    }
+
+    [Fact]
+    public void CreatingACharacterSendsTheChosenHeroineAndATakenNameIsRefused()
+    {
+        Register("cat", "secret1");
+        game.StepUntil(() => LoginMain.Instance.CreateCharacterControler.gameObject.activeSelf);
+        Commands.Click("Login/CreateCharacter/Character2");
+        Assert.NotNull(Commands.Find("Login/CreateCharacter/Selected"));
+        CreateCharacter("Cat");
+        game.StepUntil(() => LoginMain.Instance.GameActController.gameObject.activeSelf);
+        Assert.Equal(10000101u, main.Instance.playInfo.head);
+
+        Register("dan", "secret1");
+        CreateCharacter("Cat");
+        StepUntilMessage("已存在相同角色名！");
+        Assert.True(LoginMain.Instance.CreateCharacterControler.gameObject.activeSelf);
+    }
+}
