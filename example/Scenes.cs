@@ -228,6 +228,9 @@ public static partial class Scenes
         case "Scene5_Group":
             BuildGroup();
             break;
+        case "Scene8_HuntingFate":
+            BuildHuntingFate();
+            break;
         }
     }
 

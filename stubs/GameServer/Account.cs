@@ -28,6 +28,7 @@ class Account
     public byte[] bet = new byte[5];                        //the dice faces of the current bet
     public uint betCount;
     public uint[] huntPack = new uint[10];                  //reward ids found hunting
+    public uint[] gems = new uint[3];                       //blue, purple and gold gems held
     public uint freeDraws;
     public uint jiangHun;
     public uint hunYuID;

@@ -286,6 +286,20 @@ public class GameServer
         return 0;
     }
 
+    /// <summary>
+    /// The rewards of Config/reward with any of the given types, in the table's order.
+    /// </summary>
+    internal List<uint> Rewards(params uint[] types)
+    {
+        List<uint> rewards = new List<uint>();
+        foreach (KeyValuePair<uint, string[]> reward in rewardTable)
+        {
+            if (Array.IndexOf(types, uint.Parse(reward.Value[1])) >= 0)
+                rewards.Add(reward.Key);
+        }
+        return rewards;
+    }
+
     internal uint RewardItem(uint rewardID)
     {
         return uint.Parse(rewardTable[rewardID][2]);

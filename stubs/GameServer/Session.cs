@@ -221,8 +221,9 @@ class Session
             break;
         case "stUserStartHuntCmd":
             int free = Array.IndexOf(m_Account.huntPack, 0u);
+            List<uint> found = m_Server.Rewards(2, 34, 35, 36, 37);     //spell arrays, blue, purple, gold and rubbish gems
             if (free >= 0)
-                m_Account.huntPack[free] = m_Server.FirstReward(2);
+                m_Account.huntPack[free] = found[free % found.Count];
             Send(HuntData(), PlayerInfo());
             break;
         case "stUserRequestHuntDataCmd":
@@ -231,8 +232,11 @@ class Session
         case "stUserRequestGetHuntRewardCmd":
             for (int i = 0; i < m_Account.huntPack.Length; i++)
             {
-                if (m_Account.huntPack[i] != 0)
+                uint type = m_Account.huntPack[i] == 0 ? 0 : uint.Parse(m_Server.rewardTable[m_Account.huntPack[i]][1]);
+                if (type == 2)
                     m_Account.magics.Add(m_Server.NewMagic(m_Server.RewardItem(m_Account.huntPack[i])));
+                if (type >= 34 && type <= 36)
+                    m_Account.gems[type - 34]++;
                 m_Account.huntPack[i] = 0;
             }
             Send(HuntData(), PlayerInfo());
@@ -800,6 +804,7 @@ class Session
     {
         stUserReturnHuntDataCmd hunt = new stUserReturnHuntDataCmd();
         hunt.huntTmpPack = m_Account.huntPack;
+        hunt.HuntingData = m_Account.gems;
         return hunt;
     }
 
