@@ -4,7 +4,8 @@ using Xunit;
 
 /// <summary>
 /// The Login scene's jobs, played through its buttons against the server's stand-in: choose a
-/// server, account login, guest start, register and create a character.
+/// server, account login, guest start, register, create a character, and what follows a kick or
+/// a lost connection.
 /// </summary>
 [Collection("Game")]
 public class LoginTests
@@ -145,5 +146,82 @@ public class LoginTests
         CreateCharacter("Cat");
         StepUntilMessage("已存在相同角色名！");
         Assert.True(LoginMain.Instance.CreateCharacterControler.gameObject.activeSelf);
+    }
+
+    /// <summary>
+    /// A character made on a new account, on the notice board, with its login saved.
+    /// </summary>
+    void EnterWithAccount(string account)
+    {
+        Register(account, "secret1");
+        CreateCharacter(account.ToUpper());
+        game.StepUntil(() => LoginMain.Instance.GameActController.gameObject.activeSelf);
+    }
+
+    /// <summary>
+    /// The lost-connection prompt's button, pressed once its 3 seconds have passed.
+    /// </summary>
+    void Reconnect()
+    {
+        float shown = Time.time;
+        game.StepUntil(() => Time.time > shown + 3.5f);
+        Commands.Click("main/Camera/LoseConnect");
+    }
+
+    [Fact]
+    public void LoggingInFromASecondClientKicksTheFirstBackToTheLoginPanel()
+    {
+        EnterWithAccount("gil");
+        NetworkClient second = new NetworkClient();
+        second.Init(NetworkManager.Instance, NetworkManager.Instance.m_ProtocolFactory);
+        second.Connect(main.Instance.ChooseServer.serverip, main.Instance.ChooseServer.serverport);
+        stUserRequestLoginCmd login = new stUserRequestLoginCmd();
+        login.name = "gil";
+        login.password = "secret1";
+        second.Send(login);
+        game.StepUntil(() => main.Instance.LoseConnect.activeSelf);
+        Assert.Equal("此账号已在别处登陆\n,将退出游戏", main.Instance.LoseConnect.GetComponent<LoseConnect>().Mes.text);
+        Assert.Null(main.Instance.playInfo.name);
+
+        LoginMain kicked = LoginMain.Instance;
+        Reconnect();
+        game.StepUntil(() => LoginMain.Instance != kicked && game.Connected);
+        Assert.NotNull(Commands.Find("Login/GuestLogin/Start"));
+        Assert.False(main.Instance.LoseConnect.activeSelf);
+        second.DisconnectNow();
+    }
+
+    [Fact]
+    public void ReconnectingAfterALostConnectionLogsInAgainToTheNoticeBoard()
+    {
+        EnterWithAccount("hal");
+        game.Server.Stop();
+        game.StepUntil(() => main.Instance.LoseConnect.activeSelf);
+        Assert.Equal("无法连接服务器\n请在信号良好的地方重试...", main.Instance.LoseConnect.GetComponent<LoseConnect>().Mes.text);
+        game.Server.Start();
+
+        Reconnect();
+        game.StepUntil(() => main.Instance.playInfo.name == "HAL" && LoginMain.Instance.GameActController.gameObject.activeSelf);
+        Assert.False(main.Instance.LoseConnect.activeSelf);
+        Assert.Equal(2, LoginMain.Instance.GameActController.DargPanel.GetComponentsInChildren<GameActObjManager>().Length);
+    }
+
+    [Fact]
+    public void ReconnectingWithNoSavedAccountGoesBackToTheGuestPanelOnOneSocket()
+    {
+        FreshLogin();
+        game.EnterAsGuest();
+        PlayerPrefs.DeleteKey(PlayerPrefsKey.UserName.ToString());
+        game.Server.Stop();
+        game.StepUntil(() => main.Instance.LoseConnect.activeSelf);
+        game.Server.Start();
+
+        LoginMain lost = LoginMain.Instance;
+        Reconnect();
+        NetworkClient reconnected = NetworkManager.Instance.NetworkClient;
+        game.StepUntil(() => LoginMain.Instance != lost && game.Connected);
+        Assert.NotNull(Commands.Find("Login/GuestLogin/Start"));
+        Assert.Null(Commands.Find("Login/GameAct"));
+        Assert.Null(reconnected.m_Socket);     //closed when the new Login scene connected
     }
 }
