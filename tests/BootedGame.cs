@@ -33,14 +33,16 @@ public class BootedGame : IDisposable
     /// <summary>
     /// Plays a guest through the Login scene as a user does: the start button, then the create
     /// button with the offered name, until the character is in the lobby. The Login level is
-    /// loaded first where another level is showing.
+    /// loaded first where another level is showing, or another Login panel than the guest's or
+    /// the notice board.
     /// </summary>
     public void EnterAsGuest()
     {
-        if (LeveLManager.Instance.CurrentLevel != Level.Login)
+        LoginMain shown = LoginMain.Instance;
+        if (LeveLManager.Instance.CurrentLevel != Level.Login || !shown.GuestLoginControler.gameObject.activeSelf && !shown.GameActController.gameObject.activeSelf)
         {
             main.Instance.LoadLeveL(Level.Login);
-            StepUntil(() => LoginMain.Instance != null && LeveLManager.Instance.CurrentLevel == Level.Login);
+            StepUntil(() => LoginMain.Instance != shown && LeveLManager.Instance.CurrentLevel == Level.Login);
         }
         Commands.Click("Login/GuestLogin/Start");
         CreateCharacterControler create = LoginMain.Instance.CreateCharacterControler;
