@@ -52,4 +52,35 @@ public class FateTests : IDisposable
         Assert.Equal("蓝色的宝石2个", TempleTests.Label("HuntingFate/ExChange/Gems0"));
         Assert.Equal("金彩的宝石1个", TempleTests.Label("HuntingFate/ExChange/Gems2"));
     }
+
+    [Fact]
+    public void DiceRolledHeldReRolledAndCollectedPayTheTablesGold()
+    {
+        TempleTests.EnterAsNewGuest(game, 1);
+        TempleTests.Open(game, "Gamble", "Tavern", Level.HuntingFate);
+        game.StepUntil(() => Commands.Find("HuntingFate/Gamble/Reward/Number") != null && TempleTests.Label("HuntingFate/Gamble/Reward/Number") == "10");
+        Assert.Equal("30000", TempleTests.Label("HuntingFate/Gamble/Reward/Order5pObj/Order5p"));
+
+        Commands.Click("HuntingFate/Gamble/TryLuck");
+        game.StepUntil(() => Sprite("HuntingFate/Gamble/TryLuck/Label") == "Label_Reward");
+        Assert.Equal("casino_1", Sprite("HuntingFate/Gamble/Dice1/Bet"));
+        Assert.Equal("casino_5", Sprite("HuntingFate/Gamble/Dice5/Bet"));
+        Assert.Equal("9", TempleTests.Label("HuntingFate/Gamble/Reward/Number"));
+        for (int i = 2; i <= 5; i++)
+            Commands.Click("HuntingFate/Gamble/Dice" + i);
+        Commands.Click("HuntingFate/Gamble/Dice1");
+        Assert.Equal("不可以全部锁定", TempleTests.Label("main/Camera/MessageBox/Label"));
+
+        Commands.Click("HuntingFate/Gamble/ChangePoint");
+        game.StepUntil(() => Sprite("HuntingFate/Gamble/Dice1/Bet") == "casino_6");
+        Assert.Equal("casino_2", Sprite("HuntingFate/Gamble/Dice2/Bet"));
+        Commands.Click("HuntingFate/Gamble/TryLuck");
+        game.StepUntil(() => TempleTests.Label("main/Camera/MessageBox/Label") == "获得30000金币");
+        Assert.Equal("31000", TempleTests.Label("HuntingFate/Gamble/Reward/gold"));
+    }
+
+    static string Sprite(string path)
+    {
+        return Commands.Find(path).GetComponent<UISprite>().spriteName;
+    }
 }

@@ -44,13 +44,17 @@ public class TempleTests : IDisposable
     }
 
     /// <summary>
-    /// From the hub, the side menu's button and its sub-menu's button for the sub-screen, until
-    /// the level is loaded and its side menu shown.
+    /// From the hub, once it has opened, the side menu's button and its sub-menu's button for the
+    /// sub-screen, until the level is loaded and its side menu shown.
     /// </summary>
     internal static void Open(BootedGame game, string menu, string subScreen, Level level)
     {
         main.Instance.LoadLeveL(Level.Interface);
         game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Interface && DragMenuMain.Instance.DragMenuControlerIsShow());
+        // The hub's own requests, the last sent when its opening tween ends, are answered first.
+        game.StepUntil(() => !main.Instance.LevelAnimTexture.GetComponent<TweenScale>().enabled);
+        DateTime answered = DateTime.Now.AddSeconds(0.5);
+        game.StepUntil(() => DateTime.Now > answered);
         Assert.True(Commands.Click("main/Camera/DragMenu/Controler/" + menu));
         Assert.True(Commands.Click("main/Camera/DragMenu/Secondary/" + menu + "/" + subScreen));
         game.StepUntil(() => LeveLManager.Instance.CurrentLevel == level && DragMenuMain.Instance.ButtonRetrun.activeSelf);

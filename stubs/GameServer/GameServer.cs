@@ -38,6 +38,7 @@ public class GameServer
     internal Dictionary<uint, string[]> heroTable = Table("hero");
     internal Dictionary<uint, string[]> taskTable = Table("task");
     internal Dictionary<uint, string[]> itemTable = Table("item");
+    internal Dictionary<uint, string[]> gambleTable = Table("gamble");
 
     public GameServer(int gamePort, int httpPort, string dataDir)
     {
@@ -298,6 +299,32 @@ public class GameServer
                 rewards.Add(reward.Key);
         }
         return rewards;
+    }
+
+    /// <summary>
+    /// The gold that Config/gamble shows for the dice: its rows 1 to 8 are five of a kind, four of
+    /// a kind, a straight, a full house, three of a kind, two pairs, a pair and anything else.
+    /// </summary>
+    internal uint Payout(byte[] dice)
+    {
+        int[] same = new int[7];
+        foreach (byte face in dice)
+            same[face]++;
+        List<int> counts = new List<int>(same);
+        counts.Sort();
+        counts.Reverse();
+        uint row = 8;
+        if (counts[0] == 5)
+            row = 1;
+        else if (counts[0] == 4)
+            row = 2;
+        else if (counts[0] == 1 && (same[1] == 0 || same[6] == 0))
+            row = 3;
+        else if (counts[0] == 3)
+            row = counts[1] == 2 ? 4u : 5u;
+        else if (counts[0] == 2)
+            row = counts[1] == 2 ? 6u : 7u;
+        return uint.Parse(gambleTable[row][2]);
     }
 
     internal uint RewardItem(uint rewardID)

@@ -210,6 +210,8 @@ class Session
             Send(BetResult());
             break;
         case "stUserTakeBetRewardCmd":
+            if (m_Account.bet[0] != 0)
+                m_Account.player.gold += m_Server.Payout(m_Account.bet);
             m_Account.bet = new byte[5];
             Send(PlayerInfo());
             break;
