@@ -228,8 +228,17 @@ public static partial class Scenes
         case "Scene5_Group":
             BuildGroup();
             break;
+        case "Scene6_Map":
+            BuildMap();
+            break;
+        case "Scene7_PvP":
+            BuildPvP();
+            break;
         case "Scene8_HuntingFate":
             BuildHuntingFate();
+            break;
+        case "Scene13_Battle3D":
+            BuildBattle3D();
             break;
         }
     }
@@ -246,6 +255,19 @@ public static partial class Scenes
             return CardPrefab();
         case "ScenePrefab/Public/Recharge":
             return RechargePrefab();
+        case "ScenePrefab/Scene6_Map/MuPanel":
+            return MuPanelPrefab();
+        case "ScenePrefab/Scene6_Map/MapPanel":
+            return MapPanelPrefab();
+        case "ScenePrefab/Scene6_Map/CardShow":
+        case "ScenePrefab/Scene6_Map/camp":
+            return FramePrefab(path.Substring(path.LastIndexOf('/') + 1));
+        case "ScenePrefab/Scene2_Battle/StartObj":
+            return StartObjPrefab();
+        case "ScenePrefab/Scene2_Battle/HPDamageValue":
+        case "ScenePrefab/Scene2_Battle/HPAddValue":
+        case "ScenePrefab/Scene13_Battle3D/SkillName":
+            return LabelPrefab(path.Substring(path.LastIndexOf('/') + 1));
         }
         return null;
     }

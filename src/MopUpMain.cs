@@ -94,8 +94,8 @@ public class MopUpMain : InterfacePanelBasic
 
 	public void RightButton()
 	{
-		// Checks the current count, so the count can reach CanBattleCount+1 before this blocks.
-		if(MopUpCount>NowScr.CanBattleCount)
+		// One more round must still be within the tries left.
+		if(MopUpCount>=NowScr.CanBattleCount)
 		{
 			main.Instance.MessageBox("该地图剩余次数不足!");
 			return;

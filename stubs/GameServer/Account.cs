@@ -46,8 +46,13 @@ class Account
     public uint towerRefresh;
     public uint towerReset;
     public uint towerBuy;
+    public uint towerFails;
+    public uint[] towerCards = new uint[5];                 //reward ids to draw from on the merchant's floor
+    public uint[] campPoints = new uint[4];                 //tower floors won against each camp
     public uint pvpWins;
     public uint pvpBattles;
+    public uint pvpChallenges = 10;                         //arena fights left today
+    public uint pvpCoolEnd;                                 //when the arena's cool-down ends
 
     public Card FindCard(uint uID)
     {

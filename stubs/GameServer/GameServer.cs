@@ -39,12 +39,16 @@ public class GameServer
     internal Dictionary<uint, string[]> taskTable = Table("task");
     internal Dictionary<uint, string[]> itemTable = Table("item");
     internal Dictionary<uint, string[]> gambleTable = Table("gamble");
+    internal Dictionary<uint, string[]> towerTable = Table("ikkitousen");
+    internal Dictionary<uint, string[]> towerShopTable = Table("yjdqshop");
+    internal Dictionary<uint, string[]> mapTable;       //the config host's mapdata
 
     public GameServer(int gamePort, int httpPort, string dataDir)
     {
         m_GamePort = gamePort;
         m_HttpPort = httpPort;
         m_DataDir = dataDir;
+        mapTable = Records(File.ReadAllText(Path.Combine(dataDir, "mapdata.txt")));
         ProtocolMessage[] requests = {
             new ProtocolMessage(),
             new stUserRequestLoginCmd(), new stUserRequestIsCreateCharacterCmd(), new stUserRequestCreateCharacterCmd(),
@@ -339,9 +343,16 @@ public class GameServer
 
     static Dictionary<uint, string[]> Table(string name)
     {
+        return Records((Resources.Load("Config/" + name, typeof(TextAsset)) as TextAsset).text);
+    }
+
+    /// <summary>
+    /// A config table's records ('|'-separated, fields ','-separated) by their first field.
+    /// </summary>
+    static Dictionary<uint, string[]> Records(string text)
+    {
         Dictionary<uint, string[]> table = new Dictionary<uint, string[]>();
-        TextAsset text = Resources.Load("Config/" + name, typeof(TextAsset)) as TextAsset;
-        foreach (string record in text.text.Split('|'))
+        foreach (string record in text.Split('|'))
         {
             string[] fields = record.Split(',');
             table[uint.Parse(fields[0])] = fields;

@@ -1,4 +1,6 @@
 // Stand-in for the game server: the replies whose own Serialize can only read, written for sending.
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 // These reply classes read their result into a local byte, or make a new array of empty records
 // before reading it, so their Serialize cannot send what they hold. Each subclass here writes the
@@ -85,41 +87,65 @@ class TaskListReply : stUserRefreshTaskListCmd
 }
 
 /// <summary>
-/// The shortest report that ends a battle: the result record alone (type 22), a victory with its
-/// goal met, exp and coin, no activeness, reward or extra item, and empty extra card and magic
-/// lists, so the client reads "22;1;1;exp;coin;0;0;0;0;0,0;0,0|" from its 56 bytes.
+/// A battle report written as the client reads it back into its text: each record's type and
+/// fields, every value followed by its separator character (';' or ',' inside a record, '|' at its
+/// end). The value sizes are the client's: the type a byte, then per type bytes (B) and dwords (D);
+/// the result record (22) has two bytes, then dwords only.
 /// </summary>
 class BattleReportReply : stUserReturnAutoBattleCmd
 {
+    public string report = "";
+
+    static Dictionary<string, string> s_Sizes = new Dictionary<string, string>
+    {
+        { "1", "BB" }, { "2", "BB" }, { "4", "BDBDB" }, { "10", "B" }, { "22", "BB" },
+    };
+
     public override void Serialize(Archive ar)
     {
-        uint size = 56;
+        MatchCollection values = Regex.Matches(report, "([0-9]+)([;,|])");
+        uint size = 0;
+        foreach (bool dword in Sizes(values))
+            size += dword ? 5u : 2u;
         ar.DoSomething(ref size);
-        WriteByte(ar, 22, ";");
-        WriteByte(ar, 1, ";");
-        WriteByte(ar, 1, ";");
-        WriteDword(ar, 0, ";");
-        WriteDword(ar, 0, ";");
-        WriteDword(ar, 0, ";");
-        WriteDword(ar, 0, ";");
-        WriteDword(ar, 0, ";");
-        WriteDword(ar, 0, ";");
-        WriteDword(ar, 0, ",");
-        WriteDword(ar, 0, ";");
-        WriteDword(ar, 0, ",");
-        WriteDword(ar, 0, "|");
+        int i = 0;
+        foreach (bool dword in Sizes(values))
+        {
+            string separator = values[i].Groups[2].Value;
+            if (dword)
+            {
+                uint value = uint.Parse(values[i].Groups[1].Value);
+                ar.DoSomething(ref value);
+            }
+            else
+            {
+                byte value = byte.Parse(values[i].Groups[1].Value);
+                ar.DoSomething(ref value);
+            }
+            ar.DoSomething(ref separator);
+            i++;
+        }
     }
 
-    static void WriteByte(Archive ar, byte value, string separator)
+    /// <summary>
+    /// Whether each value is a dword: a record's type starts it, after a '|' or at the start.
+    /// </summary>
+    static IEnumerable<bool> Sizes(MatchCollection values)
     {
-        ar.DoSomething(ref value);
-        ar.DoSomething(ref separator);
-    }
-
-    static void WriteDword(Archive ar, uint value, string separator)
-    {
-        ar.DoSomething(ref value);
-        ar.DoSomething(ref separator);
+        string sizes = "";
+        int field = 0;
+        for (int i = 0; i < values.Count; i++)
+        {
+            if (i == 0 || values[i - 1].Groups[2].Value == "|")
+            {
+                sizes = s_Sizes.ContainsKey(values[i].Groups[1].Value) ? s_Sizes[values[i].Groups[1].Value] : "";
+                field = 0;
+                yield return false;
+                continue;
+            }
+            yield return field >= sizes.Length || sizes[field] == 'D';
+            field++;
+        }
     }
 }
 
@@ -129,9 +155,11 @@ class BattleReportReply : stUserReturnAutoBattleCmd
 /// </summary>
 class CleanMapRewardReply : stUserReturnCleanMapRewardCmd
 {
+    public uint exp, gold;
+
     public override void Serialize(Archive ar)
     {
-        uint[] values = new uint[7];
+        uint[] values = { 0, exp, gold, 0, 0, 0, 0 };
         string separator = ";";
         ar.DoSomething(ref values[0]);
         for (int i = 1; i < values.Length; i++)

@@ -18,6 +18,7 @@ class Session
     bool m_LoginInfoSent;
     BattleType m_BattleType;
     uint m_BattleID;
+    Battle m_Battle;
 
     public Session(GameServer server, Socket socket)
     {
@@ -145,7 +146,10 @@ class Session
 
         // battle
         case "stUserRequestBattleCmd":
-            StartBattle(BattleType.PVE, ((stUserRequestBattleCmd)request).MapID, m_Account);
+            uint mapID = ((stUserRequestBattleCmd)request).MapID;
+            if (m_Server.mapTable.ContainsKey(mapID))
+                m_Account.player.action -= Math.Min(m_Account.player.action, uint.Parse(m_Server.mapTable[mapID][11]));
+            StartBattle(BattleType.PVE, mapID, m_Account);
             break;
         case "stUserRequestPvPBattleCmd":
             uint rank = ((stUserRequestPvPBattleCmd)request).rank;
@@ -153,25 +157,38 @@ class Session
             StartBattle(BattleType.PVP, rank, rank >= 1 && rank <= characters.Count ? characters[(int)rank - 1] : m_Account);
             break;
         case "stUserRequestYqdqBattleCmd":
-            StartBattle(BattleType.Tower, m_Account.towerLayer, m_Account);
+            TowerBattle();
             break;
         case "stUserRequestAutoBattleCmd":
         case "stUserManualBattleCmd":
+            if (m_Battle == null)
+                break;
             BattleReportReply report = new BattleReportReply();
-            if (m_BattleType == BattleType.PVE)
-                m_Account.maps[m_BattleID] = (byte)Math.Min(m_Account.maps.ContainsKey(m_BattleID) ? m_Account.maps[m_BattleID] + 1 : 1, 255);
-            if (m_BattleType == BattleType.PVP)
-            {
-                m_Account.pvpWins++;
-                m_Account.pvpBattles++;
-            }
+            report.report = m_Battle.Next(request is stUserRequestAutoBattleCmd);
+            if (m_Battle.Over)
+                BattleEnded(m_Battle.Won);
             Send(report, PlayerInfo());
             break;
         case "stUserManualCardHandToBattleCmd":
-        case "stUserManualCardBattleToHandCmd":
+            if (m_Battle != null)
+                m_Battle.Play(((stUserManualCardHandToBattleCmd)request).pos);
             break;      //the client moves the card itself
+        case "stUserManualCardBattleToHandCmd":
+            if (m_Battle != null)
+                m_Battle.TakeBack(((stUserManualCardBattleToHandCmd)request).handPos);
+            break;
         case "stUserCleanMapCmd":
+            // A round is a try of the day and takes the stage's stamina; it gives the stage's exp
+            // and gold.
+            uint cleaned = ((stUserCleanMapCmd)request).mapID;
             CleanMapRewardReply reward = new CleanMapRewardReply();
+            if (m_Account.maps.ContainsKey(cleaned) && m_Server.mapTable.ContainsKey(cleaned))
+            {
+                m_Account.maps[cleaned] = (byte)Math.Min(m_Account.maps[cleaned] + 1, 255);
+                m_Account.player.action -= Math.Min(m_Account.player.action, uint.Parse(m_Server.mapTable[cleaned][11]));
+                reward.exp = uint.Parse(m_Server.mapTable[cleaned][13]);
+                reward.gold = uint.Parse(m_Server.mapTable[cleaned][14]);
+            }
             Send(reward, PlayerInfo());
             break;
         case "stUserRequestCleanMapEndTimeCmd":
@@ -336,6 +353,10 @@ class Session
             Send(PlayerInfo());
             break;
         case "stUserAddActionCmd":
+            m_Account.player.action += 100;     //the price the client asks for, 50 ingots
+            m_Account.player.diamond -= Math.Min(m_Account.player.diamond, 50);
+            Send(PlayerInfo());
+            break;
         case "stUserAddCardPackCmd":
         case "stUserTakeEncourageRewardCmd":
             Send(PlayerInfo());
@@ -522,7 +543,8 @@ class Session
             match.pvpRank = (uint)ranked.IndexOf(m_Account) + 1;
             match.winCount = m_Account.pvpWins;
             match.pvpBattleCount = m_Account.pvpBattles;
-            match.pvpDayCount = 10;
+            match.pvpDayCount = m_Account.pvpChallenges;
+            match.pvpCoolTime = m_Account.pvpCoolEnd;
             match.pvpEndTime = GameServer.Now() + 24 * 3600;
             Send(match);
             break;
@@ -535,12 +557,23 @@ class Session
             Send(top);
             break;
         case "stUserClearPvpCdTimeCmd":
-            break;      //no cool-down is ever started
+            m_Account.pvpCoolEnd = 0;
+            break;
 
         // tower
         case "stUserRequestYqdqInfoCmd":
-        case "stUserExchangeYqdqShopCmd":
             Send(TowerInfo());
+            break;
+        case "stUserExchangeYqdqShopCmd":
+            string[] ware = m_Server.towerShopTable[((stUserExchangeYqdqShopCmd)request).id];
+            uint camp = uint.Parse(ware[3]) - 1, price = uint.Parse(ware[4]);
+            if (m_Account.campPoints[camp] >= price)
+            {
+                m_Account.campPoints[camp] -= price;
+                Card shopCard = m_Server.NewCard(m_Server.RewardItem(uint.Parse(ware[1])));
+                m_Account.cards.Add(shopCard);
+                Send(TowerInfo(), CardChange(1, shopCard), PlayerInfo());
+            }
             break;
         case "stUserRefreshFightCampCmd":
             m_Account.towerRefresh++;
@@ -555,7 +588,12 @@ class Session
             m_Account.towerBuy++;
             break;      //the client goes to the battle at once: a tower reply would find no map
         case "stUserYqdqCkCmd":
-            Card towerCard = m_Server.NewCard(m_Server.RewardItem(m_Server.FirstReward(1)));
+            // The first card the player kept, of the five on the merchant's floor.
+            List<uint> kept = new List<uint>(m_Account.towerCards);
+            foreach (uint discarded in ((stUserYqdqCkCmd)request).data)
+                kept.Remove(discarded);
+            m_Account.towerCards = new uint[5];
+            Card towerCard = m_Server.NewCard(m_Server.RewardItem(kept[0]));
             m_Account.cards.Add(towerCard);
             stUserReturnDrawResultCmd towerDraw = new stUserReturnDrawResultCmd();
             towerDraw.cardID = towerCard.cardID;
@@ -673,21 +711,86 @@ class Session
     }
 
     /// <summary>
-    /// Sends the battle's cards: this character's group in use at home, and away the other
-    /// character's group, or for a fight with no other character the same cards anew.
+    /// Away the other character's group, or for a fight with no other character the same cards
+    /// anew.
     /// </summary>
     void StartBattle(BattleType type, uint battleID, Account enemy)
     {
-        m_BattleType = type;
-        m_BattleID = battleID;
         stUserReturnCardDataCmd cards = new stUserReturnCardDataCmd();
-        cards.homeHeroHp = uint.Parse(m_Server.heroTable[(uint)m_Account.player.level][3]);
-        cards.awayHeroHp = uint.Parse(m_Server.heroTable[(uint)enemy.player.level][3]);
-        BattleSide(m_Account, false, cards.homeCard, cards.homeMagic);
         BattleSide(enemy, enemy == m_Account, cards.awayCard, cards.awayMagic);
         cards.enemyHead = enemy.player.head;
         cards.enemyLevel = enemy.player.level;
+        StartBattle(type, battleID, cards);
+    }
+
+    /// <summary>
+    /// Sends the battle's cards, with this character's group in use at home, and starts the
+    /// battle; each hero's life is its level's.
+    /// </summary>
+    void StartBattle(BattleType type, uint battleID, stUserReturnCardDataCmd cards)
+    {
+        m_BattleType = type;
+        m_BattleID = battleID;
+        cards.homeHeroHp = uint.Parse(m_Server.heroTable[(uint)m_Account.player.level][3]);
+        cards.awayHeroHp = uint.Parse(m_Server.heroTable[(uint)cards.enemyLevel][3]);
+        BattleSide(m_Account, false, cards.homeCard, cards.homeMagic);
+        m_Battle = new Battle(cards.awayCard, cards.homeCard, cards.awayHeroHp, cards.homeHeroHp);
         Send(cards);
+    }
+
+    /// <summary>
+    /// The tower's enemy is its floor's monster of the camp faced (Config/ikkitousen), alone, at
+    /// the monster's level. A free fight (under three failures) takes 10 stamina.
+    /// </summary>
+    void TowerBattle()
+    {
+        string[] floor = m_Server.towerTable[m_Account.towerLayer];
+        stUserReturnCardDataCmd cards = new stUserReturnCardDataCmd();
+        cards.enemyHead = uint.Parse(floor[5 + 6 * (m_Account.fightCamp - 1)]);
+        cards.enemyLevel = short.Parse(floor[6 + 6 * (m_Account.fightCamp - 1)]);
+        cards.awayCard[0] = m_Server.NewCard(cards.enemyHead);
+        Fill(cards.awayCard);
+        Fill(cards.awayMagic);
+        if (m_Account.towerFails < 3)
+            m_Account.player.action -= Math.Min(m_Account.player.action, 10);
+        StartBattle(BattleType.Tower, m_Account.towerLayer, cards);
+    }
+
+    /// <summary>
+    /// A stage won counts a try; an arena fight counts, uses a challenge of the day and starts a
+    /// ten-minute cool-down; a tower floor won moves up a floor and gives its camp a point, and the
+    /// merchant's floor (type 0) leaves five cards to draw from, while a floor lost counts a failure.
+    /// </summary>
+    void BattleEnded(bool won)
+    {
+        if (m_BattleType == BattleType.PVE && won)
+            m_Account.maps[m_BattleID] = (byte)Math.Min(m_Account.maps.ContainsKey(m_BattleID) ? m_Account.maps[m_BattleID] + 1 : 1, 255);
+        if (m_BattleType == BattleType.PVP)
+        {
+            m_Account.pvpWins += won ? 1u : 0u;
+            m_Account.pvpBattles++;
+            m_Account.pvpChallenges -= Math.Min(m_Account.pvpChallenges, 1);
+            m_Account.pvpCoolEnd = GameServer.Now() + 600;
+        }
+        if (m_BattleType == BattleType.Tower && won)
+        {
+            m_Account.campPoints[m_Account.fightCamp - 1]++;
+            if (m_Server.towerTable[m_Account.towerLayer][1] == "0")
+            {
+                List<uint> cardRewards = new List<uint>();
+                foreach (KeyValuePair<uint, string[]> reward in m_Server.rewardTable)
+                {
+                    if (reward.Value[1] == "1")
+                        cardRewards.Add(reward.Key);
+                }
+                for (int i = 0; i < m_Account.towerCards.Length; i++)
+                    m_Account.towerCards[i] = cardRewards[i % cardRewards.Count];
+            }
+            if (m_Server.towerTable.ContainsKey(m_Account.towerLayer + 1))
+                m_Account.towerLayer++;
+        }
+        else if (m_BattleType == BattleType.Tower)
+            m_Account.towerFails++;
     }
 
     void BattleSide(Account account, bool anew, Card[] cards, BattleMagic[] magics)
@@ -851,6 +954,12 @@ class Session
         tower.refreshYqdq = m_Account.towerRefresh;
         tower.resetYqdq = m_Account.towerReset;
         tower.yqdqBuyCount = m_Account.towerBuy;
+        tower.yqdqFailCount = m_Account.towerFails;
+        tower.ck = m_Account.towerCards;
+        tower.weiValue = m_Account.campPoints[0];
+        tower.shuValue = m_Account.campPoints[1];
+        tower.wuValue = m_Account.campPoints[2];
+        tower.qunValue = m_Account.campPoints[3];
         return tower;
     }
 

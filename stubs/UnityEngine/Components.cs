@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the built-in components (Camera, Renderer, Animation, AudioSource, Collider); nothing is drawn, played or simulated.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -70,9 +71,67 @@ namespace UnityEngine
 	{
 	}
 
-	/// The animation clips are art and missing, so there is none to play.
+	/// A clip's art is missing; it keeps its length and its events, each a script method that the
+	/// clip calls on its object when it gets to the event's time.
+	public sealed class AnimationClip : Object
+	{
+		public float length;
+		internal List<AnimationEvent> events = new List<AnimationEvent>();
+
+		public void AddEvent(AnimationEvent evt)
+		{
+			events.Add(evt);
+		}
+	}
+
+	public sealed class AnimationEvent
+	{
+		public float time;
+		public string functionName;
+	}
+
+	/// The animation clips are art and missing, so there is none to play by name. The default
+	/// clip plays when the object becomes active (playAutomatically), only to call its events.
 	public sealed class Animation : Behaviour
 	{
+		internal static List<Animation> playing = new List<Animation>();
+		public AnimationClip clip;
+		public bool playAutomatically = true;
+		float m_Start;
+		int m_Called;		// the events called so far, in time order
+
+		internal override void Refresh()
+		{
+			bool live = !destroyed && gameObject.inScene && gameObject.activeInHierarchy && enabled;
+			if (live && playAutomatically && clip != null && !playing.Contains(this))
+			{
+				m_Start = Time.time;
+				m_Called = 0;
+				playing.Add(this);
+			}
+			else if (!live)
+				playing.Remove(this);
+		}
+
+		/// Each frame: calls the events whose time has come (by SendMessage, as the engine does); a
+		/// clip at its end stops.
+		internal static void StepAll()
+		{
+			foreach (Animation a in playing.ToArray())
+			{
+				if (a.destroyed)
+				{
+					playing.Remove(a);
+					continue;
+				}
+				float now = Time.time - a.m_Start;
+				while (a.m_Called < a.clip.events.Count && a.clip.events[a.m_Called].time <= now && playing.Contains(a))
+					a.gameObject.SendMessage(a.clip.events[a.m_Called++].functionName);
+				if (now >= a.clip.length)
+					playing.Remove(a);
+			}
+		}
+
 		public bool Play(string animation)
 		{
 			return false;

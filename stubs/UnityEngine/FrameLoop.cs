@@ -53,7 +53,7 @@ namespace UnityEngine
 		}
 
 		/// One frame: level loads asked for earlier, pending Start, FixedUpdate (once a frame),
-		/// Update, coroutines, LateUpdate, WaitForEndOfFrame coroutines, then the Destroy calls
+		/// Update, animation events, coroutines, LateUpdate, WaitForEndOfFrame coroutines, then the Destroy calls
 		/// of the frame. Time advances by deltaTime at the frame's start.
 		public static void Step(float deltaTime)
 		{
@@ -71,6 +71,7 @@ namespace UnityEngine
 			}
 			Send("FixedUpdate");
 			Send("Update");
+			Animation.StepAll();
 			Coroutine.StepAll(false);
 			Send("LateUpdate");
 			Coroutine.StepAll(true);
@@ -95,6 +96,7 @@ namespace UnityEngine
 			DestroyAll();
 			pendingDestroy.Clear();
 			Coroutine.all.Clear();
+			Animation.playing.Clear();
 			Application.pendingLoads.Clear();
 			Application.loadedLevel = "";
 			PlayerPrefs.DeleteAll();

@@ -1,0 +1,168 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The battle scenes: the stage map and a stage's battle, mop-up, the arena and the tower, played
+/// through the example's scenes against the server's stand-in.
+/// </summary>
+[Collection("Game")]
+public class BattleTests
+{
+    BootedGame game;
+
+    public BattleTests(BootedGame game)
+    {
+        this.game = game;
+    }
+
+    /// <summary>
+    /// A new guest (the game forgets the last one, as on a new device) with a character of the
+    /// given level goes in and presses the notice board's OK, which loads the hub.
+    /// </summary>
+    void EnterHub(short level)
+    {
+        int boxes = game.Server.Received.OfType<stUserRequestRewardBoxCmd>().Count();
+        PlayerPrefs.DeleteKey(PlayerPrefsKey.Guest.ToString());
+        game.Server.NewCharacterLevel = level;
+        try
+        {
+            game.EnterAsGuest();
+        }
+        finally
+        {
+            game.Server.NewCharacterLevel = 1;
+        }
+        Commands.Click("Login/GameAct/OK");
+        game.StepUntil(() => InterfaceMain.Instance != null && LeveLManager.Instance.CurrentLevel == Level.Interface && !main.Instance.LoadingCirclePanel.activeSelf);
+        // The hub asks for the reward boxes twice; their replies (read every 0.1 s) find the hub
+        // only while it stays.
+        game.StepUntil(() => game.Server.Received.OfType<stUserRequestRewardBoxCmd>().Count() >= boxes + 2);
+        DateTime read = DateTime.Now.AddSeconds(0.3);
+        game.StepUntil(() => DateTime.Now > read);
+    }
+
+    void Wait(float seconds)
+    {
+        float end = Time.time + seconds;
+        game.StepUntil(() => Time.time > end);
+    }
+
+    void StepUntilShown(string path)
+    {
+        game.StepUntil(() => Commands.Find(path) != null);
+    }
+
+    static string Text(string path)
+    {
+        return Commands.Find(path).GetComponent<UILabel>().text;
+    }
+
+    /// <summary>
+    /// Taps the battle button at the path, waits for the opening's draws, asks for the rest with
+    /// the auto button and waits for the result panel.
+    /// </summary>
+    BattleResultManager Fight(string path)
+    {
+        Assert.True(Commands.Click(path));
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Battle3D && Battle3DMain.Instance.Buttons[0].isEnabled);
+        Commands.Click("Battle3D/Auto");
+        StepUntilShown("Battle3D/Result");
+        return Battle3DMain.Instance.BattleResult;
+    }
+
+    [Fact]
+    public void StageBattleEndsInItsResultAndTheMapOpensTheHardAndEventStages()
+    {
+        EnterHub(1);
+        Commands.Click("main/Camera/DragMenu/Controler/War");
+        StepUntilShown("Map/MapManager/MapPanel/MapPanel(Clone)");
+        Assert.Equal("Map1", Text("Map/MapManager/MapPanel/MapPanel(Clone)/Label_MapName"));
+        Assert.Equal("10/10", Text("Map/MapManager/MapPanel/MapPanel(Clone)/Label_DayCount"));
+        Assert.Equal("6", Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuLevelMaxValue"));
+
+        BattleResultManager result = Fight("Map/MapManager/MapPanel/MapPanel(Clone)/Battle");
+        Assert.Equal("fight_result_victory", result.isVictory.spriteName);
+        Assert.Equal("战斗胜利(已完成)", result.Winrequire.text);
+        Assert.Equal("100", Text("Battle3D/Life10/AtValueLabel"));
+        Assert.Equal("Skill1", Text("Battle3D/SkillName(Clone)"));
+        Assert.Equal("-100", Text("Battle3D/HPDamageValue(Clone)"));
+        Assert.Equal(0f, Battle3DMain.Instance.PlayerInfoControllers[0].PlayerHpProcess.sliderValue);
+
+        Commands.Click("Battle3D/Result");
+        StepUntilShown("Map/MapManager/MapPanel/MapPanel(Clone)[2]");
+        Assert.Equal(new string[] { "Map1", "Map2" }, Enumerable.Range(1, 2).Select(i => Text("Map/MapManager/MapPanel/MapPanel(Clone)[" + i + "]/Label_MapName")).OrderBy(n => n));
+        Assert.Equal("1", Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuLevelNowValue"));
+        Assert.Equal(95u, main.Instance.playInfo.action);
+
+        Commands.Click("Map/MapManager/ChooseLevel/Hero");
+        Wait(0.1f);
+        Assert.Equal(BattleMapLevelType.Hero, main.Instance.CurrentLevel);
+        Assert.Equal("HardMu1", Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuName"));
+        Assert.Equal("Hard1", Text("Map/MapManager/MapPanel/MapPanel(Clone)/Label_MapName"));
+        Commands.Click("Map/MapManager/MapPanel/MapPanel(Clone)/Battle");
+        Assert.Equal("行动力不足,增加100点行动力需要50元宝", Text("main/Camera/MessagePanel/Label"));
+        Assert.Equal(Level.Map, LeveLManager.Instance.CurrentLevel);
+        Commands.Click("main/Camera/MessagePanel/Button3");
+
+        Commands.Click("Map/MapManager/ChooseLevel/Active");
+        Wait(0.1f);
+        Assert.Equal(main.Instance.NowTime.DayOfWeek.ToString(), Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuName"));
+        Assert.Equal("Event" + (int)main.Instance.NowTime.DayOfWeek, Text("Map/MapManager/MapPanel/MapPanel(Clone)/Label_MapName"));
+    }
+
+    /// <summary>
+    /// The path of the open chapter's stage with the given map id.
+    /// </summary>
+    static string Stage(uint mapID)
+    {
+        Transform stages = Commands.Find("Map/MapManager/MapPanel").transform;
+        int nth = 0;
+        foreach (Transform stage in stages)
+        {
+            nth++;
+            if (stage.GetComponent<MapDargController>().mapid == mapID)
+                return "Map/MapManager/MapPanel/MapPanel(Clone)[" + nth + "]";
+        }
+        return null;
+    }
+
+    void WinStage(uint mapID)
+    {
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Map && Commands.Find("Map/MapManager/MapPanel/MapPanel(Clone)") != null && Stage(mapID) != null);
+        Assert.Equal("fight_result_victory", Fight(Stage(mapID) + "/Battle").isVictory.spriteName);
+        Commands.Click("Battle3D/Result");
+    }
+
+    [Fact]
+    public void MopUpRunsItsRoundsWithinTheTriesLeft()
+    {
+        EnterHub(1);
+        Commands.Click("main/Camera/DragMenu/Controler/War");
+        WinStage(1011);
+        WinStage(1012);
+        WinStage(1013);
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Map && Commands.Find("Map/MapManager/MapPanel/MapPanel(Clone)") != null && Stage(1013) != null);
+        string stage = Stage(1013);
+        Assert.Equal("9/10", Text(stage + "/Label_DayCount"));
+        Commands.Click(stage + "/MopUp");
+        StepUntilShown("Map/MopUp/MopUpLabel");
+        for (int i = 0; i < 8; i++)
+            Commands.Click("Map/MopUp/Right");
+        Assert.Equal("9", Text("Map/MopUp/MopUpLabel"));
+        Commands.Click("Map/MopUp/Right");
+        Assert.Equal("9", Text("Map/MopUp/MopUpLabel"));
+        Assert.Equal("该地图剩余次数不足!", Text("main/Camera/MessageBox/Label"));
+
+        Commands.Click("Map/MopUp/Start");
+        ResultPanelManager[] rounds = null;
+        game.StepUntil(() => (rounds = Commands.Find("Map/MopUp/DragPanel/Results").GetComponentsInChildren<ResultPanelManager>()).Length == 9 && rounds[8].ResultPanel.activeSelf);
+        Assert.Equal(9, rounds.Length);
+        Assert.Equal("第9轮扫荡结果", rounds[8].Lun.text);
+        Assert.Equal("10", rounds[8].Exp.text);
+        Assert.Equal("100", rounds[8].Money.text);
+        Assert.Equal("0/10", Text(stage + "/Label_DayCount"));
+        Assert.Equal(40u, main.Instance.playInfo.action);
+    }
+}
