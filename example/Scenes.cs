@@ -237,6 +237,9 @@ public static partial class Scenes
         case "Scene8_HuntingFate":
             BuildHuntingFate();
             break;
+        case "Scene11_Fane":
+            BuildFane();
+            break;
         case "Scene13_Battle3D":
             BuildBattle3D();
             break;

@@ -35,6 +35,25 @@ public class BuyHunYuController : MonoBehaviour
         consumeDiamond.text = (100 * buyJhCountbyDiamond).ToString();
     }
     /// <summary>
+    /// The count buttons (UIButtonMessage): one unit more or one fewer, never fewer than one.
+    /// </summary>
+    void AddGold()
+    {
+        ChangeShowGold(buyJhCountByGold + 1);
+    }
+    void MinusGold()
+    {
+        ChangeShowGold(System.Math.Max(buyJhCountByGold, 2) - 1);
+    }
+    void AddDiamond()
+    {
+        ChangeShowDiamond(buyJhCountbyDiamond + 1);
+    }
+    void MinusDiamond()
+    {
+        ChangeShowDiamond(System.Math.Max(buyJhCountbyDiamond, 2) - 1);
+    }
+    /// <summary>
     /// Resets both counts to 1 whenever the panel is reopened.
     /// </summary>
     public void RefreshBuyHunYuPanel()

@@ -111,8 +111,12 @@ public class ChooseHunYuControler : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// True while a running drum is being re-chosen, so the back button returns to it.
+    /// </summary>
     public void SetRechooseWardrum(bool isWardrum)
     {
+        DragMenuMain.Instance.ButtonRetrun.GetComponent<DrawCardBackBtn>().isRechooseWardrum = isWardrum;
     }
 
     /// <summary>

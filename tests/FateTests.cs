@@ -19,7 +19,7 @@ public class FateTests : IDisposable
 
     public void Dispose()
     {
-        TempleTests.ForgetNewGuest(guest);
+        TempleTests.RememberGuest(guest);
     }
 
     [Fact]
@@ -37,7 +37,7 @@ public class FateTests : IDisposable
         Assert.Equal("蓝色的宝石", TempleTests.Label("HuntingFate/Hunting/Slot3/Label_Thing"));
         Assert.Equal("垃圾的宝石", TempleTests.Label("HuntingFate/Hunting/Slot6/Label_Thing"));
         Commands.Click("main/Camera/DragMenu/Controler/HuntingFate_Hunting");
-        Assert.Equal("包裹已满!", TempleTests.Label("main/Camera/MessageBox/Label"));
+        Assert.Equal("包裹已满!", TempleTests.Toast());
 
         uint magics = main.Instance.playInfo.magicCurPack;
         Commands.Click("main/Camera/DragMenu/Controler/HuntingFate_AutoSell");
@@ -69,13 +69,13 @@ public class FateTests : IDisposable
         for (int i = 2; i <= 5; i++)
             Commands.Click("HuntingFate/Gamble/Dice" + i);
         Commands.Click("HuntingFate/Gamble/Dice1");
-        Assert.Equal("不可以全部锁定", TempleTests.Label("main/Camera/MessageBox/Label"));
+        Assert.Equal("不可以全部锁定", TempleTests.Toast());
 
         Commands.Click("HuntingFate/Gamble/ChangePoint");
         game.StepUntil(() => Sprite("HuntingFate/Gamble/Dice1/Bet") == "casino_6");
         Assert.Equal("casino_2", Sprite("HuntingFate/Gamble/Dice2/Bet"));
         Commands.Click("HuntingFate/Gamble/TryLuck");
-        game.StepUntil(() => TempleTests.Label("main/Camera/MessageBox/Label") == "获得30000金币");
+        game.StepUntil(() => TempleTests.Toast() == "获得30000金币");
         Assert.Equal("31000", TempleTests.Label("HuntingFate/Gamble/Reward/gold"));
     }
 

@@ -42,6 +42,8 @@ public class GameServer
     internal Dictionary<uint, string[]> towerTable = Table("ikkitousen");
     internal Dictionary<uint, string[]> towerShopTable = Table("yjdqshop");
     internal Dictionary<uint, string[]> mapTable;       //the config host's mapdata
+    internal Dictionary<uint, string[]> hunyuTable = Table("hunyu");
+    internal Dictionary<uint, string[]> altarTable = Table("altar");
 
     public GameServer(int gamePort, int httpPort, string dataDir)
     {

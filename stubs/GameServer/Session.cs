@@ -282,7 +282,7 @@ class Session
             Send(drawData);
             break;
         case "stUserBuyJiangHunCmd":
-            m_Account.jiangHun += ((stUserBuyJiangHunCmd)request).count;
+            m_Account.jiangHun += 100 * ((stUserBuyJiangHunCmd)request).count;    //100 a unit, as the buy panel says
             Send(JiangHun(), PlayerInfo());
             break;
         case "stUserRequstJiangHunInfoCmd":
@@ -293,7 +293,13 @@ class Session
             Send(JiangHun(), PlayerInfo());
             break;
         case "stUserUpgradeHunYuCmd":
-            Send(JiangHun(), PlayerInfo());     //which jade comes next is a game rule: it stays
+            uint jade = m_Account.hunYuID;
+            if (m_Server.hunyuTable.ContainsKey(jade) && m_Server.hunyuTable.ContainsKey(jade + 1) && m_Account.jiangHun >= uint.Parse(m_Server.hunyuTable[jade][6]))
+            {
+                m_Account.jiangHun -= uint.Parse(m_Server.hunyuTable[jade][6]);    //its consumption
+                m_Account.hunYuID = jade + 1;                                       //the next level's row
+            }
+            Send(JiangHun(), PlayerInfo());
             break;
         case "stUserResetHunYuCmd":
             m_Account.hunYuID = 0;
@@ -319,10 +325,14 @@ class Session
             else
                 Send(bought);
             break;
-        case "stUserRequestAltarInfoCmd":
         case "stUserUpdataAltarCmd":
+            int altar = Array.IndexOf(m_Account.altars, ((stUserUpdataAltarCmd)request).altarID);
+            if (altar >= 0 && m_Server.altarTable.ContainsKey(m_Account.altars[altar] + 1))
+                m_Account.altars[altar]++;      //the next level's row
+            goto case "stUserRequestAltarInfoCmd";
+        case "stUserRequestAltarInfoCmd":
             stUserReturnAltarInfoCmd altars = new stUserReturnAltarInfoCmd();
-            altars.altarID = m_Account.altars;      //the next altar level is a game rule: they stay
+            altars.altarID = m_Account.altars;
             Send(altars);
             break;
         case "stUserFinishTyroIdCmd":
@@ -923,6 +933,8 @@ class Session
 
     stUserReturnDrumInfoCmd Drum()
     {
+        if (m_Account.drumEndTime <= GameServer.Now())
+            m_Account.drumID = 0;       //run out
         stUserReturnDrumInfoCmd drum = new stUserReturnDrumInfoCmd();
         drum.drumID = m_Account.drumID;
         drum.drumEndTime = m_Account.drumEndTime;
