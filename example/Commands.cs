@@ -133,7 +133,7 @@ public static class Commands
 
     /// <summary>
     /// What the screen shows: a line for each active object, by path, with its label's or
-    /// input's text in quotes, or its sprite's name.
+    /// input's text in quotes, or its sprite's name, where that widget is drawn (enabled).
     /// </summary>
     public static string Show()
     {
@@ -168,11 +168,11 @@ public static class Commands
             UILabel label = t.GetComponent<UILabel>();
             UIInput input = t.GetComponent<UIInput>();
             UISprite sprite = t.GetComponent<UISprite>();
-            if (label != null)
+            if (label != null && label.enabled)
                 text.Append(" \"" + label.text.Replace("\n", "\\n") + "\"");
             else if (input != null)
                 text.Append(" input \"" + input.text + "\"");
-            else if (sprite != null && sprite.spriteName != "")
+            else if (sprite != null && sprite.enabled && sprite.spriteName != "")
                 text.Append(" sprite " + sprite.spriteName);
             text.Append('\n');
             Show(Children(t), path + "/", text);
