@@ -186,6 +186,7 @@ public static partial class Scenes
         menu.SecondaryController.TempleMenu = Page(menu.SecondaryController, "Temple", SecondaryButton.Soul, SecondaryButton.Altar, SecondaryButton.Wardrum);
         menu.SecondaryController.BattleMenu = Page(menu.SecondaryController, "Battle", SecondaryButton.Battle, SecondaryButton.Tavern, SecondaryButton.ZhenTu);
         menu.SecondaryController.GambleMenu = Page(menu.SecondaryController, "Gamble", SecondaryButton.Tavern, SecondaryButton.ZhenTu);
+        Child<InterfacePanelRetrunButton>(menu.SecondaryController.gameObject, "Return").Manager = menu.SecondaryController;
         menu.SecondaryController.gameObject.SetActive(false);
         foreach (DragMenuType type in System.Enum.GetValues(typeof(DragMenuType)))
         {
@@ -271,6 +272,8 @@ public static partial class Scenes
         case "ScenePrefab/Scene2_Battle/HPAddValue":
         case "ScenePrefab/Scene13_Battle3D/SkillName":
             return LabelPrefab(path.Substring(path.LastIndexOf('/') + 1));
+        case "ScenePrefab/Scene4_Interface/ChatItem":
+            return ChatItemPrefab();
         }
         return null;
     }

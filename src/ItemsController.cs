@@ -190,12 +190,14 @@ public class ItemsController : InterfacePanelBasic
     }
 
     /// <summary>
-    /// Appends server items to the list. Ids missing from the config are skipped. The grid is
-    /// redrawn only while the panel is active, and OnEnable redraws it otherwise.
+    /// The server's whole bag replaces the list, so an item changed before it came is not listed
+    /// twice. Ids missing from the config are skipped. The grid is redrawn only while the panel is
+    /// active, and OnEnable redraws it otherwise.
     /// </summary>
     public void changeItemList(Item[] data)
     {
         selectedNumLabel.text = "0";
+        itemRecordList.Clear();
         for (int i = 0; i < data.Length; i++)
         {
             // TryGetValue overwrites this instance, so the record stored is the shared config

@@ -22,6 +22,7 @@ public class BootedGame : IDisposable
         int gamePort = FreePort();
         int httpPort = FreePort();
         Server = new GameServer(gamePort, httpPort, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"));
+        Server.NewCharacterGuide = 0;     //no tutorial unless a test asks for one
         Server.Start();
         Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + httpPort);
         Scenes.BuildBoot();

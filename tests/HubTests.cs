@@ -3,13 +3,14 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The hub (Scene4_Interface): its header, side menu, confirm panel, stamina, tutorial, chat,
+/// The hub (Scene4_Interface): its header, menus, confirm panel, stamina, tutorial, chat,
 /// friends and bag, played through the example's scenes against the server's stand-in.
 /// </summary>
 [Collection("Game")]
 public class HubTests
 {
     BootedGame game;
+    static int guests;
 
     public HubTests(BootedGame game)
     {
@@ -23,16 +24,59 @@ public class HubTests
     {
         game.EnterAsGuest();
         Commands.Click("Login/GameAct/OK");
-        game.StepUntil(() => InterfaceMain.Instance != null && LeveLManager.Instance.CurrentLevel == Level.Interface && !main.Instance.LoadingCirclePanel.activeSelf);
+        game.StepUntil(() => InterfaceMain.Instance != null && LeveLManager.Instance.CurrentLevel == Level.Interface && DragMenuMain.Instance.DragMenuControlerIsShow());
+    }
+
+    /// <summary>
+    /// A new guest, whose new character takes a name of its own, goes into the hub; the guest of
+    /// the other tests is played again by the next EnterHub.
+    /// </summary>
+    void EnterHubAsNewGuest()
+    {
+        string guest = PlayerPrefs.GetString(PlayerPrefsKey.Guest.ToString());
+        PlayerPrefs.DeleteKey(PlayerPrefsKey.Guest.ToString());
+        main.Instance.LoadLeveL(Level.Login);
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Login && LoginMain.Instance.GuestLoginControler.gameObject.activeInHierarchy);
+        Commands.Click("Login/GuestLogin/Start");
+        game.StepUntil(() => LoginMain.Instance.CreateCharacterControler.gameObject.activeInHierarchy);
+        Commands.Type("Login/CreateCharacter/PetName", "Hub" + ++guests);
+        Commands.Click("Login/CreateCharacter/Create");
+        game.StepUntil(() => LoginMain.Instance.GameActController.gameObject.activeInHierarchy);
+        PlayerPrefs.SetString(PlayerPrefsKey.Guest.ToString(), guest);
+        Commands.Click("Login/GameAct/OK");
+        game.StepUntil(() => InterfaceMain.Instance != null && LeveLManager.Instance.CurrentLevel == Level.Interface && DragMenuMain.Instance.DragMenuControlerIsShow());
     }
 
     static string Text(string path)
     {
-        return Commands.Find(path).GetComponent<UILabel>().text;
+        GameObject go = Commands.Find(path);
+        return go == null ? null : go.GetComponent<UILabel>().text;
+    }
+
+    static string Message()
+    {
+        return Text("main/Camera/MessageBox/Label");
+    }
+
+    /// <summary>
+    /// Runs a few frames, as a player takes a moment before the next tap.
+    /// </summary>
+    void Moment()
+    {
+        float end = Time.time + 0.2f;
+        game.StepUntil(() => Time.time > end);
+    }
+
+    /// <summary>
+    /// Runs frames until the panel's close tween has hidden it.
+    /// </summary>
+    void Closed(Component panel)
+    {
+        game.StepUntil(() => !panel.gameObject.activeSelf);
     }
 
     [Fact]
-    public void HubOpensWithTheHeaderFromTheServersReply()
+    public void HubOpensWithTheHeaderFromTheServersReplyAndCountsDownToTheNextStaminaPoint()
     {
         EnterHub();
         Player player = main.Instance.playInfo;
@@ -41,5 +85,205 @@ public class HubTests
         Assert.Equal(player.gold.ToString(), Text("Interface/HeadControler/gold"));
         Assert.Equal(player.diamond.ToString(), Text("Interface/HeadControler/diamond"));
         Assert.Equal(player.action + "/250", Text("Interface/ActControler/actValue"));
+        Assert.True(player.actionRestoreTime > main.Instance.NowServerTime);
+        UILabel time = InterfaceMain.Instance.ActControler.transform.FindChild("Time").GetComponent<UILabel>();
+        game.StepUntil(() => time.text != "");
+        Assert.Matches("^0[0-4]:[0-5][0-9]$", Text("Interface/ActControler/Time"));
+
+        Commands.Click("Interface/HeadControler");
+        Assert.Equal(player.name, Text("Interface/playerInformation/Label_Name"));
+        Commands.Click("Interface/playerInformation/Close");
+        Closed(InterfaceMain.Instance.playerInformation);
+    }
+
+    [Fact]
+    public void MenuAndSideMenuPagesOpenAndTheBackButtonReturnsToTheHub()
+    {
+        EnterHub();
+        Commands.Click("Interface/Menu");
+        Assert.True(InterfaceMain.Instance.MenuControler.gameObject.activeSelf);
+        Commands.Click("Interface/MenuControler/Return");
+        Closed(InterfaceMain.Instance.MenuControler);
+
+        Commands.Click("Interface/DarwCard");
+        Assert.Equal("你需要达到4级才能进行此操作.", Message());
+        Commands.Click("Interface/Strengthen");
+        Assert.False(DragMenuMain.Instance.DragMenuControlerIsShow());
+        Assert.True(Commands.Click("main/Camera/DragMenu/Secondary/Strengthen/RoleStreng"));
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Card && DragMenuMain.Instance.ButtonRetrun.activeInHierarchy);
+        Commands.Click("main/Camera/DragMenu/Return");
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Interface && InterfaceMain.Instance != null);
+        Assert.Equal(SecondaryButton.Null, main.Instance.GoSceneType);
+    }
+
+    [Fact]
+    public void StaminaPlusBuysStaminaOnYesAndAsksForIngotsWhenTheyRunOut()
+    {
+        EnterHubAsNewGuest();
+        Commands.Click("Interface/ActControler/Tip");
+        Assert.Equal("倒计时后恢复1体力,点击蓝色体力图标可直接购买", Text("main/Camera/Tips/Label"));
+
+        int sent = game.Server.Received.Count;
+        Commands.Click("Interface/ActControler/Add");
+        Assert.Equal("增加100点行动力需要50元宝", Text("main/Camera/MessagePanel/Label"));
+        Commands.Click("main/Camera/MessagePanel/Button3");
+        Assert.False(main.Instance.MessagePanelManager.gameObject.activeSelf);
+        Assert.Null(main.Instance.MessagePanelManager.handle);
+
+        uint action = main.Instance.playInfo.action;
+        for (int i = 1; i <= 2; i++)
+        {
+            Commands.Click("Interface/ActControler/Add");
+            Commands.Click("main/Camera/MessagePanel/Button1");
+            game.StepUntil(() => main.Instance.playInfo.action == action + 100 * i);
+        }
+        Assert.Equal(2, game.Server.Received.Skip(sent).OfType<stUserAddActionCmd>().Count());
+        Assert.Equal((action + 200) + "/250", Text("Interface/ActControler/actValue"));
+        Assert.Equal("0", Text("Interface/HeadControler/diamond"));
+
+        Commands.Click("Interface/ActControler/Add");
+        Assert.Equal("元宝不足,增加100点行动力需要50元宝,请充值后操作.", Text("main/Camera/MessagePanel/Label"));
+        Commands.Click("main/Camera/MessagePanel/Button3");
+        game.StepUntil(() => RechargeControler.Instance != null && RechargeControler.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void NewCharacterIsGuidedFromTheHub()
+    {
+        game.Server.NewCharacterGuide = 1;
+        try
+        {
+            EnterHubAsNewGuest();
+        }
+        finally
+        {
+            game.Server.NewCharacterGuide = 0;
+        }
+        HelperBoxController box = main.Instance.HelperManager.HelperBoxCon;
+        game.StepUntil(() => box.gameObject.activeInHierarchy && box.Label.text == "Guide1Step1");
+        Commands.Click("main/Camera/NewHelper/HelperBox");
+        Assert.Equal("Guide1Step2", Text("main/Camera/NewHelper/HelperBox/Label"));
+        Commands.Click("main/Camera/NewHelper/HeiMu/Button1");
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Map && box.gameObject.activeInHierarchy && box.Label.text == "Guide1Step3");
+        Assert.NotNull(Commands.Find("main/Camera/NewHelper/HeiMu/Button2"));
+    }
+
+    [Fact]
+    public void ChatSendsALineThatTheListShowsAndAsksToPayOnceTheFreeSendsAreUsed()
+    {
+        EnterHubAsNewGuest();
+        game.StepUntil(() => main.Instance.WorldChatCount == 10);
+        Commands.Click("Interface/chatButton");
+        int sent = game.Server.Received.Count;
+        Commands.Click("Interface/ChatControler/chatInput/Send");
+        Assert.Equal("免费10次", Text("Interface/ChatControler/WorldCount"));
+
+        Commands.Type("Interface/ChatControler/chatInput", "hello");
+        Commands.Click("Interface/ChatControler/chatInput/Send");
+        game.StepUntil(() => InterfaceMain.Instance.ChatControler.grid.transform.childCount == 1);
+        Assert.Equal("hello", Text("Interface/ChatControler/chatPanel/grid/ChatItem(Clone)/textLabel"));
+        Assert.Equal(main.Instance.playInfo.name, Text("Interface/ChatControler/chatPanel/grid/ChatItem(Clone)/playername"));
+        Assert.Equal("免费9次", Text("Interface/ChatControler/WorldCount"));
+        Assert.Single(game.Server.Received.Skip(sent).OfType<stUserChatCmd>());
+
+        while (main.Instance.WorldChatCount > 0)
+        {
+            Commands.Type("Interface/ChatControler/chatInput", "again");
+            Commands.Click("Interface/ChatControler/chatInput/Send");
+        }
+        uint diamonds = main.Instance.playInfo.diamond;
+        Commands.Type("Interface/ChatControler/chatInput", "paid");
+        Commands.Click("Interface/ChatControler/chatInput/Send");
+        Assert.Equal("再次发送消息需要消耗5钻石", Text("main/Camera/MessagePanel/Label"));
+        Commands.Click("main/Camera/MessagePanel/Button1");
+        game.StepUntil(() => main.Instance.playInfo.diamond == diamonds - 5);
+        Assert.Equal("paid", game.Server.Received.OfType<stUserChatCmd>().Last().content);
+    }
+
+    [Fact]
+    public void FriendsAskAgreeAndDelete()
+    {
+        EnterHub();
+        string first = main.Instance.playInfo.name;
+        EnterHubAsNewGuest();
+        string second = main.Instance.playInfo.name;
+        Commands.Click("Interface/Menu");
+        Commands.Click("Interface/MenuControler/Friend");
+        Commands.Click("Interface/FriendController/friendListPanel/Add");
+        Commands.Click("Interface/FriendController/searchAddListPanel/Add");
+        Assert.Equal("名字不能为空", Message());
+        Commands.Type("Interface/FriendController/searchAddListPanel/Name", second);
+        Commands.Click("Interface/FriendController/searchAddListPanel/Add");
+        Assert.Equal("名字不能与自己相同", Message());
+        Commands.Type("Interface/FriendController/searchAddListPanel/Name", first);
+        Commands.Click("Interface/FriendController/searchAddListPanel/Add");
+        game.StepUntil(() => main.Instance.MessageBoxPanel.GetComponentInChildren<UILabel>().text == "好友申请发送成功");
+        Assert.Equal(first, Text("Interface/FriendController/draggablePanel/gridPanel/FriendItem(Clone)/nameLabel"));
+
+        EnterHub();
+        Commands.Click("Interface/Menu");
+        Commands.Click("Interface/MenuControler/Friend");
+        Commands.Click("Interface/FriendController/friendListPanel/Requests");
+        FriendController friends = InterfaceMain.Instance.FriendController;
+        game.StepUntil(() => friends.FriendInfoPanels.Count == 1 && friends.currState == FriendController.GridPanelState.applyFriendListState);
+        Moment();
+        Assert.Equal(second, Text("Interface/FriendController/draggablePanel/gridPanel/FriendItem(Clone)/nameLabel"));
+        Commands.Click("Interface/FriendController/draggablePanel/gridPanel/FriendItem(Clone)");
+        Commands.Click("Interface/FriendController/applyListPanel/Agree");
+        Assert.Equal("已同意好友申请", Message());
+        game.StepUntil(() => friends.noApplyPrompt.text == "当前没有好友申请");
+        Commands.Click("Interface/FriendController/Return");
+        game.StepUntil(() => friends.friendNumLabel[0].text == "1");
+        Moment();
+        Assert.Equal(second, Text("Interface/FriendController/draggablePanel/gridPanel/FriendItem(Clone)/nameLabel"));
+
+        Commands.Click("Interface/FriendController/draggablePanel/gridPanel/FriendItem(Clone)");
+        Commands.Click("Interface/FriendController/friendListPanel/Delete");
+        Commands.Click("Interface/FriendController/deleteFriendPanel/OK");
+        Assert.Equal("好友已删除，请稍后刷新", Message());
+        game.StepUntil(() => friends.noFriendPrompt.text == "当前没有好友");
+    }
+
+    [Fact]
+    public void BagSelectsAndUsesItemsAndAKeyOpensItsChest()
+    {
+        EnterHubAsNewGuest();
+        Commands.Click("Interface/Menu");
+        Commands.Click("Interface/MenuControler/Items");
+        ItemsController bag = InterfaceMain.Instance.ItemsController;
+        foreach (uint id in new uint[] { 1, 1, 51 })
+        {
+            InterfaceMain.Instance.ShopControler.BuyProcess(ConfigManager.Instance.ShopListItem.First(g => g.itemID == id), false);
+            game.StepUntil(() => !main.Instance.LoadingCirclePanel.activeSelf);
+        }
+        game.StepUntil(() => bag.itemsList.Count == 2);
+        Moment();
+
+        Commands.Click("Interface/ItemsController/itemsDraggablePanel/gridPanel/Item(Clone)[1]");
+        Assert.Equal("Stamina30", Text("Interface/ItemsController/nameLabel"));
+        Commands.Click("Interface/ItemsController/addButton");
+        Assert.Equal("2", Text("Interface/ItemsController/selectedNumLabel"));
+        Commands.Click("Interface/ItemsController/minusButton");
+        Assert.Equal("1", Text("Interface/ItemsController/selectedNumLabel"));
+        uint action = main.Instance.playInfo.action;
+        Commands.Click("Interface/ItemsController/useButton");
+        Assert.Equal("*30", Text("Interface/ItemsController/TreasureTipPanel/rewardTipNum"));
+        game.StepUntil(() => main.Instance.playInfo.action == action + 30);
+        Assert.Equal("1", Text("Interface/ItemsController/itemsDraggablePanel/gridPanel/Item(Clone)[1]/numLabel"));
+        Commands.Click("Interface/ItemsController/TreasureTipPanel/Close");
+        Moment();
+
+        Commands.Click("Interface/ItemsController/itemsDraggablePanel/gridPanel/Item(Clone)[2]");
+        Commands.Click("Interface/ItemsController/useButton");
+        Assert.Equal("item_char_yaoshi", bag.lackTipSprite.spriteName);
+        Commands.Click("Interface/ItemsController/lackTipPanel/Close");
+        InterfaceMain.Instance.ShopControler.BuyProcess(ConfigManager.Instance.ShopListItem.First(g => g.itemID == 54), false);
+        game.StepUntil(() => bag.itemsList.Count == 3);
+        Moment();
+        Commands.Click("Interface/ItemsController/itemsDraggablePanel/gridPanel/Item(Clone)[2]");
+        Commands.Click("Interface/ItemsController/useButton");
+        game.StepUntil(() => bag.TreasureTipPanel.gameObject.activeSelf && bag.itemsList.Count == 1);
+        Assert.Equal("金币", Text("Interface/ItemsController/TreasureTipPanel/rewardTipName"));
+        Assert.Equal("*1000", Text("Interface/ItemsController/TreasureTipPanel/rewardTipNum"));
     }
 }

@@ -24,6 +24,7 @@ class Account
     public List<uint> invites = new List<uint>();           //account ids that asked to be friends
     public List<TaskInfo> tasks = new List<TaskInfo>();
     public byte[] dialog = new byte[10];                    //dialogs not to show again
+    public uint guide;                                      //the tutorial guide sent on entering, 0 once finished
 
     public byte[] bet = new byte[5];                        //the dice faces of the current bet
     public uint betCount;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the program, run as GameServer.exe <gamePort> <httpPort> [new character's level].
+// Stand-in for the game server: the program, run as GameServer.exe <gamePort> <httpPort> [new character's level] [new character's guide].
 using System;
 using System.IO;
 using System.Threading;
@@ -15,6 +15,8 @@ static class Program
         GameServer server = new GameServer(gamePort, httpPort, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"));
         if (args.Length > 2)
             server.NewCharacterLevel = short.Parse(args[2]);
+        if (args.Length > 3)
+            server.NewCharacterGuide = uint.Parse(args[3]);
         server.Start();
         Console.WriteLine("GameServer: game on 127.0.0.1:" + gamePort + ", config host on port " + httpPort + " (http_proxy=http://127.0.0.1:" + httpPort + ")");
         Thread.Sleep(Timeout.Infinite);

@@ -16,6 +16,7 @@ class Session
     Account m_Account;
     uint m_LoginTime;
     bool m_LoginInfoSent;
+    const uint RestoreSeconds = 300;    //no table names it
     BattleType m_BattleType;
     uint m_BattleID;
     Battle m_Battle;
@@ -93,7 +94,11 @@ class Session
         switch (request.GetType().Name)
         {
         case "ProtocolMessage":
-            return;     //a keepalive: echoing it would make the client echo it back, for ever
+            // A keepalive: echoing it would make the client echo it back, for ever. A stamina point
+            // that has come back since is told.
+            if (m_Account != null && m_Account.player != null && m_Account.player.actionRestoreTime != 0 && m_Account.player.actionRestoreTime <= GameServer.Now())
+                Send(PlayerInfo());
+            return;
         case "stUserRequestLoginCmd":
             Login((stUserRequestLoginCmd)request);
             return;
@@ -142,6 +147,12 @@ class Session
             stUserSyncSystemTimeCmd time = new stUserSyncSystemTimeCmd();
             time.time = GameServer.Now();
             Send(time, Dialogs(), PlayerInfo());
+            if (m_Account.guide != 0)
+            {
+                stUserNtfTyroIdCmd guide = new stUserNtfTyroIdCmd();
+                guide.tyroID = m_Account.guide;
+                Send(guide);
+            }
             break;
 
         // battle
@@ -336,6 +347,8 @@ class Session
             Send(altars);
             break;
         case "stUserFinishTyroIdCmd":
+            if (((stUserFinishTyroIdCmd)request).tyroID == m_Account.guide)
+                m_Account.guide = 0;
             break;
         case "stUserRequestTuJianCmd":
             List<uint> cardIDs = new List<uint>();
@@ -363,11 +376,15 @@ class Session
             Send(PlayerInfo());
             break;
         case "stUserAddActionCmd":
-            m_Account.player.action += 100;     //the price the client asks for, 50 ingots
-            m_Account.player.diamond -= Math.Min(m_Account.player.diamond, 50);
+            Pay(50);    //"增加100点行动力需要50元宝"
+            m_Account.player.action += 100;
             Send(PlayerInfo());
             break;
         case "stUserAddCardPackCmd":
+            Pay(50);    //"消费50元宝扩充5格背包"
+            m_Account.player.cardmagicAddPack += 5;
+            Send(PlayerInfo());
+            break;
         case "stUserTakeEncourageRewardCmd":
             Send(PlayerInfo());
             break;
@@ -443,7 +460,11 @@ class Session
         // chat
         case "stUserChatCmd":
             stUserChatCmd said = (stUserChatCmd)request;
-            m_Account.chatCount++;
+            if (++m_Account.chatCount > 10)
+            {
+                Pay(5);     //"再次发送消息需要消耗5钻石": the free sends are used up
+                Send(PlayerInfo());
+            }
             stUserChatCmd chat = Chat(SysInfoType.SYS_INFO_TYPE_NORMAL, said.toName, said.content);
             chat.chatType = said.chatType;
             foreach (Session session in m_Server.Sessions())
@@ -460,15 +481,16 @@ class Session
             AddFriendReply added = new AddFriendReply();
             Account asked = m_Server.FindCharacter(((stUserAddFriendCmd)request).name);
             added.finfo = Friend(asked == null ? m_Account : asked);
+            // The codes FriendController.confirmAddFriend reads: 0 no such player, 1 found and asked,
+            // 2 asked before.
             if (asked == null || asked == m_Account)
-                added.result = 1;       //no such player
-            else if (m_Account.friends.Contains(asked.id))
-                added.result = 2;       //already a friend
+                added.result = 0;
+            else if (m_Account.friends.Contains(asked.id) || asked.invites.Contains(m_Account.id))
+                added.result = 2;
             else
             {
-                if (!asked.invites.Contains(m_Account.id))
-                    asked.invites.Add(m_Account.id);
-                added.result = 3;       //asked
+                asked.invites.Add(m_Account.id);
+                added.result = 1;
             }
             Send(added);
             break;
@@ -613,7 +635,24 @@ class Session
         // items
         case "stUserUseItemCmd":
             stUserUseItemCmd use = (stUserUseItemCmd)request;
-            Send(ItemChange(use.itemID, Items(use.itemID) - Math.Min(use.useNum, Items(use.itemID))), PlayerInfo());
+            // A chest (51-53) and its key (54-56) are used up in pairs, and each pair opened gives
+            // a reward; items 1 and 2 give 30 and 50 stamina, as useBtn tells the player.
+            uint partner = use.itemID >= 51 && use.itemID <= 56 ? (use.itemID <= 53 ? use.itemID + 3 : use.itemID - 3) : 0;
+            uint used = Math.Min(use.useNum, Math.Min(Items(use.itemID), partner == 0 ? uint.MaxValue : Items(partner)));
+            List<ProtocolMessage> uses = new List<ProtocolMessage>();
+            uses.Add(ItemChange(use.itemID, Items(use.itemID) - used));
+            if (partner != 0)
+                uses.Add(ItemChange(partner, Items(partner) - used));
+            for (uint i = 0; partner != 0 && i < used; i++)
+            {
+                stUserOpenTreasureBoxInfoCmd box = new stUserOpenTreasureBoxInfoCmd();
+                box.rewardID = m_Server.FirstReward(4);
+                uses.Add(box);
+            }
+            if (use.itemID == 1 || use.itemID == 2)
+                m_Account.player.action += used * (use.itemID == 1 ? 30u : 50u);
+            uses.Add(PlayerInfo());
+            Send(uses.ToArray());
             break;
         case "stUserRequestItemInfoCmd":
             ItemInfoReply items = new ItemInfoReply();
@@ -702,6 +741,7 @@ class Session
             player.action = 100;
             player.cost = uint.Parse(m_Server.heroTable[(uint)player.level][2]);
             m_Account.player = player;
+            m_Account.guide = m_Server.NewCharacterGuide;
             Card card = m_Server.NewCard(create.selectCardid);
             m_Account.cards.Add(card);
             m_Account.cardGroups[0][0] = card.uID;
@@ -873,8 +913,28 @@ class Session
         return change;
     }
 
+    void Pay(uint diamonds)
+    {
+        m_Account.player.diamond -= Math.Min(diamonds, m_Account.player.diamond);
+    }
+
+    /// <summary>
+    /// Below the stamina cap the client shows (250), a point comes back every RestoreSeconds, and
+    /// the info carries the time the next one comes.
+    /// </summary>
     stUserReturnUserInfoCmd PlayerInfo()
     {
+        Player player = m_Account.player;
+        uint now = GameServer.Now();
+        while (player.action < 250 && player.actionRestoreTime != 0 && player.actionRestoreTime <= now)
+        {
+            player.action++;
+            player.actionRestoreTime += RestoreSeconds;
+        }
+        if (player.action >= 250)
+            player.actionRestoreTime = 0;
+        else if (player.actionRestoreTime == 0)
+            player.actionRestoreTime = now + RestoreSeconds;
         m_Account.player.cardCurPack = (uint)m_Account.cards.Count;
         m_Account.player.magicCurPack = (uint)m_Account.magics.Count;
         stUserReturnUserInfoCmd info = new stUserReturnUserInfoCmd();
