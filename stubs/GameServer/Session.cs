@@ -786,6 +786,13 @@ class Session
         BattleSide(m_Account, false, cards.homeCard, cards.homeMagic);
         m_Battle = new Battle(cards.awayCard, cards.homeCard, cards.awayHeroHp, cards.homeHeroHp);
         Send(cards);
+        if (m_Account.guide == 1)
+        {
+            // In the first guide's battle the client asks for no opening: it is sent with the cards.
+            BattleReportReply opening = new BattleReportReply();
+            opening.report = m_Battle.Next(false);
+            Send(opening);
+        }
     }
 
     /// <summary>
