@@ -4,7 +4,8 @@ public static partial class Scenes
 {
     /// <summary>
     /// The PvP scene (the arena): PvPMain with its page (challenges left, credit, honour, rank,
-    /// points and time to the settlement, the cool-down, a row per opponent and the top 10 button),
+    /// points and time to the settlement, the cool-down, a row per opponent and the top 10 button;
+    /// the rows slide in on the top 10),
     /// the top 10 and reward pages with their back buttons, and the rules, hidden until opened.
     /// </summary>
     static void BuildPvP()
@@ -21,6 +22,7 @@ public static partial class Scenes
             player.Button_Fight = Child<Button_Fight>(row, "Button_Fight").gameObject;
             player.Button_Fight.GetComponent<Button_Fight>().Manager = player;
             player.DargContents = row.AddComponent<UIDragPanelContents>();
+            row.AddComponent<TweenPosition>().enabled = false;
             Fill(player);
         });
 

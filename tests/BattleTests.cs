@@ -165,4 +165,57 @@ public class BattleTests
         Assert.Equal("0/10", Text(stage + "/Label_DayCount"));
         Assert.Equal(40u, main.Instance.playInfo.action);
     }
+
+    /// <summary>
+    /// The path of the arena's row of the named player, on the page or the top 10.
+    /// </summary>
+    static string Row(string page, string name)
+    {
+        int nth = 0;
+        foreach (Transform row in Commands.Find(page).transform)
+        {
+            nth++;
+            if (row.GetComponent<PvPPlayerInfoManager>().PvPdata.name == name)
+                return page + "/PlayerInfo(Clone)[" + nth + "]";
+        }
+        return null;
+    }
+
+    [Fact]
+    public void ArenaFightStartsACoolDownThatIngotsClear()
+    {
+        EnterHub(8);
+        string rival = main.Instance.playInfo.name;
+        EnterHub(8);
+        Commands.Click("main/Camera/DragMenu/Controler/Battle");
+        Commands.Click("main/Camera/DragMenu/Secondary/Battle/Battle");
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.PvP && Commands.Find("PvP/PvP/DargPanel/PlayerInfo(Clone)") != null);
+        Assert.Equal("10", Text("PvP/Label_CanFightCount"));
+        Assert.Null(Commands.Find(Row("PvP/PvP/DargPanel", main.Instance.playInfo.name) + "/Button_Fight"));
+
+        Commands.Click("PvP/PvP/Top10");
+        game.StepUntil(() => Commands.Find("PvP/Top10/DargPanel/PlayerInfo(Clone)") != null && !main.Instance.LoadingCirclePanel.activeSelf);
+        Assert.Equal("1", Text("PvP/Top10/DargPanel/PlayerInfo(Clone)[1]/Label_Rank"));
+        Assert.Equal("rank_rewards_list_First", Commands.Find("PvP/Top10/DargPanel/PlayerInfo(Clone)[1]/Img_RankCup").GetComponent<UISprite>().spriteName);
+        Assert.NotNull(Row("PvP/Top10/DargPanel", rival));
+        Commands.Click("PvP/Top10/Back");
+
+        BattleResultManager result = Fight(Row("PvP/PvP/DargPanel", rival) + "/Button_Fight");
+        Assert.Equal("fight_result_victory", result.isVictory.spriteName);
+        Assert.Equal(rival, Text("Battle3D/Enemy/PlayerName"));
+        Commands.Click("Battle3D/Result");
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.PvP && Commands.Find("PvP/PvP/DargPanel/PlayerInfo(Clone)") != null && PvPMain.Instance.PvPDataFromCmd.Count > 0);
+        Assert.Equal("9", Text("PvP/Label_CanFightCount"));
+        Assert.Equal("100", Text(Row("PvP/PvP/DargPanel", main.Instance.playInfo.name) + "/Label_WinRate"));
+        Assert.True(PvPMain.Instance.Label_WaitTime.enabled);
+
+        int sent = game.Server.Received.Count;
+        Commands.Click(Row("PvP/PvP/DargPanel", rival) + "/Button_Fight");
+        Assert.Equal("挑战时间冷却中，清除冷却需消耗50元宝", Text("main/Camera/MessagePanel/Label"));
+        Commands.Click("main/Camera/MessagePanel/Button1");
+        Assert.False(PvPMain.Instance.Label_WaitTime.enabled);
+        game.StepUntil(() => main.Instance.playInfo.diamond == 50);
+        Assert.Single(game.Server.Received.Skip(sent).OfType<stUserClearPvpCdTimeCmd>());
+        Assert.Equal(Level.PvP, LeveLManager.Instance.CurrentLevel);
+    }
 }

@@ -590,6 +590,8 @@ class Session
             break;
         case "stUserClearPvpCdTimeCmd":
             m_Account.pvpCoolEnd = 0;
+            Pay(50);    //"清除冷却需消耗50元宝"
+            Send(PlayerInfo());
             break;
 
         // tower
@@ -618,6 +620,7 @@ class Session
             break;
         case "stUserBuyYqdqCmd":
             m_Account.towerBuy++;
+            Pay(10);    //"进行额外挑战需消耗10元宝"
             break;      //the client goes to the battle at once: a tower reply would find no map
         case "stUserYqdqCkCmd":
             // The first card the player kept, of the five on the merchant's floor.
