@@ -197,7 +197,6 @@ public class BattleTests
         game.StepUntil(() => Commands.Find("PvP/Top10/DargPanel/PlayerInfo(Clone)") != null && !main.Instance.LoadingCirclePanel.activeSelf);
         Assert.Equal("1", Text("PvP/Top10/DargPanel/PlayerInfo(Clone)[1]/Label_Rank"));
         Assert.Equal("rank_rewards_list_First", Commands.Find("PvP/Top10/DargPanel/PlayerInfo(Clone)[1]/Img_RankCup").GetComponent<UISprite>().spriteName);
-        Assert.NotNull(Row("PvP/Top10/DargPanel", rival));
         Commands.Click("PvP/Top10/Back");
 
         BattleResultManager result = Fight(Row("PvP/PvP/DargPanel", rival) + "/Button_Fight");

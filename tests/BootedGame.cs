@@ -15,6 +15,7 @@ public class BootedGame : IDisposable
     public readonly GameServer Server;
     public readonly string BootLevel;
     public readonly Level BootCurrentLevel;
+    int m_Characters;
 
     public BootedGame()
     {
@@ -33,9 +34,9 @@ public class BootedGame : IDisposable
 
     /// <summary>
     /// Plays a guest through the Login scene as a user does: the start button, then the create
-    /// button with the offered name, until the character is in the lobby. The Login level is
-    /// loaded first where another level is showing, or another Login panel than the guest's or
-    /// the notice board.
+    /// button with the offered name and a number, until the character is in the lobby. The Login
+    /// level is loaded first where another level is showing, or another Login panel than the
+    /// guest's or the notice board.
     /// </summary>
     public void EnterAsGuest()
     {
@@ -50,6 +51,8 @@ public class BootedGame : IDisposable
         StepUntil(() => (create.gameObject.activeSelf && create.PetName != "") || Entered);
         if (!Entered)
         {
+            // The offered names come round again: a number keeps each new character's free.
+            Commands.Type("Login/CreateCharacter/PetName", create.PetName + ++m_Characters);
             Commands.Click("Login/CreateCharacter/Create");
             StepUntil(() => Entered);
         }

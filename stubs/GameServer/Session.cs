@@ -565,8 +565,10 @@ class Session
         case "stUserRequestPvPMatchEnemyCmd":
             stUserReturnPvPmatchEnemyCmd match = new stUserReturnPvPmatchEnemyCmd();
             List<Account> ranked = m_Server.Characters();
+            // The opponents are the five ranked nearest above the player, or below where fewer are.
             int shown = 0;
-            for (int i = 0; i < ranked.Count && shown < match.pvpData.Length; i++)
+            int first = Math.Max(0, ranked.IndexOf(m_Account) - match.pvpData.Length);
+            for (int i = first; i < ranked.Count && shown < match.pvpData.Length; i++)
             {
                 if (ranked[i] != m_Account)
                     match.pvpData[shown++] = PvP(ranked, i);
