@@ -4,8 +4,8 @@ using Xunit;
 
 /// <summary>
 /// The Login scene's jobs, played through its buttons against the server's stand-in: choose a
-/// server, account login, guest start, register, create a character, and what follows a kick or
-/// a lost connection.
+/// server, account login, guest start, register, create a character, log out, and what follows a
+/// kick or a lost connection.
 /// </summary>
 [Collection("Game")]
 public class LoginTests
@@ -146,6 +146,21 @@ public class LoginTests
         CreateCharacter("Cat");
         StepUntilMessage("已存在相同角色名！");
         Assert.True(LoginMain.Instance.CreateCharacterControler.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void LoggingOutFromTheHubsMenuGoesBackToTheGuestPanelOnANewConnection()
+    {
+        game.EnterAsGuest();
+        Commands.Click("Login/GameAct/OK");
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Interface && InterfaceMain.Instance != null);
+        NetworkClient old = NetworkManager.Instance.NetworkClient;
+        Commands.Click("Interface/Menu");
+        Assert.True(Commands.Click("Interface/MenuControler/Logout"));
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Login && game.Connected);
+        Assert.NotNull(Commands.Find("Login/GuestLogin/Start"));
+        Assert.Null(old.m_Socket);
+        Assert.Null(main.Instance.playInfo.name);
     }
 
     /// <summary>
