@@ -111,8 +111,9 @@ public static partial class Scenes
         helper.ArrowCon = Child<ArrowController>(helper.gameObject, "Arrow");
         helper.ArrowCon.Img = Child<TweenPosition>(helper.ArrowCon.gameObject, "Img");
         helper.ArrowCon.Img.enabled = false;
-        helper.HelperBoxCon = Fill(Child<HelperBoxController>(helper.gameObject, "HelperBox"));
+        helper.HelperBoxCon = Child<HelperBoxController>(helper.gameObject, "HelperBox");
         helper.HelperBoxCon.Manager = helper;
+        Fill(helper.HelperBoxCon);
         helper.HelperBoxCon.gameObject.AddComponent<BoxCollider>();
         helper.HelperBoxCon.SKipLabel.AddComponent<TweenPosition>().enabled = false;
         helper.HeiMuCon = Child<HeiMuController>(helper.gameObject, "HeiMu");
