@@ -185,7 +185,7 @@ public static partial class Scenes
         menu.SecondaryController = Child<SecondaryControler>(menu.gameObject, "Secondary");
         menu.SecondaryController.StrengthenMenu = Page(menu.SecondaryController, "Strengthen", SecondaryButton.RoleStreng, SecondaryButton.MagicStreng, SecondaryButton.Sell);
         menu.SecondaryController.TempleMenu = Page(menu.SecondaryController, "Temple", SecondaryButton.Soul, SecondaryButton.Altar, SecondaryButton.Wardrum);
-        menu.SecondaryController.BattleMenu = Page(menu.SecondaryController, "Battle", SecondaryButton.Battle, SecondaryButton.Tavern, SecondaryButton.ZhenTu);
+        menu.SecondaryController.BattleMenu = Page(menu.SecondaryController, "Battle", SecondaryButton.Battle, SecondaryButton.ARide, SecondaryButton.Tavern, SecondaryButton.ZhenTu);
         menu.SecondaryController.GambleMenu = Page(menu.SecondaryController, "Gamble", SecondaryButton.Tavern, SecondaryButton.ZhenTu);
         Child<InterfacePanelRetrunButton>(menu.SecondaryController.gameObject, "Return").Manager = menu.SecondaryController;
         menu.SecondaryController.gameObject.SetActive(false);

@@ -61,15 +61,32 @@ public class BattleTests
 
     /// <summary>
     /// Taps the battle button at the path, waits for the opening's draws, asks for the rest with
-    /// the auto button and waits for the result panel.
+    /// the auto button (in turbo from level 3) and waits for the result panel.
     /// </summary>
     BattleResultManager Fight(string path)
     {
         Assert.True(Commands.Click(path));
-        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Battle3D && Battle3DMain.Instance.Buttons[0].isEnabled);
+        PlayUntil(() => LeveLManager.Instance.CurrentLevel == Level.Battle3D && Battle3DMain.Instance.Buttons[0].isEnabled);
+        if (main.Instance.playInfo.level >= 3)
+            Commands.Click("Battle3D/Turbo");
         Commands.Click("Battle3D/Auto");
-        StepUntilShown("Battle3D/Result");
+        PlayUntil(() => Battle3DMain.Instance.BattleResult.gameObject.activeInHierarchy);
         return Battle3DMain.Instance.BattleResult;
+    }
+
+    /// <summary>
+    /// Runs frames of a tenth of a second, as the battles' and the tower's animations and the
+    /// mop-up's rounds take seconds of game time, until done holds, for at most 30 seconds.
+    /// </summary>
+    void PlayUntil(Func<bool> done)
+    {
+        DateTime end = DateTime.Now.AddSeconds(30);
+        while (!done())
+        {
+            Assert.True(DateTime.Now < end, "the battle did not get there in 30 seconds");
+            FrameLoop.Step(0.1f);
+            System.Threading.Thread.Sleep(2);
+        }
     }
 
     [Fact]
@@ -157,7 +174,7 @@ public class BattleTests
 
         Commands.Click("Map/MopUp/Start");
         ResultPanelManager[] rounds = null;
-        game.StepUntil(() => (rounds = Commands.Find("Map/MopUp/DragPanel/Results").GetComponentsInChildren<ResultPanelManager>()).Length == 9 && rounds[8].ResultPanel.activeSelf);
+        PlayUntil(() => (rounds = Commands.Find("Map/MopUp/DragPanel/Results").GetComponentsInChildren<ResultPanelManager>()).Length == 9 && rounds[8].ResultPanel.activeSelf);
         Assert.Equal(9, rounds.Length);
         Assert.Equal("第9轮扫荡结果", rounds[8].Lun.text);
         Assert.Equal("10", rounds[8].Exp.text);
@@ -216,5 +233,89 @@ public class BattleTests
         game.StepUntil(() => main.Instance.playInfo.diamond == 50);
         Assert.Single(game.Server.Received.Skip(sent).OfType<stUserClearPvpCdTimeCmd>());
         Assert.Equal(Level.PvP, LeveLManager.Instance.CurrentLevel);
+    }
+
+    /// <summary>
+    /// Opens the tower from the side menu's battle page, for a new character of level 11.
+    /// </summary>
+    TowerManager EnterTower()
+    {
+        EnterHub(11);
+        Commands.Click("main/Camera/DragMenu/Controler/Battle");
+        Commands.Click("main/Camera/DragMenu/Secondary/Battle/ARide");
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Map && MapMain.Instance.TowerManager.gameObject.activeSelf && !main.Instance.LoadingCirclePanel.activeSelf);
+        return MapMain.Instance.TowerManager;
+    }
+
+    /// <summary>
+    /// A fight on the tower, after the side menu's fight button: its confirm (the stamina's or the
+    /// ingots'), the battle, and back on the tower once it shows the floor and the free failures
+    /// left.
+    /// </summary>
+    BattleResultManager TowerFight(string floor, string failures)
+    {
+        BattleResultManager result = Fight("main/Camera/MessagePanel/Button1");
+        Commands.Click("Battle3D/Result");
+        PlayUntil(() => LeveLManager.Instance.CurrentLevel == Level.Map && MapMain.Instance.TowerManager.Label_OnLevel.text == floor
+            && MapMain.Instance.TowerManager.Label_CanFail.text == "免费失败次数:" + failures && !main.Instance.LoadingCirclePanel.activeSelf);
+        return result;
+    }
+
+    [Fact]
+    public void TowerFloorWonClimbsGivesItsCampAPointThatTheShopTakes()
+    {
+        EnterTower();
+        Assert.Equal("1", Text("Map/TowerManager/Label_OnLevel"));
+        Assert.Equal("再上升[FFCC00]2[-]层即可遇到[0000FF]秘宝商人[-]", Text("Map/TowerManager/Label_NeedLevel"));
+        Commands.Click("main/Camera/DragMenu/Controler/Tower_Fight");
+        Assert.Equal("进入需消耗10点行动力", Text("main/Camera/MessagePanel/Label"));
+        Assert.Equal("fight_result_victory", TowerFight("2", "3").isVictory.spriteName);
+        Assert.Equal(90u, main.Instance.playInfo.action);
+        game.StepUntil(() => Text("Map/TowerManager/TopCount/Wei") == "1");
+        Assert.Equal("再上升[FFCC00]1[-]层即可遇到[0000FF]秘宝商人[-]", Text("Map/TowerManager/Label_NeedLevel"));
+
+        Commands.Click("main/Camera/DragMenu/Controler/Tower_ExChange");
+        Assert.Equal("*1", Text("Map/TowerManager/ExChange/Item0/pricelabel"));
+        uint cards = main.Instance.playInfo.cardCurPack;
+        Commands.Click("Map/TowerManager/ExChange/Item0/Buy");
+        Assert.Equal("兑换成功,请到背包中查看", Text("main/Camera/MessageBox/Label"));
+        Assert.Equal("0", MapMain.Instance.TowerManager.HaveGoupCount[0].text);
+        game.StepUntil(() => main.Instance.playInfo.cardCurPack == cards + 1);
+        Commands.Click("Map/TowerManager/ExChange/Item0/Buy");
+        Assert.Equal("阵营点不足,无法兑换!", Text("main/Camera/MessageBox/Label"));
+        Commands.Click("Map/TowerManager/ExChange/Back");
+        Assert.True(MapMain.Instance.TowerManager.TopCount.activeSelf);
+    }
+
+    [Fact]
+    public void TowerFailuresTurnToPaidFightsUpToTheDailyLimit()
+    {
+        TowerManager tower = EnterTower();
+        Commands.Click("main/Camera/DragMenu/Controler/Tower_Refresh");
+        Assert.Equal("你今天还有3次免费刷新机会,确定刷新吗?", Text("main/Camera/MessagePanel/Label"));
+        Commands.Click("main/Camera/MessagePanel/Button1");
+        game.StepUntil(() => tower.Img_EnemyGroup.spriteName == "Stamp_2" && !main.Instance.LoadingCirclePanel.activeSelf);
+        Assert.Equal("16", Text("Map/TowerManager/Label_EnemyLevel"));
+
+        for (int fails = 1; fails <= 3; fails++)
+        {
+            Commands.Click("main/Camera/DragMenu/Controler/Tower_Fight");
+            Assert.Equal("fight_result_fail", TowerFight("1", (3 - fails).ToString()).isVictory.spriteName);
+        }
+        Assert.Equal(70u, main.Instance.playInfo.action);
+        for (int paid = 1; paid <= 5; paid++)
+        {
+            Commands.Click("main/Camera/DragMenu/Controler/Tower_Fight");
+            Assert.Equal("免费挑战次数已用完，进行额外挑战需消耗10元宝", Text("main/Camera/MessagePanel/Label"));
+            TowerFight("1", "0");
+        }
+        Assert.Equal(50u, main.Instance.playInfo.diamond);
+        int sent = game.Server.Received.Count;
+        Commands.Click("main/Camera/DragMenu/Controler/Tower_Fight");
+        Assert.Equal("今天挑战次数已达上限!", Text("main/Camera/MessageBox/Label"));
+        Assert.False(main.Instance.MessagePanelManager.gameObject.activeSelf);
+        Wait(0.5f);
+        Assert.Equal(Level.Map, LeveLManager.Instance.CurrentLevel);
+        Assert.Empty(game.Server.Received.Skip(sent).Where(m => m.GetId() != 0));
     }
 }

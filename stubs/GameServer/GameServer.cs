@@ -43,6 +43,7 @@ public class GameServer
     internal Dictionary<uint, string[]> gambleTable = Table("gamble");
     internal Dictionary<uint, string[]> towerTable = Table("ikkitousen");
     internal Dictionary<uint, string[]> towerShopTable = Table("yjdqshop");
+    internal Dictionary<uint, string[]> towerDrawTable = Table("yqdqdarwcard");
     internal Dictionary<uint, string[]> mapTable;       //the config host's mapdata
     internal Dictionary<uint, string[]> hunyuTable = Table("hunyu");
     internal Dictionary<uint, string[]> altarTable = Table("altar");

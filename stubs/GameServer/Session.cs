@@ -601,22 +601,33 @@ class Session
             Send(TowerInfo());
             break;
         case "stUserExchangeYqdqShopCmd":
+            // The camp's points pay for the ware: a card, or a magic (reward type 2).
             string[] ware = m_Server.towerShopTable[((stUserExchangeYqdqShopCmd)request).id];
-            uint camp = uint.Parse(ware[3]) - 1, price = uint.Parse(ware[4]);
-            if (m_Account.campPoints[camp] >= price)
+            uint camp = uint.Parse(ware[3]) - 1, price = uint.Parse(ware[4]), wareReward = uint.Parse(ware[1]);
+            if (m_Account.campPoints[camp] < price)
+                break;
+            m_Account.campPoints[camp] -= price;
+            if (m_Server.rewardTable[wareReward][1] == "2")
             {
-                m_Account.campPoints[camp] -= price;
-                Card shopCard = m_Server.NewCard(m_Server.RewardItem(uint.Parse(ware[1])));
-                m_Account.cards.Add(shopCard);
-                Send(TowerInfo(), CardChange(1, shopCard), PlayerInfo());
+                Magic magicWare = m_Server.NewMagic(m_Server.RewardItem(wareReward));
+                m_Account.magics.Add(magicWare);
+                Send(TowerInfo(), MagicChange(1, magicWare), PlayerInfo());
+                break;
             }
+            Card cardWare = m_Server.NewCard(m_Server.RewardItem(wareReward));
+            m_Account.cards.Add(cardWare);
+            Send(TowerInfo(), CardChange(1, cardWare), PlayerInfo());
             break;
         case "stUserRefreshFightCampCmd":
-            m_Account.towerRefresh++;
+            // The next camp is faced; three refreshes a day are free.
+            if (m_Account.towerRefresh++ >= 3)
+                Pay(10);    //"一次刷新将消耗10元宝"
+            m_Account.fightCamp = (byte)(m_Account.fightCamp % 4 + 1);
             Send(TowerInfo());
             break;
         case "stUserResetFightCmd":
-            m_Account.towerReset++;
+            if (m_Account.towerReset++ >= 1)
+                Pay(10);    //"一次重置将消耗10元宝"
             m_Account.towerLayer = 1;
             Send(TowerInfo());
             break;
@@ -627,14 +638,17 @@ class Session
         case "stUserYqdqCkCmd":
             // The first card the player kept, of the five on the merchant's floor.
             List<uint> kept = new List<uint>(m_Account.towerCards);
-            foreach (uint discarded in ((stUserYqdqCkCmd)request).data)
+            uint[] discards = ((stUserYqdqCkCmd)request).data;
+            foreach (uint discarded in discards)
                 kept.Remove(discarded);
+            if (discards.Length > 0)
+                Pay(uint.Parse(m_Server.towerDrawTable[(uint)discards.Length][2]));    //the discards' cost (Config/yqdqdarwcard)
             m_Account.towerCards = new uint[5];
             Card towerCard = m_Server.NewCard(m_Server.RewardItem(kept[0]));
             m_Account.cards.Add(towerCard);
             stUserReturnDrawResultCmd towerDraw = new stUserReturnDrawResultCmd();
             towerDraw.cardID = towerCard.cardID;
-            Send(towerDraw);
+            Send(towerDraw, PlayerInfo());
             break;
 
         // items
