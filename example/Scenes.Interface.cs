@@ -22,6 +22,10 @@ public static partial class Scenes
         HubChat(hub);
         HubFriends(hub);
         HubItems(hub);
+        HubAchievements(hub);
+        HubGameReward(hub);
+        HubHotAct(hub);
+        HubPresent(hub);
         Fill(hub);
         Fill(hub.SysMsgManager).MsgLabel.gameObject.SetActive(false);
         Fill(hub.GameRewardManager);

@@ -275,6 +275,8 @@ public static partial class Scenes
             return LabelPrefab(path.Substring(path.LastIndexOf('/') + 1));
         case "ScenePrefab/Scene4_Interface/ChatItem":
             return ChatItemPrefab();
+        case "ScenePrefab/Scene4_Interface/LoginReward":
+            return LoginRewardPrefab();
         }
         return null;
     }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The gift-box panel: one presentInfoManager row per box of the last reply InterfaceMain cached.
+/// The gift-box panel: one presentInfoManager row per box of the last reply InterfaceMain cached,
+/// and the claim of them all.
 /// </summary>
 public class presentController : InterfacePanelBasic
 {
@@ -29,5 +30,14 @@ public class presentController : InterfacePanelBasic
             itemTemp.GetComponent<presentInfoManager>().InitPanel(boxdata.data[i]);
         }
         itemGrid.GetComponent<UIGrid>().Reposition();
+    }
+
+    /// <summary>
+    /// The take button: claims every box; InterfaceMain.PresentCmdRetrun tells from the reply how
+    /// many were taken.
+    /// </summary>
+    void TakeAll()
+    {
+        NetworkManager.Instance.Send(new stUserTakeBoxRewardCmd());
     }
 }

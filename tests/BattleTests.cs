@@ -36,8 +36,9 @@ public class BattleTests
         }
         Commands.Click("Login/GameAct/OK");
         game.StepUntil(() => InterfaceMain.Instance != null && LeveLManager.Instance.CurrentLevel == Level.Interface && !main.Instance.LoadingCirclePanel.activeSelf);
-        // The hub asks for the reward boxes twice; their replies (read every 0.1 s) find the hub
-        // only while it stays.
+        game.DrawLoginLottery();
+        // The hub asks for the reward boxes twice, the second time as the lottery closes; their
+        // replies (read every 0.1 s) find the hub only while it stays.
         game.StepUntil(() => game.Server.Received.OfType<stUserRequestRewardBoxCmd>().Count() >= boxes + 2);
         DateTime read = DateTime.Now.AddSeconds(0.3);
         game.StepUntil(() => DateTime.Now > read);

@@ -58,6 +58,22 @@ public class BootedGame : IDisposable
         }
     }
 
+    /// <summary>
+    /// Draws the login lottery that a character's first hub of the day shows, and taps it away
+    /// once drawn, as a player does; its closing asks for the gift box again.
+    /// </summary>
+    public LoginRewardManager DrawLoginLottery()
+    {
+        const string lottery = "Interface/Layer3Anchor/LoginReward(Clone)";
+        StepUntil(() => InterfaceMain.Instance.Layer3Anchor.GetComponentInChildren<LoginRewardManager>() != null);
+        LoginRewardManager panel = InterfaceMain.Instance.Layer3Anchor.GetComponentInChildren<LoginRewardManager>();
+        Commands.Click(lottery + "/loginRewardBtn");
+        StepUntil(() => !panel.loginRewardBtn.gameObject.activeSelf);
+        Commands.Click(lottery);
+        StepUntil(() => !panel.gameObject.activeSelf);
+        return panel;
+    }
+
     bool Entered
     {
         get { return !string.IsNullOrEmpty(main.Instance.playInfo.name) && LoginMain.Instance.GameActController.gameObject.activeSelf; }

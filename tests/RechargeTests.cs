@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -6,25 +7,31 @@ using Xunit;
 /// A recharge: with no platform billing the purchase stays unpaid, and the game is not told of one.
 /// </summary>
 [Collection("Game")]
-public class RechargeTests
+public class RechargeTests : IDisposable
 {
     BootedGame game;
+    string guest = PlayerPrefs.GetString(PlayerPrefsKey.Guest.ToString());
 
     public RechargeTests(BootedGame game)
     {
         this.game = game;
     }
 
-    [Fact]
-    public void RechargeClickBuysNothing()
+    public void Dispose()
     {
-        game.EnterAsGuest();
+        TempleTests.RememberGuest(guest);
+    }
+
+    [Fact]
+    public void RechargeFromTheHeadersIngotsStaysUnpaid()
+    {
+        RewardTests.EnterHub(game);
         uint diamonds = main.Instance.playInfo.diamond;
         int sent = game.Server.Received.Count(m => m.GetId() != 0);
-        main.Instance.ShowDiamondShop(true);
-        game.StepUntil(() => RechargeControler.Instance != null && RechargeControler.Instance.itemGrid.transform.childCount > 0);
+        Assert.True(Commands.Click("Interface/HeadControler/diamond/Add"));
+        game.StepUntil(() => RechargeControler.Instance.itemGrid.transform.childCount == ConfigManager.Instance.RechargeList.Count);
 
-        Assert.True(Commands.Click("main/Camera/Recharge(Clone)/itemGrid/RechargeItem(Clone)/Buy"));
+        Assert.True(Commands.Click("main/Camera/Recharge(Clone)/itemGrid/RechargeItem(Clone)[1]/Buy"));
         float end = Time.time + 2;
         game.StepUntil(() => Time.time > end);
 

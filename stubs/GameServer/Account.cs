@@ -42,6 +42,11 @@ class Account
     public byte[] takeAction = new byte[2];
     public uint[] takeTotalConsume = new uint[20];
     public uint chatCount;
+    public List<uint> encourages = new List<uint>();        //Config/encourage rewards taken
+    public uint[] liveness = new uint[6];                   //times done: arena, draw, tower, stage, gold exchange, recharge
+    public System.DateTime lotteryDay;                      //the day the login lottery was drawn
+    public List<BoxData> boxes = new List<BoxData>();       //the gift box
+    public List<string> giftCodes = new List<string>();     //gift codes used
     public uint towerLayer = 1;
     public byte fightCamp = 1;
     public uint towerRefresh;

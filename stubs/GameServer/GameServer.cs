@@ -47,6 +47,9 @@ public class GameServer
     internal Dictionary<uint, string[]> mapTable;       //the config host's mapdata
     internal Dictionary<uint, string[]> hunyuTable = Table("hunyu");
     internal Dictionary<uint, string[]> altarTable = Table("altar");
+    internal Dictionary<uint, string[]> encourageTable = Table("encourage");
+    /// <summary>The gift codes a character may enter once each, and the Config/giftbag gift each gives.</summary>
+    internal Dictionary<string, uint> giftCodes = new Dictionary<string, uint>();
 
     public GameServer(int gamePort, int httpPort, string dataDir)
     {
@@ -67,7 +70,7 @@ public class GameServer
             new stUserRequestHuntDataCmd(), new stUserRequestGetHuntRewardCmd(), new stUserDrawOutCmd(),
             new stUserRequestDrawDataCmd(), new stUserBuyJiangHunCmd(), new stUserRequstJiangHunInfoCmd(),
             new stUserGetHunYuCmd(), new stUserUpgradeHunYuCmd(), new stUserResetHunYuCmd(), new stUserGetDrumCmd(),
-            new stUserRequestDrumInfoCmd(), new stUserRequestRewardBoxCmd(), new stUserExchangeItemCmd(),
+            new stUserRequestDrumInfoCmd(), new stUserRequestRewardBoxCmd(), new stUserTakeBoxRewardCmd(), new stUserExchangeItemCmd(),
             new stUserRequestAltarInfoCmd(), new stUserUpdataAltarCmd(), new stUserFinishTyroIdCmd(),
             new stUserRequestTuJianCmd(), new stUserRequestHuntChangeCmd(), new stUserRequestReturnAddTyroCmd(),
             new stUserSetHeadCmd(), new stUserAddActionCmd(), new stUserAddCardPackCmd(),
@@ -90,6 +93,7 @@ public class GameServer
         };
         foreach (ProtocolMessage request in requests)
             m_Requests.RegisterMessage(request);
+        giftCodes["WELCOME1"] = 3;
     }
 
     public void Start()

@@ -169,3 +169,12 @@ class CleanMapRewardReply : stUserReturnCleanMapRewardCmd
         }
     }
 }
+
+class RewardBoxReply : stUserReturnRewardBoxCmd
+{
+    public override void Serialize(Archive ar)
+    {
+        ar.DoSomething(ref dwSize);
+        ar.DoSomething(data);
+    }
+}

@@ -281,6 +281,7 @@ class Session
         case "stUserDrawOutCmd":
             Card drawn = m_Server.NewCard(m_Server.RewardItem(m_Server.FirstReward(1)));
             m_Account.cards.Add(drawn);
+            m_Account.liveness[(int)ActType.DarwCard]++;
             if (((stUserDrawOutCmd)request).drawID <= 3)
                 m_Account.freeDraws++;
             stUserReturnDrawResultCmd draw = new stUserReturnDrawResultCmd();
@@ -325,7 +326,11 @@ class Session
             Send(Drum());
             break;
         case "stUserRequestRewardBoxCmd":
-            Send(new stUserReturnRewardBoxCmd());
+            Send(Boxes());
+            break;
+        case "stUserTakeBoxRewardCmd":
+            m_Account.boxes.Clear();
+            Send(Boxes(), PlayerInfo());
             break;
         case "stUserExchangeItemCmd":
             uint goods = ((stUserExchangeItemCmd)request).itemID;
@@ -333,6 +338,14 @@ class Session
             bought.type = 2;    //"bought, see the bag"
             if (m_Server.itemTable.ContainsKey(goods))
                 Send(bought, ItemChange(goods, Items(goods) + 1));
+            else if (m_Server.rewardTable.ContainsKey(goods) && m_Server.rewardTable[goods][1] == "1")
+            {
+                // A card's goods are its card reward: the card is given and shown.
+                m_Account.cards.Add(m_Server.NewCard(m_Server.RewardItem(goods)));
+                bought.type = 1;
+                bought.rewardID[0] = goods;
+                Send(bought, PlayerInfo());
+            }
             else
                 Send(bought);
             break;
@@ -386,7 +399,12 @@ class Session
             Send(PlayerInfo());
             break;
         case "stUserTakeEncourageRewardCmd":
-            Send(PlayerInfo());
+            uint encourage = ((stUserTakeEncourageRewardCmd)request).enID;
+            if (m_Server.encourageTable.ContainsKey(encourage) && !m_Account.encourages.Contains(encourage))
+            {
+                m_Account.encourages.Add(encourage);
+                Send(Gift(uint.Parse(m_Server.encourageTable[encourage][3])), PlayerInfo());
+            }
             break;
         case "stUserRequestPayDoubleInfoCmd":
             stUserReturnPayDoubleInfoCmd payDouble = new stUserReturnPayDoubleInfoCmd();
@@ -394,8 +412,11 @@ class Session
             Send(payDouble);
             break;
         case "stUserTakeLoginRewardCmd":
+            // The day's draw wins the first of its rewards, which goes to the gift box.
             stUserReturnLoginRewardCmd loginReward = new stUserReturnLoginRewardCmd();
-            loginReward.rewardID = m_Server.FirstReward(4);
+            loginReward.rewardID = LoginInfo().todayLoginReward[0];
+            m_Account.lotteryDay = DateTime.Today;
+            m_Account.boxes.Add(Box(loginReward.rewardID, "签到奖励"));
             Send(loginReward);
             break;
         case "stUserRequestSetDialogBoxShowCmd":
@@ -405,19 +426,15 @@ class Session
             Send(Dialogs());
             break;
         case "stUserRequestEncourageInfoCmd":
-            stUserReturnEncourageInfoCmd encourage = new stUserReturnEncourageInfoCmd();
-            encourage.onlineTotalTime = GameServer.Now() - m_LoginTime;
             if (m_LoginInfoSent)
             {
-                Send(encourage);
+                Send(Encourage());
                 break;
             }
             // The login info has no request of its own, and only the main interface takes it, which
-            // asks for this first; login reward taken, so the client goes on to the reward boxes.
+            // asks for this first.
             m_LoginInfoSent = true;
-            stUserReturnLoginInfoCmd loginInfo = new stUserReturnLoginInfoCmd();
-            loginInfo.isLoginTake = 1;
-            Send(encourage, loginInfo);
+            Send(Encourage(), LoginInfo());
             break;
         case "stUserBuyMonCardCmd":
             m_Account.monCardEndTime = GameServer.Now() + 30 * 24 * 3600;
@@ -431,11 +448,18 @@ class Session
             Send(MonCard(), PlayerInfo());
             break;
         case "stUserExChangeGiftCodeCmd":
-            stUserChatCmd noCode = Chat(SysInfoType.SYS_INFO_TYPE_GHOST, "", "兑换码无效");     //no gift codes exist
-            Send(noCode);
+            string code = ((stUserExChangeGiftCodeCmd)request).code;
+            if (m_Server.giftCodes.ContainsKey(code) && !m_Account.giftCodes.Contains(code))
+            {
+                m_Account.giftCodes.Add(code);
+                Send(Gift(m_Server.giftCodes[code]), PlayerInfo());
+            }
+            else
+                Send(Chat(SysInfoType.SYS_INFO_TYPE_GHOST, "", "兑换码无效"));
             break;
         case "stUserExchangeGoldCmd":
             m_Account.exGoldCount++;
+            m_Account.liveness[(int)ActType.GoldExchange]++;
             Send(HotInfo(), PlayerInfo());
             break;
         case "stUserRequestHotInfoCmd":
@@ -739,8 +763,8 @@ class Session
 
     /// <summary>
     /// The character starts at the server's new-character level (1 unless set) with the chosen card
-    /// as its head and its only card, which stands first in group 1, and with the tasks of
-    /// Config/task in progress.
+    /// as its head and its only card, which stands first in group 1, with the tasks of Config/task
+    /// in progress, and with a box of gold in its gift box.
     /// </summary>
     void CreateCharacter(stUserRequestCreateCharacterCmd create)
     {
@@ -764,6 +788,7 @@ class Session
             Card card = m_Server.NewCard(create.selectCardid);
             m_Account.cards.Add(card);
             m_Account.cardGroups[0][0] = card.uID;
+            m_Account.boxes.Add(Box(m_Server.FirstReward(4), "新手礼包"));
             foreach (uint taskID in m_Server.taskTable.Keys)
             {
                 TaskInfo task = new TaskInfo();
@@ -798,6 +823,7 @@ class Session
     /// </summary>
     void StartBattle(BattleType type, uint battleID, stUserReturnCardDataCmd cards)
     {
+        m_Account.liveness[(int)(type == BattleType.PVE ? ActType.Mission : type == BattleType.PVP ? ActType.Battle : ActType.ARide)]++;
         m_BattleType = type;
         m_BattleID = battleID;
         cards.homeHeroHp = uint.Parse(m_Server.heroTable[(uint)m_Account.player.level][3]);
@@ -1025,6 +1051,80 @@ class Session
         drum.drumID = m_Account.drumID;
         drum.drumEndTime = m_Account.drumEndTime;
         return drum;
+    }
+
+    /// <summary>
+    /// The reward centre's state: the time online since login, today logged in, the activities
+    /// done, and each reward taken marked at its place among its type's rows of Config/encourage,
+    /// as the client reads them.
+    /// </summary>
+    stUserReturnEncourageInfoCmd Encourage()
+    {
+        stUserReturnEncourageInfoCmd info = new stUserReturnEncourageInfoCmd();
+        info.onlineTotalTime = GameServer.Now() - m_LoginTime;
+        info.login[DateTime.Now.Day - 1] = 1;
+        info.livenessInfo = m_Account.liveness;
+        int[] place = new int[7];
+        foreach (string[] row in m_Server.encourageTable.Values)
+        {
+            int i = place[int.Parse(row[1])]++;
+            if (!m_Account.encourages.Contains(uint.Parse(row[0])))
+                continue;
+            switch (row[1])
+            {
+            case "1": info.onlineRewardTime[i] = GameServer.Now(); break;
+            case "2": info.levelReward[i] = 1; break;
+            case "3": info.monLoginReward[i] = 1; break;
+            case "4": info.livenessTake[i] = 1; break;
+            case "5": info.monLivenessTake = 1; break;
+            case "6": info.isTakeMonLoginReward = 1; break;
+            }
+        }
+        return info;
+    }
+
+    /// <summary>
+    /// The day's login lottery: untaken until drawn today, the first nine rewards of
+    /// Config/reward to draw from, and the first card reward for logging in on the month's days.
+    /// </summary>
+    stUserReturnLoginInfoCmd LoginInfo()
+    {
+        stUserReturnLoginInfoCmd info = new stUserReturnLoginInfoCmd();
+        info.login[DateTime.Now.Day - 1] = 1;
+        info.isLoginTake = (byte)(m_Account.lotteryDay == DateTime.Today ? 1 : 0);
+        List<uint> rewards = new List<uint>(m_Server.rewardTable.Keys);
+        rewards.CopyTo(0, info.todayLoginReward, 0, Math.Min(rewards.Count, info.todayLoginReward.Length));
+        foreach (string[] row in m_Server.encourageTable.Values)
+        {
+            if (row[1] == "6")
+                info.monNeedDays = uint.Parse(row[2]);
+        }
+        info.monLoginRewardID = m_Server.FirstReward(1);
+        return info;
+    }
+
+    static stUserGetGiftIDCmd Gift(uint giftID)
+    {
+        stUserGetGiftIDCmd gift = new stUserGetGiftIDCmd();
+        gift.giftID = giftID;
+        return gift;
+    }
+
+    static BoxData Box(uint rewardID, string describe)
+    {
+        BoxData box = new BoxData();
+        box.rewardID = rewardID;
+        box.describe = describe;
+        box.time = GameServer.Now();
+        return box;
+    }
+
+    RewardBoxReply Boxes()
+    {
+        RewardBoxReply boxes = new RewardBoxReply();
+        boxes.data = m_Account.boxes.ToArray();
+        boxes.dwSize = (uint)boxes.data.Length;
+        return boxes;
     }
 
     stUserReturnMonCardInfoCmd MonCard()

@@ -1,4 +1,4 @@
-// Stand-in for the NGUI library: buttons and inputs (UIButtonColor, UIButton, UIInput, UISlider, UIButtonMessage).
+// Stand-in for the NGUI library: buttons and inputs (UIButtonColor, UIButton, UIInput, UISlider, UIButtonMessage, UIButtonActivate).
 using System;
 using UnityEngine;
 
@@ -121,5 +121,19 @@ public class UIButtonMessage : MonoBehaviour
     void OnClick()
     {
         (target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+    }
+}
+
+/// <summary>
+/// A button that shows (state true) or hides its target object when clicked.
+/// </summary>
+public class UIButtonActivate : MonoBehaviour
+{
+    public GameObject target;
+    public bool state = true;
+
+    void OnClick()
+    {
+        if (target != null) target.SetActive(state);
     }
 }
