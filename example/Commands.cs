@@ -5,7 +5,10 @@ using UnityEngine;
 
 /// <summary>
 /// The player's typed input, carried out between frames as NGUI's camera delivers a tap:
-///   click PATH        OnPress(true), OnPress(false) and OnClick to every script on the object
+///   click PATH        OnPress(true), OnPress(false) and OnClick to every script on the object,
+///                     a frame apart where a script watches the press
+///   drag PATH X Y     OnPress(true), OnDrag(X, Y) and OnPress(false), a frame apart: the finger
+///                     moves X, Y
 ///   type PATH TEXT    the text of the object's UIInput
 ///   wait SECONDS      the next command waits while frames run
 ///   show              the active objects with the text of their label or input, or their sprite
@@ -33,6 +36,17 @@ public static class Commands
                 return 0f;
             }
             break;
+        case "drag":
+            string[] drag = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            int n = drag.Length;
+            float x, y;
+            if (n >= 4 && float.TryParse(drag[n - 2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x)
+                && float.TryParse(drag[n - 1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y))
+            {
+                Drag(string.Join(" ", drag, 1, n - 3), x, y);
+                return 0f;
+            }
+            break;
         case "type":
             if (words.Length >= 2)
             {
@@ -49,7 +63,7 @@ public static class Commands
             Console.Write(Show());
             return 0f;
         }
-        Console.WriteLine("commands: click PATH, type PATH TEXT, wait SECONDS, show");
+        Console.WriteLine("commands: click PATH, drag PATH X Y, type PATH TEXT, wait SECONDS, show");
         return 0f;
     }
 
@@ -68,9 +82,63 @@ public static class Commands
             return false;
         }
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        if (WatchesPress(go) && !Held(go))
+            return true;
         go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
         return true;
+    }
+
+    /// <summary>
+    /// A drag of the finger by x, y from the object, as NGUI's camera delivers it; a switched-off
+    /// object takes none, as for a tap.
+    /// </summary>
+    public static bool Drag(string path, float x, float y)
+    {
+        GameObject go = Find(path);
+        if (go == null)
+            return false;
+        Collider collider = go.GetComponent<Collider>();
+        if (collider != null && !collider.enabled)
+        {
+            Console.WriteLine(path + " takes no drag: it is switched off");
+            return false;
+        }
+        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        if (!Held(go))
+            return true;
+        go.SendMessage("OnDrag", new Vector2(x, y), SendMessageOptions.DontRequireReceiver);
+        if (!Held(go))
+            return true;
+        go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        return true;
+    }
+
+    /// <summary>
+    /// Whether a script on the object watches its presses (OnPress): the drag handlers, whose
+    /// Update reads the press.
+    /// </summary>
+    static bool WatchesPress(GameObject go)
+    {
+        foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
+        {
+            for (System.Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                if (t.GetMethod("OnPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly) != null)
+                    return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// A finger stays down for a frame at least, so the scripts' Update sees it pressed: runs a
+    /// frame, and tells whether the object is still there to be let go of.
+    /// </summary>
+    static bool Held(GameObject go)
+    {
+        FrameLoop.Step(1f / 30);
+        return go != null && go.activeInHierarchy;
     }
 
     public static bool Type(string path, string text)

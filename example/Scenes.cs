@@ -224,6 +224,9 @@ public static partial class Scenes
         case "Scene1_Login":
             BuildLogin();
             break;
+        case "Scene3_Card":
+            BuildCard();
+            break;
         case "Scene4_Interface":
             BuildInterface();
             break;
@@ -239,8 +242,17 @@ public static partial class Scenes
         case "Scene8_HuntingFate":
             BuildHuntingFate();
             break;
+        case "Scene9_Magic":
+            BuildMagic();
+            break;
+        case "Scene10_DrawCard":
+            BuildDrawCard();
+            break;
         case "Scene11_Fane":
             BuildFane();
+            break;
+        case "Scene12_CardSell":
+            BuildCardSell();
             break;
         case "Scene13_Battle3D":
             BuildBattle3D();
@@ -277,6 +289,14 @@ public static partial class Scenes
             return ChatItemPrefab();
         case "ScenePrefab/Scene4_Interface/LoginReward":
             return LoginRewardPrefab();
+        case "ScenePrefab/Public/UpgradeAnim":
+            return UpgradeAnimPrefab();
+        case "ScenePrefab/Public/GetNewCardAniamtion":
+            return GetNewCardPrefab();
+        case "ScenePrefab/Public/CardListView":
+            return CardListViewPrefab();
+        case "ScenePrefab/Scene3_Card/SucaiCard":
+            return SucaiCardPrefab();
         }
         return null;
     }

@@ -464,6 +464,14 @@ public class CardStrengthenMain : MonoBehaviour {
                 main.Instance.MessageBox("游戏币不足，您的武将无法进行转生操作");
                 return;
             }
+
+            else
+            {
+                main.Instance.LoadingCircle(true);
+                stUserZhuanShengCardCmd rebornCmd = new stUserZhuanShengCardCmd();
+                rebornCmd.uCardUID = rebornCardUID;
+                NetworkManager.Instance.Send(rebornCmd);
+            }
         }
     }
     #endregion 发送强化界面任务武将发送UpUID升星、转生、领悟消息

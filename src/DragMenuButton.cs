@@ -89,8 +89,8 @@ public class DragMenuButton : MonoBehaviour
 			case DragMenuType.Card_SkillUp:
 				CardStrengthenMain.Instance.SendUpSkillMsg();
 				break;
-			// Card_Reborn has a button type but takes no action.
 			case DragMenuType.Card_Reborn:
+				CardStrengthenMain.Instance.SendRebornMsg();
 				break;
 			case DragMenuType.Group_CardSet:
 				GroupMain.Instance.CardSet();

@@ -98,6 +98,11 @@ public class RankButtonOnClick : MonoBehaviour
                     }
                 }
                 break;
+
+            // The battle group in use is switched only in the Group scene.
+            case "GroupButton":
+                clone.GetComponent<SelectItemController>().SelectItemInit(SelectType.SortGroup);
+                break;
         }
     }
 }

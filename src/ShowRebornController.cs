@@ -192,7 +192,7 @@ public class ShowRebornController : MonoBehaviour {
 
         cardClone.GetComponent<CardManager>().SetObjType(CardObjType.CardCheck, cardInfo);
 
-        CardStrengthenMain.Instance.upSkillCardUID = 0u;
+        CardStrengthenMain.Instance.rebornCardUID = 0u;
         RebornPanelInit(0u);
     }
 

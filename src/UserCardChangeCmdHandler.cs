@@ -27,6 +27,9 @@ public class UserCardChangeCmdHandler : NetworkHandlerBase
                     case ShowInterface.ShowRisingStar:
                         main.Instance.PlayUpgradeAnimation(CardStrengthenMain.Instance.cardDic[CardStrengthenMain.Instance.upstarCardUID]);
                         break;
+                    case ShowInterface.ShowReborn:
+                        main.Instance.PlayUpgradeAnimation(CardStrengthenMain.Instance.cardDic[CardStrengthenMain.Instance.rebornCardUID]);
+                        break;
                 }
                 // The new card is set after the animation starts, so the controller receives it
                 // for this upgrade.

@@ -30,7 +30,9 @@ class Account
     public uint betCount;
     public uint[] huntPack = new uint[10];                  //reward ids found hunting
     public uint[] gems = new uint[3];                       //blue, purple and gold gems held
-    public uint freeDraws;
+    public uint freeDraws;                                  //free draws of the first draw slot
+    public uint draws;                                      //cards drawn
+    public uint[] drawEndTimes = new uint[3];               //when each draw slot is free again
     public uint jiangHun;
     public uint hunYuID;
     public uint drumID;

@@ -50,6 +50,8 @@ public class GameServer
     internal Dictionary<uint, string[]> encourageTable = Table("encourage");
     /// <summary>The gift codes a character may enter once each, and the Config/giftbag gift each gives.</summary>
     internal Dictionary<string, uint> giftCodes = new Dictionary<string, uint>();
+    internal Dictionary<uint, string[]> saleTable = Table("itemsale");
+    internal Dictionary<uint, string[]> changeTable = Table("magicchange");
 
     public GameServer(int gamePort, int httpPort, string dataDir)
     {
@@ -84,7 +86,7 @@ public class GameServer
             new stUserRequestAddInviteListCmd(), new stUserAgreeInviteCmd(),
             new stUserRequestTaskInfoCmd(),
             new stUserRequestCardInfoCmd(), new stUserSettingCardArrCmd(), new stUserUpdateCardLevelCmd(),
-            new stUserUpdateCardStarCmd(), new stUserSelectBattleCardarrCmd(), new stUserUpdateMagicLevelCmd(),
+            new stUserUpdateCardStarCmd(), new stUserZhuanShengCardCmd(), new stUserSelectBattleCardarrCmd(), new stUserUpdateMagicLevelCmd(),
             new stUserSellCardCmd(),
             new stUserRequestPvPMatchEnemyCmd(), new stUserRequestPvpTop10InfoCmd(), new stUserClearPvpCdTimeCmd(),
             new stUserRequestYqdqInfoCmd(), new stUserRefreshFightCampCmd(), new stUserResetFightCmd(),

@@ -272,17 +272,28 @@ class Session
             Send(HuntData(), PlayerInfo());
             break;
         case "stUserRequestHuntChangeCmd":
+            // The spell array costs the gems Config/magicchange asks for it.
+            uint wanted = ((stUserRequestHuntChangeCmd)request).magicID;
+            string[] cost = m_Server.changeTable[wanted];
+            m_Account.gems[uint.Parse(cost[2]) - 34] -= uint.Parse(cost[4]);
             stUserMagicChangeCmd exchanged = new stUserMagicChangeCmd();
             exchanged.changeType = 1;
-            exchanged.magic = m_Server.NewMagic(((stUserRequestHuntChangeCmd)request).magicID);
+            exchanged.magic = m_Server.NewMagic(wanted);
             m_Account.magics.Add(exchanged.magic);
             Send(HuntData(), exchanged, PlayerInfo());
             break;
         case "stUserDrawOutCmd":
-            Card drawn = m_Server.NewCard(m_Server.RewardItem(m_Server.FirstReward(1)));
+            // The card rewards of Config/reward come in turn. A free draw (1-3) starts its slot's
+            // cool-down, ten minutes for the first slot and a day for the others; only the first
+            // slot counts its free draws.
+            List<uint> drawable = m_Server.Rewards(1);
+            Card drawn = m_Server.NewCard(m_Server.RewardItem(drawable[(int)(m_Account.draws++ % drawable.Count)]));
             m_Account.cards.Add(drawn);
             m_Account.liveness[(int)ActType.DarwCard]++;
-            if (((stUserDrawOutCmd)request).drawID <= 3)
+            uint slot = ((stUserDrawOutCmd)request).drawID;
+            if (slot >= 1 && slot <= 3)
+                m_Account.drawEndTimes[slot - 1] = GameServer.Now() + (slot == 1 ? 600u : 24 * 3600u);
+            if (slot == 1)
                 m_Account.freeDraws++;
             stUserReturnDrawResultCmd draw = new stUserReturnDrawResultCmd();
             draw.cardID = drawn.cardID;
@@ -291,6 +302,9 @@ class Session
         case "stUserRequestDrawDataCmd":
             stUserReturnDrawDataCmd drawData = new stUserReturnDrawDataCmd();
             drawData.freeDrawC = m_Account.freeDraws;
+            drawData.endTiemCD = m_Account.drawEndTimes[0];
+            drawData.endTimeCD1 = m_Account.drawEndTimes[1];
+            drawData.endTimeCD2 = m_Account.drawEndTimes[2];
             Send(drawData);
             break;
         case "stUserBuyJiangHunCmd":
@@ -575,11 +589,23 @@ class Session
         case "stUserUpdateCardStarCmd":
             Upgraded(((stUserUpdateCardStarCmd)request).uCardUID, new uint[0]);
             break;
+        case "stUserZhuanShengCardCmd":
+            Upgraded(((stUserZhuanShengCardCmd)request).uCardUID, new uint[0]);
+            break;
         case "stUserUpdateMagicLevelCmd":
             stUserUpdateMagicLevelCmd magicLevel = (stUserUpdateMagicLevelCmd)request;
             Upgraded(magicLevel.uMagicUID, magicLevel.mMagicUID);
             break;
         case "stUserSellCardCmd":
+            // Each card or magic sold pays the gold that Config/itemsale's reward names.
+            foreach (uint uID in ((stUserSellCardCmd)request).uID)
+            {
+                Card soldCard = m_Account.FindCard(uID);
+                Magic soldMagic = m_Account.FindMagic(uID);
+                uint itemID = soldCard != null ? soldCard.cardID : soldMagic != null ? soldMagic.magicID : 0;
+                if (m_Server.saleTable.ContainsKey(itemID))
+                    m_Account.player.gold += uint.Parse(m_Server.rewardTable[uint.Parse(m_Server.saleTable[itemID][1])][3]);
+            }
             List<ProtocolMessage> sold = Removed(((stUserSellCardCmd)request).uID);
             sold.Add(PlayerInfo());
             Send(sold.ToArray());

@@ -53,18 +53,44 @@ public class UIDraggablePanel : IgnoreTimeScale
         SpringPanel sp = GetComponent<SpringPanel>();
         if (sp != null) sp.enabled = false;
     }
+
+    /// <summary>
+    /// The finger moved by delta, in the panel's units: the content moves with it.
+    /// </summary>
+    public void Drag(Vector2 delta)
+    {
+        transform.localPosition += new Vector3(delta.x, delta.y, 0f);
+        UIPanel panel = GetComponent<UIPanel>();
+        if (panel == null) return;
+        Vector4 cr = panel.clipRange;
+        cr.x -= delta.x;
+        cr.y -= delta.y;
+        panel.clipRange = cr;
+    }
 }
 
 /// <summary>
-/// Put on the content of a scroll view so that pressing it works the panel.
+/// Put on the content of a scroll view so that pressing and dragging it works the panel: the one
+/// set, or else the nearest above it.
 /// </summary>
 public class UIDragPanelContents : MonoBehaviour
 {
     public UIDraggablePanel draggablePanel;
 
+    void Start()
+    {
+        for (Transform t = transform; draggablePanel == null && t != null; t = t.parent)
+            draggablePanel = t.GetComponent<UIDraggablePanel>();
+    }
+
     void OnPress(bool pressed)
     {
         SucaiCardOnPress(pressed);
+    }
+
+    void OnDrag(Vector2 delta)
+    {
+        if (enabled && draggablePanel != null) draggablePanel.Drag(delta);
     }
 
     /// <summary>
