@@ -254,4 +254,55 @@ public static partial class Scenes
         draw.kuang = lottery.kuang;
         return prefab;
     }
+
+    /// <summary>
+    /// The shop that the Store button opens: a row per goods (name, price and buy), the player's
+    /// ingots and gold, and return.
+    /// </summary>
+    static void HubShop(InterfaceMain hub)
+    {
+        ShopControler shop = Child<ShopControler>(hub.gameObject, "ShopControler");
+        hub.ShopControler = shop;
+        shop.itemGrid = Child<UIGrid>(shop.gameObject, "itemGrid").gameObject;
+        shop.shopItemPrefab = Prefab("ShopItem", delegate (GameObject row)
+        {
+            Fill(row.AddComponent<ShopItem>());
+            Child<BuyBtn>(row, "Buy").currentType = BuyBtn.BuyType.shop;
+        });
+        CloseButton(Fill(shop), "Close");
+    }
+
+    /// <summary>
+    /// The handbook: its menu (card or spell handbook, and return), which the menu panel's
+    /// HandBook button shows; the handbook panel with a tab per camp or element (its background
+    /// and selection), the table of items (a star strip and an icon each, the first the one the
+    /// others copy) in its scrolled panel, and return; and the player information's button that
+    /// opens it to choose the avatar.
+    /// </summary>
+    static void HubHandBook(InterfaceMain hub)
+    {
+        hub.HandBookMenu = Child(hub.gameObject, "HandBookMenu");
+        Child<HandBookButton>(hub.HandBookMenu, "Card").handBookStyle = HandBookControler.HandBookStyle.cardHandBook;
+        Child<HandBookButton>(hub.HandBookMenu, "Magic").handBookStyle = HandBookControler.HandBookStyle.magicHandBook;
+        Child<HandBookMenuReturn>(hub.HandBookMenu, "Return");
+        Child<UIButtonActivate>(hub.MenuControler.gameObject, "HandBook").target = hub.HandBookMenu;
+
+        HandBookControler book = Child<HandBookControler>(hub.gameObject, "HandBookControler");
+        hub.HandBookControler = book;
+        book.handBookGroup = new HandBookGroup[4];
+        for (int i = 0; i < book.handBookGroup.Length; i++)
+        {
+            HandBookGroup.HandBookGroupType type = (HandBookGroup.HandBookGroupType)i;
+            book.handBookGroup[i] = Child<HandBookGroup>(book.gameObject, type.ToString());
+            book.handBookGroup[i].handBookGroupType = type;
+            Child<UISprite>(book.handBookGroup[i].gameObject, "Background");
+            Child<UISprite>(book.handBookGroup[i].gameObject, "Selecting");
+        }
+        book.table = Child<UITable>(Child<UIPanel>(book.gameObject, "Panel").gameObject, "table").gameObject;
+        GameObject item = Child<HandBookItem>(book.table, "HandBookItem").gameObject;
+        Child<UISprite>(item, "Img_CardStar");
+        Child<UISprite>(item, "headIcon");
+        Child<HandBookPanelReturn>(book.gameObject, "Return");
+        Child<ChangePlayerHead>(hub.playerInformation.gameObject, "ChangeHead");
+    }
 }

@@ -26,6 +26,8 @@ public static partial class Scenes
         HubGameReward(hub);
         HubHotAct(hub);
         HubPresent(hub);
+        HubShop(hub);
+        HubHandBook(hub);
         Fill(hub);
         Fill(hub.SysMsgManager).MsgLabel.gameObject.SetActive(false);
         Fill(hub.GameRewardManager);

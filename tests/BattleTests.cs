@@ -77,7 +77,9 @@ public class BattleTests
 
     /// <summary>
     /// Runs frames of a tenth of a second, as the battles' and the tower's animations and the
-    /// mop-up's rounds take seconds of game time, until done holds, for at most 30 seconds.
+    /// mop-up's rounds take seconds of game time, until done holds, for at most 30 seconds. Each
+    /// frame takes 10 ms, so a mop-up round's 2 s (20 frames) outlast the 0.1 s in which the
+    /// client's receive thread reads a reply, as they do in play.
     /// </summary>
     void PlayUntil(Func<bool> done)
     {
@@ -86,7 +88,7 @@ public class BattleTests
         {
             Assert.True(DateTime.Now < end, "the battle did not get there in 30 seconds");
             FrameLoop.Step(0.1f);
-            System.Threading.Thread.Sleep(2);
+            System.Threading.Thread.Sleep(10);
         }
     }
 
