@@ -41,7 +41,8 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// ScenePrefab/Public/Recharge: the diamond shop, a row per pay entry with its buy button.
+    /// ScenePrefab/Public/Recharge: the diamond shop, a row per pay entry with its buy button, and
+    /// the button that closes it.
     /// </summary>
     static GameObject RechargePrefab()
     {
@@ -53,6 +54,7 @@ public static partial class Scenes
             Child<BuyBtn>(row, "Buy").currentType = BuyBtn.BuyType.recharge;
         });
         shop.itemGrid = Child<UIGrid>(prefab, "itemGrid").gameObject;
+        Child<AnimButtonRetrun>(Child(prefab, "Buttons"), "Close");
         return Fill(shop).gameObject;
     }
 

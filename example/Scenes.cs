@@ -162,6 +162,7 @@ public static partial class Scenes
         game.GetRewardController.RewardManagerList = new IconManager[4];
         for (int i = 0; i < 4; i++)
             game.GetRewardController.RewardManagerList[i] = Fill(Child<IconManager>(game.GetRewardController.gameObject, "Reward" + (i + 1)));
+        Child<InterfacePanelRetrunButton>(game.GetRewardController.gameObject, "Close").Manager = game.GetRewardController;
         game.GetRewardController.gameObject.SetActive(false);
         game.SdkBindObj = Child(root, "SdkBind");
         // The card and spell detail view: name, camp, level, exp and four skills with their
