@@ -39,7 +39,8 @@ public static partial class Scenes
             Battle3D_HandCard hand = card.AddComponent<Battle3D_HandCard>();
             hand.CardPos = card.AddComponent<TweenPosition>();
             hand.CardPos.enabled = false;
-            hand.CardBg = new UISprite[] { Child<UISprite>(card, "Bg") };
+            hand.CardBg = new string[] { "Bg", "Frame", "Star", "Wait" }.Select(n => Child<UISprite>(card, n)).ToArray();
+            hand.CardBg[3].gameObject.AddComponent<FrameAnimation>().enabled = false;     //the tutorial's wait, lit by ShowBattleWait
             Fill(hand).CubeAnim.SetActive(false);
         });
         battle.CenterCard = Prefab("CenterCard", delegate (GameObject card)

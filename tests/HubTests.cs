@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -165,7 +166,21 @@ public class HubTests
         Assert.Equal("Guide1Step2", Text("main/Camera/NewHelper/HelperBox/Label"));
         Commands.Click("main/Camera/NewHelper/HeiMu/Button1");
         game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Map && box.gameObject.activeInHierarchy && box.Label.text == "Guide1Step3");
-        Assert.NotNull(Commands.Find("main/Camera/NewHelper/HeiMu/Button2"));
+        Commands.Click("main/Camera/NewHelper/HeiMu/Button2");
+        game.StepUntil(() => box.gameObject.activeInHierarchy && box.Label.text == "Guide1Step4" && !string.IsNullOrEmpty(Text("Battle3D/Enemy/PlayerName")));
+        // The opening's draws, which the first guide's battle asks no request for, follow the
+        // cards; replies are read every 0.1 s.
+        DateTime read = DateTime.Now.AddSeconds(0.3);
+        game.StepUntil(() => DateTime.Now > read);
+        Commands.Click("main/Camera/NewHelper/HelperBox");
+        Commands.Click("main/Camera/NewHelper/HelperBox");      //the opening's draws play
+        game.StepUntil(() => Commands.Find("main/Camera/NewHelper/HeiMu/Button3") != null);
+        Commands.Click("main/Camera/NewHelper/HeiMu/Button3");  //the first hand card to the field
+        Commands.Click("main/Camera/NewHelper/HeiMu/Button4");  //the end of the round
+        Commands.Click("main/Camera/NewHelper/HeiMu/Button5");  //the rest of the battle
+        game.StepUntil(() => Battle3DMain.Instance.BattleResult.gameObject.activeInHierarchy);
+        Assert.False(main.Instance.HelperManager.StartHelper);
+        Assert.Equal(1u, game.Server.Received.OfType<stUserFinishTyroIdCmd>().Last().tyroID);
     }
 
     [Fact]

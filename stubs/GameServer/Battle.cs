@@ -31,6 +31,7 @@ class Battle
     Side m_Away, m_Home;
     bool m_Opened;
     int m_Round;
+    string m_Result;    //the result record, once over
     public bool Over, Won;
 
     public Battle(Card[] away, Card[] home, uint awayLife, uint homeLife)
@@ -59,10 +60,13 @@ class Battle
     }
 
     /// <summary>
-    /// The next batch: the opening, then one round, or every round to the end.
+    /// The next batch: the opening, then one round, or every round to the end; once over, the
+    /// result again.
     /// </summary>
     public string Next(bool toEnd)
     {
+        if (Over)
+            return m_Result;
         StringBuilder report = new StringBuilder();
         if (!m_Opened)
         {
@@ -179,6 +183,7 @@ class Battle
         Over = true;
         Won = won;
         int flag = won ? 1 : 0;
-        report.Append("22;" + flag + ";" + flag + ";0;0;0;0;0;0;0,0;0,0|");
+        m_Result = "22;" + flag + ";" + flag + ";0;0;0;0;0;0;0,0;0,0|";
+        report.Append(m_Result);
     }
 }

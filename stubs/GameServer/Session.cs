@@ -175,8 +175,9 @@ class Session
             if (m_Battle == null)
                 break;
             BattleReportReply report = new BattleReportReply();
+            bool over = m_Battle.Over;
             report.report = m_Battle.Next(request is stUserRequestAutoBattleCmd);
-            if (m_Battle.Over)
+            if (m_Battle.Over && !over)
                 BattleEnded(m_Battle.Won);
             Send(report, PlayerInfo());
             break;
