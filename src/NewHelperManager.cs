@@ -123,8 +123,14 @@ public class NewHelperManager : MonoBehaviour {
                 break;
         }
         
-        // Shows the first step, or hides the helper right away if the configured guide has no
-        // steps.
+        // Guides 13 to 15 first raise the side menu's buttons, and MoveButton then shows the
+        // first step; the others show it at once, or hide the helper right away if the
+        // configured guide has no steps.
+        if (tyroID >= 13 && tyroID <= 15)
+        {
+            DragMenuMain.Instance.StartCoroutine("MoveButton");
+            return;
+        }
         NextStep();
     }
     /// <summary>

@@ -179,8 +179,11 @@ public class HubTests
         Commands.Click("main/Camera/NewHelper/HeiMu/Button4");  //the end of the round
         Commands.Click("main/Camera/NewHelper/HeiMu/Button5");  //the rest of the battle
         game.StepUntil(() => Battle3DMain.Instance.BattleResult.gameObject.activeInHierarchy);
-        Assert.False(main.Instance.HelperManager.StartHelper);
         Assert.Equal(1u, game.Server.Received.OfType<stUserFinishTyroIdCmd>().Last().tyroID);
+
+        // The next guide, sent as the first is finished, waits for the hub.
+        Commands.Click("Battle3D/Result");
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Interface && box.gameObject.activeInHierarchy && box.Label.text == "Guide2Step1");
     }
 
     [Fact]

@@ -29,7 +29,7 @@ public class GameServer
     internal uint guestCount;
     /// <summary>The level a new character starts at, so the screens behind a level check can be tried.</summary>
     public short NewCharacterLevel = 1;
-    /// <summary>The tutorial guide a new character is sent on entering until it finishes it; 0 for none.</summary>
+    /// <summary>The tutorial guide a new character is sent on entering until it finishes it, when the next is sent; 0 for none.</summary>
     public uint NewCharacterGuide = 1;
     uint m_LastUID;
 

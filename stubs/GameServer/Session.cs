@@ -17,6 +17,7 @@ class Session
     uint m_LoginTime;
     bool m_LoginInfoSent;
     const uint RestoreSeconds = 300;    //no table names it
+    const uint LastGuide = 15;          //Config/newplayer's last
     BattleType m_BattleType;
     uint m_BattleID;
     Battle m_Battle;
@@ -147,12 +148,7 @@ class Session
             stUserSyncSystemTimeCmd time = new stUserSyncSystemTimeCmd();
             time.time = GameServer.Now();
             Send(time, Dialogs(), PlayerInfo());
-            if (m_Account.guide != 0)
-            {
-                stUserNtfTyroIdCmd guide = new stUserNtfTyroIdCmd();
-                guide.tyroID = m_Account.guide;
-                Send(guide);
-            }
+            SendGuide();
             break;
 
         // battle
@@ -375,8 +371,11 @@ class Session
             Send(altars);
             break;
         case "stUserFinishTyroIdCmd":
-            if (((stUserFinishTyroIdCmd)request).tyroID == m_Account.guide)
-                m_Account.guide = 0;
+            // The guides come one after another: the one finished starts the next, to the last.
+            if (((stUserFinishTyroIdCmd)request).tyroID != m_Account.guide)
+                break;
+            m_Account.guide = m_Account.guide < LastGuide ? m_Account.guide + 1 : 0;
+            SendGuide();
             break;
         case "stUserRequestTuJianCmd":
             List<uint> cardIDs = new List<uint>();
@@ -829,6 +828,19 @@ class Session
             reply.result = stUserReturnCreateCharacterCmd.CreateCharacterResult.OK;
         }
         Send(reply);
+    }
+
+    /// <summary>
+    /// The tutorial's guide that the character is in, if any.
+    /// </summary>
+    void SendGuide()
+    {
+        if (m_Account.guide != 0)
+        {
+            stUserNtfTyroIdCmd guide = new stUserNtfTyroIdCmd();
+            guide.tyroID = m_Account.guide;
+            Send(guide);
+        }
     }
 
     /// <summary>
