@@ -265,7 +265,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void TowerFloorWonClimbsGivesItsCampAPointThatTheShopTakes()
+    public void TowerFloorWonClimbsGivesItsCampAPointThatTheShopTakesAndTheMerchantsFloorADraw()
     {
         EnterTower();
         Assert.Equal("1", Text("Map/TowerManager/Label_OnLevel"));
@@ -288,6 +288,28 @@ public class BattleTests
         Assert.Equal("阵营点不足,无法兑换!", Text("main/Camera/MessageBox/Label"));
         Commands.Click("Map/TowerManager/ExChange/Back");
         Assert.True(MapMain.Instance.TowerManager.TopCount.activeSelf);
+
+        // The merchant's floor, the third, won leaves five cards: one put away for 10 ingots, the
+        // shuffle, and a kept card's button draws it.
+        Commands.Click("main/Camera/DragMenu/Controler/Tower_Fight");
+        TowerFight("3", "3");
+        Commands.Click("main/Camera/DragMenu/Controler/Tower_Fight");
+        Fight("main/Camera/MessagePanel/Button1");
+        Commands.Click("Battle3D/Result");
+        PlayUntil(() => LeveLManager.Instance.CurrentLevel == Level.Map && MapMain.Instance.TowerManager.DarwCardPanel.activeSelf && !main.Instance.LoadingCirclePanel.activeSelf);
+        Commands.Click("Map/TowerManager/DarwCardPanel/Wipeoff0/Button");
+        Assert.Equal("10", Text("Map/TowerManager/DarwCardPanel/CostDiamondValue"));
+        Commands.Click("Map/TowerManager/DarwCardPanel/Shuffle");
+        PlayUntil(() => !main.Instance.LoadingCirclePanel.activeSelf);
+        cards = main.Instance.playInfo.cardCurPack;
+        Commands.Click("Map/TowerManager/DarwCardPanel/Wipeoff1/Button");
+        PlayUntil(() => Commands.Find("main/Camera/GetNewCardAniamtion(Clone)/CloseTip") != null && Text("Map/TowerManager/Label_OnLevel") == "3");
+        Assert.False(MapMain.Instance.TowerManager.DarwCardPanel.activeSelf);
+        Assert.Equal(cards + 1, main.Instance.playInfo.cardCurPack);
+        Assert.Equal(90u, main.Instance.playInfo.diamond);
+        Commands.Click("main/Camera/GetNewCardAniamtion(Clone)");
+        game.StepUntil(() => Commands.Find("main/Camera/CardListView(Clone)/grid/Card(Clone)") != null);
+        Commands.Click("main/Camera/CardListView(Clone)/Buttons/Close");
     }
 
     [Fact]

@@ -698,7 +698,7 @@ class Session
             m_Account.cards.Add(towerCard);
             stUserReturnDrawResultCmd towerDraw = new stUserReturnDrawResultCmd();
             towerDraw.cardID = towerCard.cardID;
-            Send(towerDraw, PlayerInfo());
+            Send(towerDraw, PlayerInfo(), TowerInfo());    //the tower's view comes back after the draw
             break;
 
         // items
