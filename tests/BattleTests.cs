@@ -62,15 +62,24 @@ public class BattleTests
 
     /// <summary>
     /// Taps the battle button at the path, waits for the opening's draws, asks for the rest with
-    /// the auto button (in turbo from level 3) and waits for the result panel.
+    /// the auto button (in turbo from level 3) and waits for the result panel. Where a card is
+    /// given, a tap on it shows its details, which hold the battle back until a tap closes them.
     /// </summary>
-    BattleResultManager Fight(string path)
+    BattleResultManager Fight(string path, string card = null)
     {
         Assert.True(Commands.Click(path));
         PlayUntil(() => LeveLManager.Instance.CurrentLevel == Level.Battle3D && Battle3DMain.Instance.Buttons[0].isEnabled);
         if (main.Instance.playInfo.level >= 3)
             Commands.Click("Battle3D/Turbo");
         Commands.Click("Battle3D/Auto");
+        if (card != null)
+        {
+            Commands.Click(card);
+            Wait(10);
+            Assert.Equal("Card1", Text("main/Camera/CardDetail/Label1"));
+            Assert.False(Battle3DMain.Instance.BattleResult.gameObject.activeInHierarchy);
+            Commands.Click("main/Camera/CardDetail");
+        }
         PlayUntil(() => Battle3DMain.Instance.BattleResult.gameObject.activeInHierarchy);
         return Battle3DMain.Instance.BattleResult;
     }
@@ -102,7 +111,7 @@ public class BattleTests
         Assert.Equal("10/10", Text("Map/MapManager/MapPanel/MapPanel(Clone)/Label_DayCount"));
         Assert.Equal("6", Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuLevelMaxValue"));
 
-        BattleResultManager result = Fight("Map/MapManager/MapPanel/MapPanel(Clone)/Battle");
+        BattleResultManager result = Fight("Map/MapManager/MapPanel/MapPanel(Clone)/Battle", "Battle3D/HomeHand/HandCard(Clone)");
         Assert.Equal("fight_result_victory", result.isVictory.spriteName);
         Assert.Equal("战斗胜利(已完成)", result.Winrequire.text);
         Assert.Equal("100", Text("Battle3D/Life10/AtValueLabel"));
