@@ -262,6 +262,26 @@ public class HubTests
         game.StepUntil(() => friends.noFriendPrompt.text == "当前没有好友");
     }
 
+    /// <summary>
+    /// Opens the shop by the bag's Shop button, buys the goods of the given items by their rows'
+    /// Buy buttons (a second apart, as a button takes one tap a second) and opens the bag again
+    /// from the hub's menu.
+    /// </summary>
+    void BuyItems(params uint[] ids)
+    {
+        Commands.Click("Interface/ItemsController/Shop");
+        foreach (uint id in ids)
+        {
+            Commands.Click("Interface/ShopControler/itemGrid/ShopItem(Clone)[" + (ConfigManager.Instance.ShopListItem.FindIndex(g => g.itemID == id) + 1) + "]/Buy");
+            float next = Time.time + 1;
+            game.StepUntil(() => Time.time > next && !main.Instance.LoadingCirclePanel.activeSelf);
+        }
+        Assert.Equal("购买成功,请到背包中查看", Message());
+        Commands.Click("Interface/ShopControler/Close");
+        Commands.Click("Interface/Menu");
+        Commands.Click("Interface/MenuControler/Items");
+    }
+
     [Fact]
     public void BagSelectsAndUsesItemsAndAKeyOpensItsChest()
     {
@@ -269,11 +289,7 @@ public class HubTests
         Commands.Click("Interface/Menu");
         Commands.Click("Interface/MenuControler/Items");
         ItemsController bag = InterfaceMain.Instance.ItemsController;
-        foreach (uint id in new uint[] { 1, 1, 51 })
-        {
-            InterfaceMain.Instance.ShopControler.BuyProcess(ConfigManager.Instance.ShopListItem.First(g => g.itemID == id), false);
-            game.StepUntil(() => !main.Instance.LoadingCirclePanel.activeSelf);
-        }
+        BuyItems(1, 1, 51);
         game.StepUntil(() => bag.itemsList.Count == 2);
         Moment();
 
@@ -295,13 +311,15 @@ public class HubTests
         Commands.Click("Interface/ItemsController/useButton");
         Assert.Equal("item_char_yaoshi", bag.lackTipSprite.spriteName);
         Commands.Click("Interface/ItemsController/lackTipPanel/Close");
-        InterfaceMain.Instance.ShopControler.BuyProcess(ConfigManager.Instance.ShopListItem.First(g => g.itemID == 54), false);
+        BuyItems(54);
         game.StepUntil(() => bag.itemsList.Count == 3);
         Moment();
         Commands.Click("Interface/ItemsController/itemsDraggablePanel/gridPanel/Item(Clone)[2]");
+        uint gold = main.Instance.playInfo.gold;
         Commands.Click("Interface/ItemsController/useButton");
         game.StepUntil(() => bag.TreasureTipPanel.gameObject.activeSelf && bag.itemsList.Count == 1);
         Assert.Equal("金币", Text("Interface/ItemsController/TreasureTipPanel/rewardTipName"));
         Assert.Equal("*1000", Text("Interface/ItemsController/TreasureTipPanel/rewardTipNum"));
+        game.StepUntil(() => main.Instance.playInfo.gold == gold + 1000);
     }
 }

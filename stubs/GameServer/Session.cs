@@ -716,6 +716,7 @@ class Session
             {
                 stUserOpenTreasureBoxInfoCmd box = new stUserOpenTreasureBoxInfoCmd();
                 box.rewardID = m_Server.FirstReward(4);
+                m_Account.player.gold += uint.Parse(m_Server.rewardTable[box.rewardID][3]);     //the gold its row gives
                 uses.Add(box);
             }
             if (use.itemID == 1 || use.itemID == 2)
