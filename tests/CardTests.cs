@@ -42,6 +42,41 @@ public class CardTests : IDisposable
     }
 
     [Fact]
+    public void PaidDrawsConfirmTickedNotToShowAgainIsSkippedOnThisAndTheNextLogin()
+    {
+        TempleTests.EnterAsNewGuest(game, 4);
+        string player = PlayerPrefs.GetString(PlayerPrefsKey.Guest.ToString());
+        OpenDrawCard(game);
+        Draw(game, 1);
+        Commands.Click("DrawCard/Controler/Item1");
+        Assert.Equal("花费100元宝抽取卡牌", TempleTests.Label("main/Camera/MessagePanel/Label"));
+        int sent = game.Server.Received.Count;
+        Commands.Click("main/Camera/MessagePanel/TipCheck");
+        Commands.Click("main/Camera/MessagePanel/Button1");
+        game.StepUntil(() => Commands.Find("main/Camera/GetNewCardAniamtion(Clone)/CloseTip") != null);
+        Commands.Click("main/Camera/GetNewCardAniamtion(Clone)");
+        game.StepUntil(() => Commands.Find("main/Camera/CardListView(Clone)/grid/Card(Clone)") != null);
+        Commands.Click("main/Camera/CardListView(Clone)/Buttons/Close");
+        stUserRequestSetDialogBoxShowCmd choice = game.Server.Received.Skip(sent).OfType<stUserRequestSetDialogBoxShowCmd>().Single();
+        Assert.Equal((byte)enumDialogType.DIALOG_TYPE_DRAWCARD, choice.getenumDialopType);
+        Assert.Equal(1, choice.value);
+        Draw(game, 1);
+
+        // Another character still gets the panel; the first one's login brings its choice back.
+        TempleTests.EnterAsNewGuest(game, 4);
+        OpenDrawCard(game);
+        Draw(game, 1);
+        Commands.Click("DrawCard/Controler/Item1");
+        Assert.Equal("花费100元宝抽取卡牌", TempleTests.Label("main/Camera/MessagePanel/Label"));
+        Commands.Click("main/Camera/MessagePanel/Button3");
+        TempleTests.RememberGuest(player);
+        game.EnterAsGuest();
+        OpenDrawCard(game);
+        Draw(game, 1);
+        Assert.Equal(3, game.Server.Received.Skip(sent).OfType<stUserDrawOutCmd>().Count(d => d.drawID == 4));
+    }
+
+    [Fact]
     public void LevelUpTakesItsMaterialsAfterItsChecksAndPreview()
     {
         TempleTests.EnterAsNewGuest(game, 4);
