@@ -815,6 +815,24 @@ class Session
             Card card = m_Server.NewCard(create.selectCardid);
             m_Account.cards.Add(card);
             m_Account.cardGroups[0][0] = card.uID;
+            if (m_Account.guide != 0)
+            {
+                // The tutorial's guides pick from more: a group of three (guide 3), two cards to
+                // strengthen with (2), a spell array for the group (5) and two to upgrade (6). A
+                // character that starts in it holds them, the card and spell rewards of
+                // Config/reward in turn.
+                List<uint> cardRewards = m_Server.Rewards(1);
+                List<uint> magicRewards = m_Server.Rewards(2);
+                for (int i = 0; i < 4; i++)
+                {
+                    Card starter = m_Server.NewCard(m_Server.RewardItem(cardRewards[i % cardRewards.Count]));
+                    m_Account.cards.Add(starter);
+                    if (i < 2)
+                        m_Account.cardGroups[0][i + 1] = starter.uID;
+                }
+                for (int i = 0; i < 3; i++)
+                    m_Account.magics.Add(m_Server.NewMagic(m_Server.RewardItem(magicRewards[i % magicRewards.Count])));
+            }
             m_Account.boxes.Add(Box(m_Server.FirstReward(4), "新手礼包"));
             foreach (uint taskID in m_Server.taskTable.Keys)
             {
