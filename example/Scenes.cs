@@ -99,6 +99,7 @@ public static partial class Scenes
         MessagePanelTip tick = Child<MessagePanelTip>(confirm.gameObject, "TipCheck");
         tick.Manager = confirm;
         tick.TipS = Child<UISprite>(tick.gameObject, "Tick");
+        tick.TipS.spriteName = "tick";
         tick.TipS.enabled = false;
         confirm.TipCheck = tick.gameObject;
         confirm.TipCheck.SetActive(false);
