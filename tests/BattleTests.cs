@@ -18,24 +18,13 @@ public class BattleTests
     }
 
     /// <summary>
-    /// A new guest (the game forgets the last one, as on a new device) with a character of the
-    /// given level goes in and presses the notice board's OK, which loads the hub.
+    /// A new guest with a character of the given level goes into the hub and draws the login
+    /// lottery.
     /// </summary>
     void EnterHub(short level)
     {
         int boxes = game.Server.Received.OfType<stUserRequestRewardBoxCmd>().Count();
-        PlayerPrefs.DeleteKey(PlayerPrefsKey.Guest.ToString());
-        game.Server.NewCharacterLevel = level;
-        try
-        {
-            game.EnterAsGuest();
-        }
-        finally
-        {
-            game.Server.NewCharacterLevel = 1;
-        }
-        Commands.Click("Login/GameAct/OK");
-        game.StepUntil(() => InterfaceMain.Instance != null && LeveLManager.Instance.CurrentLevel == Level.Interface && !main.Instance.LoadingCirclePanel.activeSelf);
+        game.EnterHub(level);
         game.DrawLoginLottery();
         // The hub asks for the reward boxes twice, the second time as the lottery closes; their
         // replies (read every 0.1 s) find the hub only while it stays.
@@ -44,20 +33,9 @@ public class BattleTests
         game.StepUntil(() => DateTime.Now > read);
     }
 
-    void Wait(float seconds)
-    {
-        float end = Time.time + seconds;
-        game.StepUntil(() => Time.time > end);
-    }
-
     void StepUntilShown(string path)
     {
         game.StepUntil(() => Commands.Find(path) != null);
-    }
-
-    static string Text(string path)
-    {
-        return Commands.Find(path).GetComponent<UILabel>().text;
     }
 
     /// <summary>
@@ -75,8 +53,8 @@ public class BattleTests
         if (card != null)
         {
             Commands.Click(card);
-            Wait(10);
-            Assert.Equal("Card1", Text("main/Camera/CardDetail/Label1"));
+            game.Wait(10);
+            Assert.Equal("Card1", game.Text("main/Camera/CardDetail/Label1"));
             Assert.False(Battle3DMain.Instance.BattleResult.gameObject.activeInHierarchy);
             Commands.Click("main/Camera/CardDetail");
         }
@@ -107,38 +85,38 @@ public class BattleTests
         EnterHub(1);
         Commands.Click("main/Camera/DragMenu/Controler/War");
         StepUntilShown("Map/MapManager/MapPanel/MapPanel(Clone)");
-        Assert.Equal("Map1", Text("Map/MapManager/MapPanel/MapPanel(Clone)/Label_MapName"));
-        Assert.Equal("10/10", Text("Map/MapManager/MapPanel/MapPanel(Clone)/Label_DayCount"));
-        Assert.Equal("6", Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuLevelMaxValue"));
+        Assert.Equal("Map1", game.Text("Map/MapManager/MapPanel/MapPanel(Clone)/Label_MapName"));
+        Assert.Equal("10/10", game.Text("Map/MapManager/MapPanel/MapPanel(Clone)/Label_DayCount"));
+        Assert.Equal("6", game.Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuLevelMaxValue"));
 
         BattleResultManager result = Fight("Map/MapManager/MapPanel/MapPanel(Clone)/Battle", "Battle3D/HomeHand/HandCard(Clone)");
         Assert.Equal("fight_result_victory", result.isVictory.spriteName);
         Assert.Equal("战斗胜利(已完成)", result.Winrequire.text);
-        Assert.Equal("100", Text("Battle3D/Life10/AtValueLabel"));
-        Assert.Equal("Skill1", Text("Battle3D/SkillName(Clone)"));
-        Assert.Equal("-100", Text("Battle3D/HPDamageValue(Clone)"));
+        Assert.Equal("100", game.Text("Battle3D/Life10/AtValueLabel"));
+        Assert.Equal("Skill1", game.Text("Battle3D/SkillName(Clone)"));
+        Assert.Equal("-100", game.Text("Battle3D/HPDamageValue(Clone)"));
         Assert.Equal(0f, Battle3DMain.Instance.PlayerInfoControllers[0].PlayerHpProcess.sliderValue);
 
         Commands.Click("Battle3D/Result");
         StepUntilShown("Map/MapManager/MapPanel/MapPanel(Clone)[2]");
-        Assert.Equal(new string[] { "Map1", "Map2" }, Enumerable.Range(1, 2).Select(i => Text("Map/MapManager/MapPanel/MapPanel(Clone)[" + i + "]/Label_MapName")).OrderBy(n => n));
-        Assert.Equal("1", Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuLevelNowValue"));
+        Assert.Equal(new string[] { "Map1", "Map2" }, Enumerable.Range(1, 2).Select(i => game.Text("Map/MapManager/MapPanel/MapPanel(Clone)[" + i + "]/Label_MapName")).OrderBy(n => n));
+        Assert.Equal("1", game.Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuLevelNowValue"));
         Assert.Equal(95u, main.Instance.playInfo.action);
 
         Commands.Click("Map/MapManager/ChooseLevel/Hero");
-        Wait(0.1f);
+        game.Wait(0.1f);
         Assert.Equal(BattleMapLevelType.Hero, main.Instance.CurrentLevel);
-        Assert.Equal("HardMu1", Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuName"));
-        Assert.Equal("Hard1", Text("Map/MapManager/MapPanel/MapPanel(Clone)/Label_MapName"));
+        Assert.Equal("HardMu1", game.Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuName"));
+        Assert.Equal("Hard1", game.Text("Map/MapManager/MapPanel/MapPanel(Clone)/Label_MapName"));
         Commands.Click("Map/MapManager/MapPanel/MapPanel(Clone)/Battle");
-        Assert.Equal("行动力不足,增加100点行动力需要50元宝", Text("main/Camera/MessagePanel/Label"));
+        Assert.Equal("行动力不足,增加100点行动力需要50元宝", game.Text("main/Camera/MessagePanel/Label"));
         Assert.Equal(Level.Map, LeveLManager.Instance.CurrentLevel);
         Commands.Click("main/Camera/MessagePanel/Button3");
 
         Commands.Click("Map/MapManager/ChooseLevel/Active");
-        Wait(0.1f);
-        Assert.Equal(main.Instance.NowTime.DayOfWeek.ToString(), Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuName"));
-        Assert.Equal("Event" + (int)main.Instance.NowTime.DayOfWeek, Text("Map/MapManager/MapPanel/MapPanel(Clone)/Label_MapName"));
+        game.Wait(0.1f);
+        Assert.Equal(main.Instance.NowTime.DayOfWeek.ToString(), game.Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuName"));
+        Assert.Equal("Event" + (int)main.Instance.NowTime.DayOfWeek, game.Text("Map/MapManager/MapPanel/MapPanel(Clone)/Label_MapName"));
     }
 
     /// <summary>
@@ -174,15 +152,15 @@ public class BattleTests
         WinStage(1013);
         game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Map && Commands.Find("Map/MapManager/MapPanel/MapPanel(Clone)") != null && Stage(1013) != null);
         string stage = Stage(1013);
-        Assert.Equal("9/10", Text(stage + "/Label_DayCount"));
+        Assert.Equal("9/10", game.Text(stage + "/Label_DayCount"));
         Commands.Click(stage + "/MopUp");
         StepUntilShown("Map/MopUp/MopUpLabel");
         for (int i = 0; i < 8; i++)
             Commands.Click("Map/MopUp/Right");
-        Assert.Equal("9", Text("Map/MopUp/MopUpLabel"));
+        Assert.Equal("9", game.Text("Map/MopUp/MopUpLabel"));
         Commands.Click("Map/MopUp/Right");
-        Assert.Equal("9", Text("Map/MopUp/MopUpLabel"));
-        Assert.Equal("该地图剩余次数不足!", Text("main/Camera/MessageBox/Label"));
+        Assert.Equal("9", game.Text("Map/MopUp/MopUpLabel"));
+        Assert.Equal("该地图剩余次数不足!", game.Toast());
 
         Commands.Click("Map/MopUp/Start");
         ResultPanelManager[] rounds = null;
@@ -191,7 +169,7 @@ public class BattleTests
         Assert.Equal("第9轮扫荡结果", rounds[8].Lun.text);
         Assert.Equal("10", rounds[8].Exp.text);
         Assert.Equal("100", rounds[8].Money.text);
-        Assert.Equal("0/10", Text(stage + "/Label_DayCount"));
+        Assert.Equal("0/10", game.Text(stage + "/Label_DayCount"));
         Assert.Equal(40u, main.Instance.playInfo.action);
     }
 
@@ -219,27 +197,27 @@ public class BattleTests
         Commands.Click("main/Camera/DragMenu/Controler/Battle");
         Commands.Click("main/Camera/DragMenu/Secondary/Battle/Battle");
         game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.PvP && Commands.Find("PvP/PvP/DargPanel/PlayerInfo(Clone)") != null);
-        Assert.Equal("10", Text("PvP/Label_CanFightCount"));
+        Assert.Equal("10", game.Text("PvP/Label_CanFightCount"));
         Assert.Null(Commands.Find(Row("PvP/PvP/DargPanel", main.Instance.playInfo.name) + "/Button_Fight"));
 
         Commands.Click("PvP/PvP/Top10");
         game.StepUntil(() => Commands.Find("PvP/Top10/DargPanel/PlayerInfo(Clone)") != null && !main.Instance.LoadingCirclePanel.activeSelf);
-        Assert.Equal("1", Text("PvP/Top10/DargPanel/PlayerInfo(Clone)[1]/Label_Rank"));
-        Assert.Equal("rank_rewards_list_First", Commands.Find("PvP/Top10/DargPanel/PlayerInfo(Clone)[1]/Img_RankCup").GetComponent<UISprite>().spriteName);
+        Assert.Equal("1", game.Text("PvP/Top10/DargPanel/PlayerInfo(Clone)[1]/Label_Rank"));
+        Assert.Equal("rank_rewards_list_First", game.Sprite("PvP/Top10/DargPanel/PlayerInfo(Clone)[1]/Img_RankCup"));
         Commands.Click("PvP/Top10/Back");
 
         BattleResultManager result = Fight(Row("PvP/PvP/DargPanel", rival) + "/Button_Fight");
         Assert.Equal("fight_result_victory", result.isVictory.spriteName);
-        Assert.Equal(rival, Text("Battle3D/Enemy/PlayerName"));
+        Assert.Equal(rival, game.Text("Battle3D/Enemy/PlayerName"));
         Commands.Click("Battle3D/Result");
         game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.PvP && Commands.Find("PvP/PvP/DargPanel/PlayerInfo(Clone)") != null && PvPMain.Instance.PvPDataFromCmd.Count > 0);
-        Assert.Equal("9", Text("PvP/Label_CanFightCount"));
-        Assert.Equal("100", Text(Row("PvP/PvP/DargPanel", main.Instance.playInfo.name) + "/Label_WinRate"));
+        Assert.Equal("9", game.Text("PvP/Label_CanFightCount"));
+        Assert.Equal("100", game.Text(Row("PvP/PvP/DargPanel", main.Instance.playInfo.name) + "/Label_WinRate"));
         Assert.True(PvPMain.Instance.Label_WaitTime.enabled);
 
         int sent = game.Server.Received.Count;
         Commands.Click(Row("PvP/PvP/DargPanel", rival) + "/Button_Fight");
-        Assert.Equal("挑战时间冷却中，清除冷却需消耗50元宝", Text("main/Camera/MessagePanel/Label"));
+        Assert.Equal("挑战时间冷却中，清除冷却需消耗50元宝", game.Text("main/Camera/MessagePanel/Label"));
         Commands.Click("main/Camera/MessagePanel/Button1");
         Assert.False(PvPMain.Instance.Label_WaitTime.enabled);
         game.StepUntil(() => main.Instance.playInfo.diamond == 50);
@@ -277,24 +255,24 @@ public class BattleTests
     public void TowerFloorWonClimbsGivesItsCampAPointThatTheShopTakesAndTheMerchantsFloorADraw()
     {
         EnterTower();
-        Assert.Equal("1", Text("Map/TowerManager/Label_OnLevel"));
-        Assert.Equal("再上升[FFCC00]2[-]层即可遇到[0000FF]秘宝商人[-]", Text("Map/TowerManager/Label_NeedLevel"));
+        Assert.Equal("1", game.Text("Map/TowerManager/Label_OnLevel"));
+        Assert.Equal("再上升[FFCC00]2[-]层即可遇到[0000FF]秘宝商人[-]", game.Text("Map/TowerManager/Label_NeedLevel"));
         Commands.Click("main/Camera/DragMenu/Controler/Tower_Fight");
-        Assert.Equal("进入需消耗10点行动力", Text("main/Camera/MessagePanel/Label"));
+        Assert.Equal("进入需消耗10点行动力", game.Text("main/Camera/MessagePanel/Label"));
         Assert.Equal("fight_result_victory", TowerFight("2", "3").isVictory.spriteName);
         Assert.Equal(90u, main.Instance.playInfo.action);
-        game.StepUntil(() => Text("Map/TowerManager/TopCount/Wei") == "1");
-        Assert.Equal("再上升[FFCC00]1[-]层即可遇到[0000FF]秘宝商人[-]", Text("Map/TowerManager/Label_NeedLevel"));
+        game.StepUntil(() => game.Text("Map/TowerManager/TopCount/Wei") == "1");
+        Assert.Equal("再上升[FFCC00]1[-]层即可遇到[0000FF]秘宝商人[-]", game.Text("Map/TowerManager/Label_NeedLevel"));
 
         Commands.Click("main/Camera/DragMenu/Controler/Tower_ExChange");
-        Assert.Equal("*1", Text("Map/TowerManager/ExChange/Item0/pricelabel"));
+        Assert.Equal("*1", game.Text("Map/TowerManager/ExChange/Item0/pricelabel"));
         uint cards = main.Instance.playInfo.cardCurPack;
         Commands.Click("Map/TowerManager/ExChange/Item0/Buy");
-        Assert.Equal("兑换成功,请到背包中查看", Text("main/Camera/MessageBox/Label"));
+        Assert.Equal("兑换成功,请到背包中查看", game.Toast());
         Assert.Equal("0", MapMain.Instance.TowerManager.HaveGoupCount[0].text);
         game.StepUntil(() => main.Instance.playInfo.cardCurPack == cards + 1);
         Commands.Click("Map/TowerManager/ExChange/Item0/Buy");
-        Assert.Equal("阵营点不足,无法兑换!", Text("main/Camera/MessageBox/Label"));
+        Assert.Equal("阵营点不足,无法兑换!", game.Toast());
         Commands.Click("Map/TowerManager/ExChange/Back");
         Assert.True(MapMain.Instance.TowerManager.TopCount.activeSelf);
 
@@ -307,12 +285,12 @@ public class BattleTests
         Commands.Click("Battle3D/Result");
         PlayUntil(() => LeveLManager.Instance.CurrentLevel == Level.Map && MapMain.Instance.TowerManager.DarwCardPanel.activeSelf && !main.Instance.LoadingCirclePanel.activeSelf);
         Commands.Click("Map/TowerManager/DarwCardPanel/Wipeoff0/Button");
-        Assert.Equal("10", Text("Map/TowerManager/DarwCardPanel/CostDiamondValue"));
+        Assert.Equal("10", game.Text("Map/TowerManager/DarwCardPanel/CostDiamondValue"));
         Commands.Click("Map/TowerManager/DarwCardPanel/Shuffle");
         PlayUntil(() => !main.Instance.LoadingCirclePanel.activeSelf);
         cards = main.Instance.playInfo.cardCurPack;
         Commands.Click("Map/TowerManager/DarwCardPanel/Wipeoff1/Button");
-        PlayUntil(() => Commands.Find("main/Camera/GetNewCardAniamtion(Clone)/CloseTip") != null && Text("Map/TowerManager/Label_OnLevel") == "3");
+        PlayUntil(() => Commands.Find("main/Camera/GetNewCardAniamtion(Clone)/CloseTip") != null && game.Text("Map/TowerManager/Label_OnLevel") == "3");
         Assert.False(MapMain.Instance.TowerManager.DarwCardPanel.activeSelf);
         Assert.Equal(cards + 1, main.Instance.playInfo.cardCurPack);
         Assert.Equal(90u, main.Instance.playInfo.diamond);
@@ -326,10 +304,10 @@ public class BattleTests
     {
         TowerManager tower = EnterTower();
         Commands.Click("main/Camera/DragMenu/Controler/Tower_Refresh");
-        Assert.Equal("你今天还有3次免费刷新机会,确定刷新吗?", Text("main/Camera/MessagePanel/Label"));
+        Assert.Equal("你今天还有3次免费刷新机会,确定刷新吗?", game.Text("main/Camera/MessagePanel/Label"));
         Commands.Click("main/Camera/MessagePanel/Button1");
         game.StepUntil(() => tower.Img_EnemyGroup.spriteName == "Stamp_2" && !main.Instance.LoadingCirclePanel.activeSelf);
-        Assert.Equal("16", Text("Map/TowerManager/Label_EnemyLevel"));
+        Assert.Equal("16", game.Text("Map/TowerManager/Label_EnemyLevel"));
 
         for (int fails = 1; fails <= 3; fails++)
         {
@@ -340,15 +318,15 @@ public class BattleTests
         for (int paid = 1; paid <= 5; paid++)
         {
             Commands.Click("main/Camera/DragMenu/Controler/Tower_Fight");
-            Assert.Equal("免费挑战次数已用完，进行额外挑战需消耗10元宝", Text("main/Camera/MessagePanel/Label"));
+            Assert.Equal("免费挑战次数已用完，进行额外挑战需消耗10元宝", game.Text("main/Camera/MessagePanel/Label"));
             TowerFight("1", "0");
         }
         Assert.Equal(50u, main.Instance.playInfo.diamond);
         int sent = game.Server.Received.Count;
         Commands.Click("main/Camera/DragMenu/Controler/Tower_Fight");
-        Assert.Equal("今天挑战次数已达上限!", Text("main/Camera/MessageBox/Label"));
+        Assert.Equal("今天挑战次数已达上限!", game.Toast());
         Assert.False(main.Instance.MessagePanelManager.gameObject.activeSelf);
-        Wait(0.5f);
+        game.Wait(0.5f);
         Assert.Equal(Level.Map, LeveLManager.Instance.CurrentLevel);
         Assert.Empty(game.Server.Received.Skip(sent).Where(m => m.GetId() != 0));
     }

@@ -42,20 +42,136 @@ public class BootedGame : IDisposable
     {
         LoginMain shown = LoginMain.Instance;
         if (LeveLManager.Instance.CurrentLevel != Level.Login || !shown.GuestLoginControler.gameObject.activeSelf && !shown.GameActController.gameObject.activeSelf)
-        {
-            main.Instance.LoadLeveL(Level.Login);
-            StepUntil(() => LoginMain.Instance != shown && LeveLManager.Instance.CurrentLevel == Level.Login);
-        }
+            LoadLogin();
         Commands.Click("Login/GuestLogin/Start");
         CreateCharacterControler create = LoginMain.Instance.CreateCharacterControler;
         StepUntil(() => (create.gameObject.activeSelf && create.PetName != "") || Entered);
         if (!Entered)
         {
             // The offered names come round again: a number keeps each new character's free.
-            Commands.Type("Login/CreateCharacter/PetName", create.PetName + ++m_Characters);
+            string name = create.PetName + ++m_Characters;
+            Commands.Type("Login/CreateCharacter/PetName", name);
             Commands.Click("Login/CreateCharacter/Create");
-            StepUntil(() => Entered);
+            StepUntil(() => Entered && main.Instance.playInfo.name == name);
         }
+    }
+
+    /// <summary>
+    /// Plays a new guest in, as EnterAsGuest does, under a name of its own, its character made at
+    /// the given level: the game forgets the last guest, as on a new device, and the Login level
+    /// is loaded anew, so the click lands on its new guest panel.
+    /// </summary>
+    public void EnterAsNewGuest(short level)
+    {
+        PlayerPrefs.DeleteKey(PlayerPrefsKey.Guest.ToString());
+        Server.NewCharacterLevel = level;
+        try
+        {
+            LoadLogin();
+            EnterAsGuest();
+        }
+        finally
+        {
+            Server.NewCharacterLevel = 1;
+        }
+    }
+
+    /// <summary>
+    /// Remembers the guest played before the test again.
+    /// </summary>
+    public void RememberGuest(string guest)
+    {
+        if (guest == "")
+            PlayerPrefs.DeleteKey(PlayerPrefsKey.Guest.ToString());
+        else
+            PlayerPrefs.SetString(PlayerPrefsKey.Guest.ToString(), guest);
+    }
+
+    /// <summary>
+    /// The Login level loaded anew: a new connection, not logged in, on the guest panel.
+    /// </summary>
+    public void LoadLogin()
+    {
+        LoginMain old = LoginMain.Instance;
+        main.Instance.LoadLeveL(Level.Login);
+        StepUntil(() => LoginMain.Instance != old && LeveLManager.Instance.CurrentLevel == Level.Login && Connected);
+    }
+
+    /// <summary>
+    /// A new guest with a character of the given level goes in and presses the notice board's OK,
+    /// which loads the hub; it shows the day's login lottery and, once the hub has its requests
+    /// answered, the present button for the new character's gift box (not asked for while the
+    /// tutorial runs).
+    /// </summary>
+    public void EnterHub(short level)
+    {
+        EnterAsNewGuest(level);
+        Commands.Click("Login/GameAct/OK");
+        ReachHub();
+        GameObject present = InterfaceMain.Instance.presentButton;
+        StepUntil(() => (main.Instance.HelperManager.StartHelper || present.activeSelf) && !main.Instance.LoadingCirclePanel.activeSelf);
+    }
+
+    /// <summary>
+    /// Until the hub shows with its side menu and has its own requests answered, the last of
+    /// them sent when its opening tween ends.
+    /// </summary>
+    public void ReachHub()
+    {
+        StepUntil(() => InterfaceMain.Instance != null && LeveLManager.Instance.CurrentLevel == Level.Interface && DragMenuMain.Instance.DragMenuControlerIsShow());
+        StepUntil(() => !main.Instance.LevelAnimTexture.GetComponent<TweenScale>().enabled);
+        DateTime answered = DateTime.Now.AddSeconds(0.5);
+        StepUntil(() => DateTime.Now > answered);
+    }
+
+    /// <summary>
+    /// From the hub, once it has opened, the side menu's button and its sub-menu's button for the
+    /// sub-screen, until the level is loaded and its side menu shown.
+    /// </summary>
+    public void Open(string menu, string subScreen, Level level)
+    {
+        main.Instance.LoadLeveL(Level.Interface);
+        ReachHub();
+        Assert.True(Commands.Click("main/Camera/DragMenu/Controler/" + menu));
+        Assert.True(Commands.Click("main/Camera/DragMenu/Secondary/" + menu + "/" + subScreen));
+        StepUntil(() => LeveLManager.Instance.CurrentLevel == level && DragMenuMain.Instance.ButtonRetrun.activeSelf);
+    }
+
+    /// <summary>
+    /// The text of the label at the path, which must be showing.
+    /// </summary>
+    public string Text(string path)
+    {
+        GameObject go = Commands.Find(path);
+        Assert.NotNull(go);
+        return go.GetComponent<UILabel>().text;
+    }
+
+    /// <summary>
+    /// The name of the sprite at the path.
+    /// </summary>
+    public string Sprite(string path)
+    {
+        return Commands.Find(path).GetComponent<UISprite>().spriteName;
+    }
+
+    /// <summary>
+    /// The toast's text while it shows.
+    /// </summary>
+    public string Toast()
+    {
+        GameObject box = main.Instance.MessageBoxPanel;
+        return box.activeSelf ? box.GetComponentInChildren<UILabel>().text : "";
+    }
+
+    /// <summary>
+    /// Runs frames until the seconds of game time have passed, as a player takes a moment before
+    /// the next tap.
+    /// </summary>
+    public void Wait(float seconds)
+    {
+        float end = Time.time + seconds;
+        StepUntil(() => Time.time > end);
     }
 
     /// <summary>

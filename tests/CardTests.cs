@@ -20,36 +20,36 @@ public class CardTests : IDisposable
 
     public void Dispose()
     {
-        TempleTests.RememberGuest(guest);
+        game.RememberGuest(guest);
     }
 
     [Fact]
     public void DrawsCountFreeDrawsPerSlotAndAskIngotsInTheCoolDown()
     {
-        TempleTests.EnterAsNewGuest(game, 4);
+        game.EnterAsNewGuest(4);
         OpenDrawCard(game);
-        Assert.Equal("免费次数 4", TempleTests.Label("DrawCard/Controler/Item1/LeftText/Label"));
-        Assert.Equal("免费抽卡一次", TempleTests.Label("DrawCard/Controler/Item2/LeftText/Label"));
+        Assert.Equal("免费次数 4", game.Text("DrawCard/Controler/Item1/LeftText/Label"));
+        Assert.Equal("免费抽卡一次", game.Text("DrawCard/Controler/Item2/LeftText/Label"));
 
         int sent = game.Server.Received.Count;
         Assert.Equal("Card1", Draw(game, 2));
-        Assert.StartsWith("下次免费23 : 59 : ", TempleTests.Label("DrawCard/Controler/Item2/LeftText/Label"));
-        Assert.Equal("免费次数 4", TempleTests.Label("DrawCard/Controler/Item1/LeftText/Label"));
+        Assert.StartsWith("下次免费23 : 59 : ", game.Text("DrawCard/Controler/Item2/LeftText/Label"));
+        Assert.Equal("免费次数 4", game.Text("DrawCard/Controler/Item1/LeftText/Label"));
 
         Commands.Click("DrawCard/Controler/Item2");
-        Assert.Equal("元宝不足,您当前操作需消费200元宝.", TempleTests.Label("main/Camera/MessagePanel/Label"));
+        Assert.Equal("元宝不足,您当前操作需消费200元宝.", game.Text("main/Camera/MessagePanel/Label"));
         Assert.Equal(new uint[] { 2 }, game.Server.Received.Skip(sent).OfType<stUserDrawOutCmd>().Select(d => d.drawID));
     }
 
     [Fact]
     public void PaidDrawsConfirmTickedNotToShowAgainIsSkippedOnThisAndTheNextLogin()
     {
-        TempleTests.EnterAsNewGuest(game, 4);
+        game.EnterAsNewGuest(4);
         string player = PlayerPrefs.GetString(PlayerPrefsKey.Guest.ToString());
         OpenDrawCard(game);
         Draw(game, 1);
         Commands.Click("DrawCard/Controler/Item1");
-        Assert.Equal("花费100元宝抽取卡牌", TempleTests.Label("main/Camera/MessagePanel/Label"));
+        Assert.Equal("花费100元宝抽取卡牌", game.Text("main/Camera/MessagePanel/Label"));
         int sent = game.Server.Received.Count;
         Commands.Click("main/Camera/MessagePanel/TipCheck");
         Commands.Click("main/Camera/MessagePanel/Button1");
@@ -63,13 +63,13 @@ public class CardTests : IDisposable
         Draw(game, 1);
 
         // Another character still gets the panel; the first one's login brings its choice back.
-        TempleTests.EnterAsNewGuest(game, 4);
+        game.EnterAsNewGuest(4);
         OpenDrawCard(game);
         Draw(game, 1);
         Commands.Click("DrawCard/Controler/Item1");
-        Assert.Equal("花费100元宝抽取卡牌", TempleTests.Label("main/Camera/MessagePanel/Label"));
+        Assert.Equal("花费100元宝抽取卡牌", game.Text("main/Camera/MessagePanel/Label"));
         Commands.Click("main/Camera/MessagePanel/Button3");
-        TempleTests.RememberGuest(player);
+        game.RememberGuest(player);
         game.EnterAsGuest();
         OpenDrawCard(game);
         Draw(game, 1);
@@ -79,40 +79,34 @@ public class CardTests : IDisposable
     [Fact]
     public void LevelUpTakesItsMaterialsAfterItsChecksAndPreview()
     {
-        TempleTests.EnterAsNewGuest(game, 4);
-        OpenDrawCard(game);
-        Draw(game, 1);
-        Draw(game, 2);
-        Draw(game, 3);
-        TempleTests.Open(game, "Strengthen", "RoleStreng", Level.Card);
-        game.StepUntil(() => CardStrengthenMain.Instance.cardDic.Count == 4);
+        OpenStrengthenWithDrawnCards(4);
         Commands.Click("main/Camera/DragMenu/Controler/Card_Upgrade");
-        Assert.Equal("请选择目标武将", TempleTests.Toast());
+        Assert.Equal("请选择目标武将", game.Toast());
 
         // The group's heroine, the checkbox keeping only the group's cards.
         Pick("Card/Strengthen/Upgrade/Target", "CheckBox", "Cards/Card1");
         uint heroine = CardStrengthenMain.Instance.targetCardUID;
         Assert.Equal(CardStrengthenMain.Instance.cardA1[0], heroine);
         Commands.Click("main/Camera/DragMenu/Controler/Card_Upgrade");
-        Assert.Equal("请选择材料武将", TempleTests.Toast());
+        Assert.Equal("请选择材料武将", game.Toast());
 
         // The checkbox, still on, now keeps only cards below three stars: off.
         Pick("Card/Strengthen/Upgrade/AddSucai", "CheckBox", "Cards/Card1");
-        Assert.Equal("素材武将中包含高级武将，是否继续您的操作？", TempleTests.Label("main/Camera/MessagePanel/Label"));
+        Assert.Equal("素材武将中包含高级武将，是否继续您的操作？", game.Text("main/Camera/MessagePanel/Label"));
         Commands.Click("main/Camera/MessagePanel/Button1");
-        Assert.Equal("1500", TempleTests.Label("Card/Strengthen/Cost"));
+        Assert.Equal("1500", game.Text("Card/Strengthen/Cost"));
         Commands.Click("main/Camera/DragMenu/Controler/Card_Upgrade");
-        Assert.Equal("游戏币不足,您的武将无法进行升级操作", TempleTests.Toast());
+        Assert.Equal("游戏币不足,您的武将无法进行升级操作", game.Toast());
 
         Commands.Click("Card/Strengthen/Upgrade/Sucai/Card0/Cancel");
         game.StepUntil(() => CardStrengthenMain.Instance.selectCardsList.Count == 0);
         Pick("Card/Strengthen/Upgrade/AddSucai", "CheckBox", "Cards/Card1", "Cards/Card2");
         uint[] materials = CardStrengthenMain.Instance.selectCardsList.ToArray();
         Assert.Equal(new string[] { "Card3", "Card2" }, materials.Select(m => ConfigManager.Instance.CardAttributeDic[CardStrengthenMain.Instance.cardDic[m].cardID].cardname));
-        Assert.Equal("180", TempleTests.Label("Card/Strengthen/Cost"));
+        Assert.Equal("180", game.Text("Card/Strengthen/Cost"));
 
         Commands.Click("main/Camera/DragMenu/Controler/Card_Preview");
-        Assert.Equal("+60", TempleTests.Label("Card/Anchor/Preview(Clone)/Label2"));
+        Assert.Equal("+60", game.Text("Card/Anchor/Preview(Clone)/Label2"));
         Commands.Click("Card/Anchor/Preview(Clone)/Buttons/Upgrade");
         game.StepUntil(() => Commands.Find("main/Camera/UpgradeAnim(Clone)/Card/Label_Name") != null);
         stUserUpdateCardLevelCmd upgrade = game.Server.Received.OfType<stUserUpdateCardLevelCmd>().Last();
@@ -124,33 +118,27 @@ public class CardTests : IDisposable
         // The target among its own materials is refused, however the list came to hold it.
         CardStrengthenMain.Instance.selectCardsList.Add(heroine);
         Commands.Click("main/Camera/DragMenu/Controler/Card_Upgrade");
-        Assert.Equal("数据错误,请重试!", TempleTests.Toast());
+        Assert.Equal("数据错误,请重试!", game.Toast());
     }
 
     [Fact]
     public void RisingStarAndRebirthSendTheHeroineAndShowTheResult()
     {
-        TempleTests.EnterAsNewGuest(game, 10);
-        OpenDrawCard(game);
-        Draw(game, 1);
-        Draw(game, 2);
-        Draw(game, 3);
-        TempleTests.Open(game, "Strengthen", "RoleStreng", Level.Card);
-        game.StepUntil(() => CardStrengthenMain.Instance.cardDic.Count == 4);
+        OpenStrengthenWithDrawnCards(10);
         Commands.Click("Card/Strengthen/RisingStarTab");
         Pick("Card/Strengthen/RisingStar/Choose", "CheckBox", "Cards/Card1");
         uint heroine = CardStrengthenMain.Instance.upstarCardUID;
-        Assert.Equal("1", TempleTests.Label("Card/Strengthen/RisingStar/NeedCardOne/Had"));
-        Assert.Equal("1", TempleTests.Label("Card/Strengthen/RisingStar/NeedCardTwo/Had"));
-        Assert.Equal("Card1Plus", TempleTests.Label("Card/Strengthen/RisingStar/Result/Card(Clone)/Label_Name"));
+        Assert.Equal("1", game.Text("Card/Strengthen/RisingStar/NeedCardOne/Had"));
+        Assert.Equal("1", game.Text("Card/Strengthen/RisingStar/NeedCardTwo/Had"));
+        Assert.Equal("Card1Plus", game.Text("Card/Strengthen/RisingStar/Result/Card(Clone)/Label_Name"));
         Commands.Click("main/Camera/DragMenu/Controler/Card_RisingStar");
-        game.StepUntil(() => TempleTests.Label("Card/Strengthen/RisingStar/Result/Card(Clone)/Label_Name") == "Card1");
+        game.StepUntil(() => game.Text("Card/Strengthen/RisingStar/Result/Card(Clone)/Label_Name") == "Card1");
         Assert.Equal(heroine, game.Server.Received.OfType<stUserUpdateCardStarCmd>().Last().uCardUID);
         Commands.Click("main/Camera/UpgradeAnim(Clone)/Buttons/Close");
 
         Commands.Click("Card/Strengthen/RebornTab");
         Commands.Click("main/Camera/DragMenu/Controler/Card_Reborn");
-        Assert.Equal("请选择转生武将", TempleTests.Toast());
+        Assert.Equal("请选择转生武将", game.Toast());
         Pick("Card/Strengthen/Reborn/Choose", "CheckBox", "Cards/Card1");
         Commands.Click("main/Camera/DragMenu/Controler/Card_Reborn");
         game.StepUntil(() => Commands.Find("Card/Strengthen/Reborn/resultPanelTrans/Card(Clone)/Label_Name") != null);
@@ -162,31 +150,31 @@ public class CardTests : IDisposable
     [Fact]
     public void SpellUpgradeTakesItsMaterialsAfterItsChecks()
     {
-        TempleTests.EnterAsNewGuest(game, 1);
+        game.EnterAsNewGuest(1);
         Hunt(game);
-        TempleTests.Open(game, "Strengthen", "MagicStreng", Level.Magic);
+        game.Open("Strengthen", "MagicStreng", Level.Magic);
         game.StepUntil(() => MagicMain.Instance.magicDic.Count == 4);
         Commands.Click("main/Camera/DragMenu/Controler/Magic_Upgrade");
-        Assert.Equal("请选择目标法阵", TempleTests.Toast());
+        Assert.Equal("请选择目标法阵", game.Toast());
 
         // The element list springs to its choice, all, at the top: wind is a row below.
         Commands.Click("Magic/Upgrade/Target");
         game.StepUntil(() => Commands.Find("Magic/Anchor/CardSelect(Clone)/Cards/Card4") != null);
         Choose("Magic/Anchor/CardSelect(Clone)/CampButton", "MagicStyleWind", 60);
-        Assert.Equal("风", TempleTests.Label("Magic/Anchor/CardSelect(Clone)/CampButton/Label"));
+        Assert.Equal("风", game.Text("Magic/Anchor/CardSelect(Clone)/CampButton/Label"));
         game.StepUntil(() => CardSelect.Instance.cardGameObjectList.Count == 2);
         Pick(null, "Cards/Card1");
         uint target = MagicMain.Instance.targetMagicUID;
         Commands.Click("main/Camera/DragMenu/Controler/Magic_Upgrade");
-        Assert.Equal("请选择材料法阵！", TempleTests.Toast());
+        Assert.Equal("请选择材料法阵！", game.Toast());
 
         Commands.Click("Magic/Upgrade/AddSucai");
         game.StepUntil(() => Commands.Find("Magic/Anchor/CardSelect(Clone)/Cards/Card1") != null);
         Choose("Magic/Anchor/CardSelect(Clone)/CampButton", "MagicStyleFire", 60);
         Pick(null, "Cards/Card1");
-        Assert.Equal("2000", TempleTests.Label("Magic/Upgrade/Cost"));
+        Assert.Equal("2000", game.Text("Magic/Upgrade/Cost"));
         Commands.Click("main/Camera/DragMenu/Controler/Magic_Upgrade");
-        Assert.Equal("游戏币不足,您的法阵无法进行升级操作", TempleTests.Toast());
+        Assert.Equal("游戏币不足,您的法阵无法进行升级操作", game.Toast());
 
         Commands.Click("Magic/Upgrade/Sucai/Card0/Cancel");
         game.StepUntil(() => MagicMain.Instance.selectMagicUIDList.Count == 0);
@@ -200,22 +188,22 @@ public class CardTests : IDisposable
         stUserUpdateMagicLevelCmd upgrade = game.Server.Received.OfType<stUserUpdateMagicLevelCmd>().Last();
         Assert.Equal(target, upgrade.uMagicUID);
         Assert.Equal(new uint[] { material }, upgrade.mMagicUID);
-        Assert.Equal("Magic1", TempleTests.Label("main/Camera/UpgradeAnim(Clone)/Card/Label_Name"));
+        Assert.Equal("Magic1", game.Text("main/Camera/UpgradeAnim(Clone)/Card/Label_Name"));
         Commands.Click("main/Camera/UpgradeAnim(Clone)/Buttons/Close");
     }
 
     [Fact]
     public void SellingSendsThePickedCardsAfterItsChecksAndIsPaid()
     {
-        TempleTests.EnterAsNewGuest(game, 4);
+        game.EnterAsNewGuest(4);
         OpenDrawCard(game);
         Draw(game, 1);
         Draw(game, 2);
-        TempleTests.Open(game, "Strengthen", "Sell", Level.CardSell);
+        game.Open("Strengthen", "Sell", Level.CardSell);
         game.StepUntil(() => Commands.Find("CardSell/CardSelect/Cards/Card2") != null);
         Assert.Null(Commands.Find("CardSell/CardSelect/Cards/Card3"));
         Commands.Click("CardSell/Sell");
-        Assert.Equal("请选择出售卡牌", TempleTests.Toast());
+        Assert.Equal("请选择出售卡牌", game.Toast());
 
         // Only cards above three stars: none.
         Commands.Click("CardSell/CardSelect/CheckBox");
@@ -224,36 +212,36 @@ public class CardTests : IDisposable
         Commands.Click("CardSell/CardSelect/CheckBox");
         FrameLoop.Step(1f / 30);
         Commands.Click("CardSell/CardSelect/Cards/Card1");
-        Assert.Equal("1000", TempleTests.Label("CardSell/Sale/sellAllNum"));
+        Assert.Equal("1000", game.Text("CardSell/Sale/sellAllNum"));
         Card sold = CardSellMain.Instance.sellCards.Single();
         Commands.Click("CardSell/Sell");
-        Assert.Equal("出售的卡牌中带有高级卡牌,点击确定继续出售!", TempleTests.Label("main/Camera/MessagePanel/Label"));
+        Assert.Equal("出售的卡牌中带有高级卡牌,点击确定继续出售!", game.Text("main/Camera/MessagePanel/Label"));
         Commands.Click("main/Camera/MessagePanel/Button1");
-        game.StepUntil(() => TempleTests.Label("CardSell/Sale/nowHaveNum") == "2000");
+        game.StepUntil(() => game.Text("CardSell/Sale/nowHaveNum") == "2000");
         stUserSellCardCmd sale = game.Server.Received.OfType<stUserSellCardCmd>().Last();
         Assert.Equal(1, sale.type);
         Assert.Equal(new uint[] { sold.uID }, sale.uID);
-        Assert.Equal("Card2", TempleTests.Label("CardSell/CardSelect/Cards/Card1/Label_Name"));
+        Assert.Equal("Card2", game.Text("CardSell/CardSelect/Cards/Card1/Label_Name"));
 
         Commands.Click("main/Camera/DragMenu/Controler/Magic_Sale");
         Commands.Click("CardSell/Sell");
-        Assert.Equal("请选择出售法阵", TempleTests.Toast());
+        Assert.Equal("请选择出售法阵", game.Toast());
     }
 
     [Fact]
     public void GemsFoundHuntingBuyASpellArray()
     {
-        TempleTests.EnterAsNewGuest(game, 1);
+        game.EnterAsNewGuest(1);
         Hunt(game);
         uint magics = main.Instance.playInfo.magicCurPack;
         Commands.Click("main/Camera/DragMenu/Controler/HuntingFate_ExChange");
-        Assert.Equal("蓝色的宝石2个", TempleTests.Label("HuntingFate/ExChange/Gems0"));
-        Assert.Equal("需要蓝色的宝石2个", TempleTests.Label("HuntingFate/ExChange/Entry0/Label_Need"));
+        Assert.Equal("蓝色的宝石2个", game.Text("HuntingFate/ExChange/Gems0"));
+        Assert.Equal("需要蓝色的宝石2个", game.Text("HuntingFate/ExChange/Entry0/Label_Need"));
         Commands.Click("HuntingFate/ExChange/Entry0/changeButton");
-        game.StepUntil(() => TempleTests.Toast() == "兑换成功");
+        game.StepUntil(() => game.Toast() == "兑换成功");
         Assert.Equal(50010001u, game.Server.Received.OfType<stUserRequestHuntChangeCmd>().Last().magicID);
         game.StepUntil(() => main.Instance.playInfo.magicCurPack == magics + 1);
-        Assert.Equal("蓝色的宝石0个", TempleTests.Label("HuntingFate/ExChange/Gems0"));
+        Assert.Equal("蓝色的宝石0个", game.Text("HuntingFate/ExChange/Gems0"));
         Assert.False(Commands.Find("HuntingFate/ExChange/Entry0/changeButton").GetComponent<Collider>().enabled);
     }
 
@@ -263,10 +251,25 @@ public class CardTests : IDisposable
     internal static void OpenDrawCard(BootedGame game)
     {
         main.Instance.LoadLeveL(Level.Interface);
-        TempleTests.ReachHub(game);
+        game.ReachHub();
         Commands.Click("main/Camera/DragMenu/Controler/DrawCard");
         game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.DrawCard && Commands.Find("DrawCard/Controler/Item3/LeftText/Label") != null
-            && TempleTests.Label("DrawCard/Controler/Item3/LeftText/Label") != "");
+            && game.Text("DrawCard/Controler/Item3/LeftText/Label") != "");
+    }
+
+    /// <summary>
+    /// A new character of the level draws a card in each slot and opens the strengthen screen,
+    /// once its four cards (its heroine's too) are in.
+    /// </summary>
+    void OpenStrengthenWithDrawnCards(short level)
+    {
+        game.EnterAsNewGuest(level);
+        OpenDrawCard(game);
+        Draw(game, 1);
+        Draw(game, 2);
+        Draw(game, 3);
+        game.Open("Strengthen", "RoleStreng", Level.Card);
+        game.StepUntil(() => CardStrengthenMain.Instance.cardDic.Count == 4);
     }
 
     /// <summary>
@@ -277,10 +280,10 @@ public class CardTests : IDisposable
     {
         Commands.Click("DrawCard/Controler/Item" + slot);
         game.StepUntil(() => Commands.Find("main/Camera/GetNewCardAniamtion(Clone)/CloseTip") != null);
-        string card = TempleTests.Label("main/Camera/GetNewCardAniamtion(Clone)/carParent/Card(Clone)/Label_Name");
+        string card = game.Text("main/Camera/GetNewCardAniamtion(Clone)/carParent/Card(Clone)/Label_Name");
         Commands.Click("main/Camera/GetNewCardAniamtion(Clone)");
         game.StepUntil(() => Commands.Find("main/Camera/CardListView(Clone)/grid/Card(Clone)") != null
-            && TempleTests.Label("DrawCard/Controler/Item" + slot + "/LeftText/Label").StartsWith("下次免费"));
+            && game.Text("DrawCard/Controler/Item" + slot + "/LeftText/Label").StartsWith("下次免费"));
         Commands.Click("main/Camera/CardListView(Clone)/Buttons/Close");
         return card;
     }
@@ -320,12 +323,12 @@ public class CardTests : IDisposable
     /// </summary>
     internal static void Hunt(BootedGame game)
     {
-        TempleTests.Open(game, "Gamble", "ZhenTu", Level.HuntingFate);
+        game.Open("Gamble", "ZhenTu", Level.HuntingFate);
         game.StepUntil(() => HuntingFateMain.Instance.HuntinggemData.Length == 3 && !main.Instance.LoadingCirclePanel.activeSelf);
         for (int i = 1; i <= 10; i++)
         {
             Commands.Click("main/Camera/DragMenu/Controler/HuntingFate_Hunting");
-            game.StepUntil(() => TempleTests.Label("HuntingFate/Hunting/Slot" + i + "/Label_Thing") != "");
+            game.StepUntil(() => game.Text("HuntingFate/Hunting/Slot" + i + "/Label_Thing") != "");
         }
         Commands.Click("main/Camera/DragMenu/Controler/HuntingFate_AutoSell");
         game.StepUntil(() => HuntingFateMain.Instance.HuntinggemData[0] == 2 && Commands.Find("HuntingFate/Hunting/SaleResult") != null);

@@ -19,68 +19,63 @@ public class FateTests : IDisposable
 
     public void Dispose()
     {
-        TempleTests.RememberGuest(guest);
+        game.RememberGuest(guest);
     }
 
     [Fact]
     public void HuntingUntilThePackIsFullAndCollectingGivesSpellsAndGems()
     {
-        TempleTests.EnterAsNewGuest(game, 1);
-        TempleTests.Open(game, "Gamble", "ZhenTu", Level.HuntingFate);
+        game.EnterAsNewGuest(1);
+        game.Open("Gamble", "ZhenTu", Level.HuntingFate);
         game.StepUntil(() => HuntingFateMain.Instance != null && HuntingFateMain.Instance.HuntinggemData.Length == 3 && !main.Instance.LoadingCirclePanel.activeSelf);
         for (int i = 1; i <= 10; i++)
         {
             Commands.Click("main/Camera/DragMenu/Controler/HuntingFate_Hunting");
-            game.StepUntil(() => TempleTests.Label("HuntingFate/Hunting/Slot" + i + "/Label_Thing") != "");
+            game.StepUntil(() => game.Text("HuntingFate/Hunting/Slot" + i + "/Label_Thing") != "");
         }
-        Assert.Equal("Magic1", TempleTests.Label("HuntingFate/Hunting/Slot1/Label_Thing"));
-        Assert.Equal("蓝色的宝石", TempleTests.Label("HuntingFate/Hunting/Slot3/Label_Thing"));
-        Assert.Equal("垃圾的宝石", TempleTests.Label("HuntingFate/Hunting/Slot6/Label_Thing"));
+        Assert.Equal("Magic1", game.Text("HuntingFate/Hunting/Slot1/Label_Thing"));
+        Assert.Equal("蓝色的宝石", game.Text("HuntingFate/Hunting/Slot3/Label_Thing"));
+        Assert.Equal("垃圾的宝石", game.Text("HuntingFate/Hunting/Slot6/Label_Thing"));
         Commands.Click("main/Camera/DragMenu/Controler/HuntingFate_Hunting");
-        Assert.Equal("包裹已满!", TempleTests.Toast());
+        Assert.Equal("包裹已满!", game.Toast());
 
         uint magics = main.Instance.playInfo.magicCurPack;
         Commands.Click("main/Camera/DragMenu/Controler/HuntingFate_AutoSell");
         game.StepUntil(() => main.Instance.playInfo.magicCurPack == magics + 4);
-        Assert.Equal("X 2", TempleTests.Label("HuntingFate/Hunting/SaleResult/earnPanel/SaleItem(Clone)[3]/label_count"));
-        Assert.Equal("金彩的宝石", TempleTests.Label("HuntingFate/Hunting/SaleResult/earnPanel/SaleItem(Clone)[5]/label_name"));
-        Assert.Equal("垃圾的宝石", TempleTests.Label("HuntingFate/Hunting/SaleResult/salePanel/SaleItem(Clone)/label_name"));
-        Assert.Equal("", TempleTests.Label("HuntingFate/Hunting/Slot1/Label_Thing"));
+        Assert.Equal("X 2", game.Text("HuntingFate/Hunting/SaleResult/earnPanel/SaleItem(Clone)[3]/label_count"));
+        Assert.Equal("金彩的宝石", game.Text("HuntingFate/Hunting/SaleResult/earnPanel/SaleItem(Clone)[5]/label_name"));
+        Assert.Equal("垃圾的宝石", game.Text("HuntingFate/Hunting/SaleResult/salePanel/SaleItem(Clone)/label_name"));
+        Assert.Equal("", game.Text("HuntingFate/Hunting/Slot1/Label_Thing"));
 
         Commands.Click("HuntingFate/Hunting/SaleResult");
         Commands.Click("main/Camera/DragMenu/Controler/HuntingFate_ExChange");
-        Assert.Equal("蓝色的宝石2个", TempleTests.Label("HuntingFate/ExChange/Gems0"));
-        Assert.Equal("金彩的宝石1个", TempleTests.Label("HuntingFate/ExChange/Gems2"));
+        Assert.Equal("蓝色的宝石2个", game.Text("HuntingFate/ExChange/Gems0"));
+        Assert.Equal("金彩的宝石1个", game.Text("HuntingFate/ExChange/Gems2"));
     }
 
     [Fact]
     public void DiceRolledHeldReRolledAndCollectedPayTheTablesGold()
     {
-        TempleTests.EnterAsNewGuest(game, 1);
-        TempleTests.Open(game, "Gamble", "Tavern", Level.HuntingFate);
-        game.StepUntil(() => Commands.Find("HuntingFate/Gamble/Reward/Number") != null && TempleTests.Label("HuntingFate/Gamble/Reward/Number") == "10");
-        Assert.Equal("30000", TempleTests.Label("HuntingFate/Gamble/Reward/Order5pObj/Order5p"));
+        game.EnterAsNewGuest(1);
+        game.Open("Gamble", "Tavern", Level.HuntingFate);
+        game.StepUntil(() => Commands.Find("HuntingFate/Gamble/Reward/Number") != null && game.Text("HuntingFate/Gamble/Reward/Number") == "10");
+        Assert.Equal("30000", game.Text("HuntingFate/Gamble/Reward/Order5pObj/Order5p"));
 
         Commands.Click("HuntingFate/Gamble/TryLuck");
-        game.StepUntil(() => Sprite("HuntingFate/Gamble/TryLuck/Label") == "Label_Reward");
-        Assert.Equal("casino_1", Sprite("HuntingFate/Gamble/Dice1/Bet"));
-        Assert.Equal("casino_5", Sprite("HuntingFate/Gamble/Dice5/Bet"));
-        Assert.Equal("9", TempleTests.Label("HuntingFate/Gamble/Reward/Number"));
+        game.StepUntil(() => game.Sprite("HuntingFate/Gamble/TryLuck/Label") == "Label_Reward");
+        Assert.Equal("casino_1", game.Sprite("HuntingFate/Gamble/Dice1/Bet"));
+        Assert.Equal("casino_5", game.Sprite("HuntingFate/Gamble/Dice5/Bet"));
+        Assert.Equal("9", game.Text("HuntingFate/Gamble/Reward/Number"));
         for (int i = 2; i <= 5; i++)
             Commands.Click("HuntingFate/Gamble/Dice" + i);
         Commands.Click("HuntingFate/Gamble/Dice1");
-        Assert.Equal("不可以全部锁定", TempleTests.Toast());
+        Assert.Equal("不可以全部锁定", game.Toast());
 
         Commands.Click("HuntingFate/Gamble/ChangePoint");
-        game.StepUntil(() => Sprite("HuntingFate/Gamble/Dice1/Bet") == "casino_6");
-        Assert.Equal("casino_2", Sprite("HuntingFate/Gamble/Dice2/Bet"));
+        game.StepUntil(() => game.Sprite("HuntingFate/Gamble/Dice1/Bet") == "casino_6");
+        Assert.Equal("casino_2", game.Sprite("HuntingFate/Gamble/Dice2/Bet"));
         Commands.Click("HuntingFate/Gamble/TryLuck");
-        game.StepUntil(() => TempleTests.Toast() == "获得30000金币");
-        Assert.Equal("31000", TempleTests.Label("HuntingFate/Gamble/Reward/gold"));
-    }
-
-    static string Sprite(string path)
-    {
-        return Commands.Find(path).GetComponent<UISprite>().spriteName;
+        game.StepUntil(() => game.Toast() == "获得30000金币");
+        Assert.Equal("31000", game.Text("HuntingFate/Gamble/Reward/gold"));
     }
 }

@@ -20,7 +20,7 @@ public class GroupTests : IDisposable
 
     public void Dispose()
     {
-        TempleTests.RememberGuest(guest);
+        game.RememberGuest(guest);
     }
 
     [Fact]
@@ -50,13 +50,13 @@ public class GroupTests : IDisposable
     [Fact]
     public void PickedCardsAndSpellsJoinTheGroupWithinItsLeadershipAndNames()
     {
-        TempleTests.EnterAsNewGuest(game, 4);
+        game.EnterAsNewGuest(4);
         CardTests.OpenDrawCard(game);
         CardTests.Draw(game, 1);
         CardTests.Draw(game, 2);
         CardTests.Hunt(game);
         OpenGroup(3);
-        Assert.Equal("8/16", TempleTests.Label("Group/GroupPanel/Attribute0"));
+        Assert.Equal("8/16", game.Text("Group/GroupPanel/Attribute0"));
         uint heroine = GroupMain.Instance.currentCardGroup[0];
 
         // The heroine, in the group already, is not offered.
@@ -64,23 +64,23 @@ public class GroupTests : IDisposable
         uint card = GroupMain.Instance.currentCardGroup[1];
         Assert.Equal(60303000u, GroupMain.Instance.cardDic[card].cardID);
         Assert.NotEqual(heroine, card);
-        Assert.Equal("16/16", TempleTests.Label("Group/GroupPanel/Attribute0"));
+        Assert.Equal("16/16", game.Text("Group/GroupPanel/Attribute0"));
         Pick("Group/GroupPanel/Cards/Button_changecard3", "Card1");
-        Assert.Equal("不能执行此操作，领导力超出英雄领导力！", TempleTests.Toast());
+        Assert.Equal("不能执行此操作，领导力超出英雄领导力！", game.Toast());
         Assert.Equal(new uint[] { heroine, card, 0, 0, 0, 0, 0, 0, 0, 0 }, Sent().cardA);
 
         Pick("Group/GroupPanel/Magics/Magic0", "Card1");
         uint magic = GroupMain.Instance.currentMagicGroup[0];
         Assert.Equal(new uint[] { magic, 0, 0, 0 }, Sent().magic);
         Pick("Group/GroupPanel/Magics/Magic1", "Card2");
-        Assert.Equal("当前军团已有同名法阵，不能再次装备。", TempleTests.Toast());
+        Assert.Equal("当前军团已有同名法阵，不能再次装备。", game.Toast());
         Assert.Equal(new uint[] { magic, 0, 0, 0 }, Sent().magic);
     }
 
     [Fact]
     public void TheGroupButtonSwitchesTheGroupInUse()
     {
-        TempleTests.EnterAsNewGuest(game, 1);
+        game.EnterAsNewGuest(1);
         OpenGroup(1);
         Commands.Click("Group/GroupPanel/Cards/Button_changecard2");
         game.StepUntil(() => Commands.Find("Group/Anchor/CardSelect(Clone)/GroupButton") != null);
@@ -106,7 +106,7 @@ public class GroupTests : IDisposable
     void OpenGroup(int cards)
     {
         main.Instance.LoadLeveL(Level.Interface);
-        TempleTests.ReachHub(game);
+        game.ReachHub();
         Commands.Click("Interface/CardGroup");
         game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Group && GroupMain.Instance.cardDic.Count == cards);
     }

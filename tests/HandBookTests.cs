@@ -19,13 +19,13 @@ public class HandBookTests : IDisposable
 
     public void Dispose()
     {
-        TempleTests.RememberGuest(guest);
+        game.RememberGuest(guest);
     }
 
     [Fact]
     public void HandBookShowsAnOwnedCardsDetailsAndARewardsSpell()
     {
-        RewardTests.EnterHub(game);
+        game.EnterHub(1);
         Commands.Click("Interface/Menu");
         Assert.True(Commands.Click("Interface/MenuControler/HandBook"));
         Assert.True(Commands.Click("Interface/HandBookMenu/Card"));
@@ -33,7 +33,7 @@ public class HandBookTests : IDisposable
         uint own = main.Instance.playInfo.head;
         Commands.Click("Interface/HandBookControler/" + (HandBookGroup.HandBookGroupType)(ConfigManager.Instance.CardHandBookList.Find(c => c.id == own).group - 1));
         Assert.True(Commands.Click("Interface/HandBookControler/Panel/table/HandBookItem"));
-        Assert.Equal(ConfigManager.Instance.CardAttributeDic[own].cardname, RewardTests.Text("main/Camera/CardDetail/Label1"));
+        Assert.Equal(ConfigManager.Instance.CardAttributeDic[own].cardname, game.Text("main/Camera/CardDetail/Label1"));
         Commands.Click("main/Camera/CardDetail");
         Assert.False(main.Instance.cardDetailView.activeSelf);
 
@@ -42,13 +42,13 @@ public class HandBookTests : IDisposable
         Commands.Click("Interface/GameRewardManager/LoginReward");
         Assert.True(Commands.Click("Interface/GameRewardManager/LoginRewardPanel/LoginMonReward/Icon1"));
         RewardData spell = ConfigManager.Instance.RewardDataDic[ConfigManager.Instance.GiftDataDic[ConfigManager.Instance.LoginMonRewardData.GiftId].RewardId[0]];
-        Assert.Equal(ConfigManager.Instance.MagicDataDic[spell.ItemID].magicname, RewardTests.Text("main/Camera/CardDetail/Label1"));
+        Assert.Equal(ConfigManager.Instance.MagicDataDic[spell.ItemID].magicname, game.Text("main/Camera/CardDetail/Label1"));
     }
 
     [Fact]
     public void AvatarChosenFromTheHandbooksCards()
     {
-        RewardTests.EnterHub(game);
+        game.EnterHub(1);
         ShopTests.BuyCard(game);
         uint bought = ConfigManager.Instance.RewardDataDic[ConfigManager.Instance.ShopListCard[0].itemID].ItemID;
 
@@ -58,7 +58,7 @@ public class HandBookTests : IDisposable
         Commands.Click("Interface/HandBookControler/" + (HandBookGroup.HandBookGroupType)(ConfigManager.Instance.CardHandBookList.Find(c => c.id == bought).group - 1));
         Assert.True(Commands.Click("Interface/HandBookControler/Panel/table/HandBookItem"));
         string icon = ConfigManager.Instance.RewardDataDic[ConfigManager.Instance.CardAttributeDic[bought].icon].iconame;
-        game.StepUntil(() => Commands.Find("Interface/HeadControler/HeadPanel/Head").GetComponent<UISprite>().spriteName == icon);
+        game.StepUntil(() => game.Sprite("Interface/HeadControler/HeadPanel/Head") == icon);
         Assert.False(InterfaceMain.Instance.HandBookControler.gameObject.activeSelf);
     }
 }

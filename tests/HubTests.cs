@@ -8,64 +8,32 @@ using Xunit;
 /// friends and bag, played through the example's scenes against the server's stand-in.
 /// </summary>
 [Collection("Game")]
-public class HubTests
+public class HubTests : IDisposable
 {
     BootedGame game;
-    static int guests;
+    string guest = PlayerPrefs.GetString(PlayerPrefsKey.Guest.ToString());
 
     public HubTests(BootedGame game)
     {
         this.game = game;
     }
 
+    public void Dispose()
+    {
+        game.RememberGuest(guest);
+    }
+
     /// <summary>
-    /// A guest goes in and presses the notice board's OK, which loads the hub.
+    /// The guest of the other tests (made here where there is none yet) goes in again and presses
+    /// the notice board's OK, which loads the hub.
     /// </summary>
     void EnterHub()
     {
+        game.RememberGuest(guest);
         game.EnterAsGuest();
+        guest = PlayerPrefs.GetString(PlayerPrefsKey.Guest.ToString());
         Commands.Click("Login/GameAct/OK");
-        game.StepUntil(() => InterfaceMain.Instance != null && LeveLManager.Instance.CurrentLevel == Level.Interface && DragMenuMain.Instance.DragMenuControlerIsShow());
-    }
-
-    /// <summary>
-    /// A new guest, whose new character takes a name of its own, goes into the hub; the guest of
-    /// the other tests is played again by the next EnterHub.
-    /// </summary>
-    void EnterHubAsNewGuest()
-    {
-        string guest = PlayerPrefs.GetString(PlayerPrefsKey.Guest.ToString());
-        PlayerPrefs.DeleteKey(PlayerPrefsKey.Guest.ToString());
-        main.Instance.LoadLeveL(Level.Login);
-        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Login && LoginMain.Instance.GuestLoginControler.gameObject.activeInHierarchy);
-        Commands.Click("Login/GuestLogin/Start");
-        game.StepUntil(() => LoginMain.Instance.CreateCharacterControler.gameObject.activeInHierarchy);
-        Commands.Type("Login/CreateCharacter/PetName", "Hub" + ++guests);
-        Commands.Click("Login/CreateCharacter/Create");
-        game.StepUntil(() => LoginMain.Instance.GameActController.gameObject.activeInHierarchy);
-        PlayerPrefs.SetString(PlayerPrefsKey.Guest.ToString(), guest);
-        Commands.Click("Login/GameAct/OK");
-        game.StepUntil(() => InterfaceMain.Instance != null && LeveLManager.Instance.CurrentLevel == Level.Interface && DragMenuMain.Instance.DragMenuControlerIsShow());
-    }
-
-    static string Text(string path)
-    {
-        GameObject go = Commands.Find(path);
-        return go == null ? null : go.GetComponent<UILabel>().text;
-    }
-
-    static string Message()
-    {
-        return Text("main/Camera/MessageBox/Label");
-    }
-
-    /// <summary>
-    /// Runs a few frames, as a player takes a moment before the next tap.
-    /// </summary>
-    void Moment()
-    {
-        float end = Time.time + 0.2f;
-        game.StepUntil(() => Time.time > end);
+        game.ReachHub();
     }
 
     /// <summary>
@@ -81,18 +49,18 @@ public class HubTests
     {
         EnterHub();
         Player player = main.Instance.playInfo;
-        Assert.Equal(player.name, Text("Interface/HeadControler/HeadPanel/Name"));
-        Assert.Equal(player.level.ToString(), Text("Interface/HeadControler/HeadPanel/Level"));
-        Assert.Equal(player.gold.ToString(), Text("Interface/HeadControler/gold"));
-        Assert.Equal(player.diamond.ToString(), Text("Interface/HeadControler/diamond"));
-        Assert.Equal(player.action + "/250", Text("Interface/ActControler/actValue"));
+        Assert.Equal(player.name, game.Text("Interface/HeadControler/HeadPanel/Name"));
+        Assert.Equal(player.level.ToString(), game.Text("Interface/HeadControler/HeadPanel/Level"));
+        Assert.Equal(player.gold.ToString(), game.Text("Interface/HeadControler/gold"));
+        Assert.Equal(player.diamond.ToString(), game.Text("Interface/HeadControler/diamond"));
+        Assert.Equal(player.action + "/250", game.Text("Interface/ActControler/actValue"));
         Assert.True(player.actionRestoreTime > main.Instance.NowServerTime);
         UILabel time = InterfaceMain.Instance.ActControler.transform.FindChild("Time").GetComponent<UILabel>();
         game.StepUntil(() => time.text != "");
-        Assert.Matches("^0[0-4]:[0-5][0-9]$", Text("Interface/ActControler/Time"));
+        Assert.Matches("^0[0-4]:[0-5][0-9]$", game.Text("Interface/ActControler/Time"));
 
         Commands.Click("Interface/HeadControler");
-        Assert.Equal(player.name, Text("Interface/playerInformation/Label_Name"));
+        Assert.Equal(player.name, game.Text("Interface/playerInformation/Label_Name"));
         Commands.Click("Interface/playerInformation/Close");
         Closed(InterfaceMain.Instance.playerInformation);
     }
@@ -107,7 +75,7 @@ public class HubTests
         Closed(InterfaceMain.Instance.MenuControler);
 
         Commands.Click("Interface/DarwCard");
-        Assert.Equal("你需要达到4级才能进行此操作.", Message());
+        Assert.Equal("你需要达到4级才能进行此操作.", game.Toast());
         Commands.Click("Interface/Strengthen");
         Assert.False(DragMenuMain.Instance.DragMenuControlerIsShow());
         Assert.True(Commands.Click("main/Camera/DragMenu/Secondary/Strengthen/RoleStreng"));
@@ -120,13 +88,13 @@ public class HubTests
     [Fact]
     public void StaminaPlusBuysStaminaOnYesAndAsksForIngotsWhenTheyRunOut()
     {
-        EnterHubAsNewGuest();
+        game.EnterHub(1);
         Commands.Click("Interface/ActControler/Tip");
-        Assert.Equal("倒计时后恢复1体力,点击蓝色体力图标可直接购买", Text("main/Camera/Tips/Label"));
+        Assert.Equal("倒计时后恢复1体力,点击蓝色体力图标可直接购买", game.Text("main/Camera/Tips/Label"));
 
         int sent = game.Server.Received.Count;
         Commands.Click("Interface/ActControler/Add");
-        Assert.Equal("增加100点行动力需要50元宝", Text("main/Camera/MessagePanel/Label"));
+        Assert.Equal("增加100点行动力需要50元宝", game.Text("main/Camera/MessagePanel/Label"));
         Commands.Click("main/Camera/MessagePanel/Button3");
         Assert.False(main.Instance.MessagePanelManager.gameObject.activeSelf);
         Assert.Null(main.Instance.MessagePanelManager.handle);
@@ -139,11 +107,11 @@ public class HubTests
             game.StepUntil(() => main.Instance.playInfo.action == action + 100 * i);
         }
         Assert.Equal(2, game.Server.Received.Skip(sent).OfType<stUserAddActionCmd>().Count());
-        Assert.Equal((action + 200) + "/250", Text("Interface/ActControler/actValue"));
-        Assert.Equal("0", Text("Interface/HeadControler/diamond"));
+        Assert.Equal((action + 200) + "/250", game.Text("Interface/ActControler/actValue"));
+        Assert.Equal("0", game.Text("Interface/HeadControler/diamond"));
 
         Commands.Click("Interface/ActControler/Add");
-        Assert.Equal("元宝不足,增加100点行动力需要50元宝,请充值后操作.", Text("main/Camera/MessagePanel/Label"));
+        Assert.Equal("元宝不足,增加100点行动力需要50元宝,请充值后操作.", game.Text("main/Camera/MessagePanel/Label"));
         Commands.Click("main/Camera/MessagePanel/Button3");
         game.StepUntil(() => RechargeControler.Instance != null && RechargeControler.Instance.gameObject.activeSelf);
     }
@@ -154,7 +122,7 @@ public class HubTests
         game.Server.NewCharacterGuide = 1;
         try
         {
-            EnterHubAsNewGuest();
+            game.EnterHub(1);
         }
         finally
         {
@@ -163,11 +131,13 @@ public class HubTests
         HelperBoxController box = main.Instance.HelperManager.HelperBoxCon;
         game.StepUntil(() => box.gameObject.activeInHierarchy && box.Label.text == "Guide1Step1");
         Commands.Click("main/Camera/NewHelper/HelperBox");
-        Assert.Equal("Guide1Step2", Text("main/Camera/NewHelper/HelperBox/Label"));
+        Assert.Equal("Guide1Step2", game.Text("main/Camera/NewHelper/HelperBox/Label"));
         Commands.Click("main/Camera/NewHelper/HeiMu/Button1");
-        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Map && box.gameObject.activeInHierarchy && box.Label.text == "Guide1Step3");
+        // Once the map shows its stages: the reply to its own request finds the map only while it
+        // stays.
+        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Map && Commands.Find("Map/MapManager/MapPanel/MapPanel(Clone)") != null && box.gameObject.activeInHierarchy && box.Label.text == "Guide1Step3");
         Commands.Click("main/Camera/NewHelper/HeiMu/Button2");
-        game.StepUntil(() => box.gameObject.activeInHierarchy && box.Label.text == "Guide1Step4" && !string.IsNullOrEmpty(Text("Battle3D/Enemy/PlayerName")));
+        game.StepUntil(() => box.gameObject.activeInHierarchy && box.Label.text == "Guide1Step4" && Commands.Find("Battle3D/Enemy/PlayerName") != null && game.Text("Battle3D/Enemy/PlayerName") != "");
         // The opening's draws, which the first guide's battle asks no request for, follow the
         // cards; replies are read every 0.1 s.
         DateTime read = DateTime.Now.AddSeconds(0.3);
@@ -189,19 +159,19 @@ public class HubTests
     [Fact]
     public void ChatSendsALineThatTheListShowsAndAsksToPayOnceTheFreeSendsAreUsed()
     {
-        EnterHubAsNewGuest();
+        game.EnterHub(1);
         game.StepUntil(() => main.Instance.WorldChatCount == 10);
         Commands.Click("Interface/chatButton");
         int sent = game.Server.Received.Count;
         Commands.Click("Interface/ChatControler/chatInput/Send");
-        Assert.Equal("免费10次", Text("Interface/ChatControler/WorldCount"));
+        Assert.Equal("免费10次", game.Text("Interface/ChatControler/WorldCount"));
 
         Commands.Type("Interface/ChatControler/chatInput", "hello");
         Commands.Click("Interface/ChatControler/chatInput/Send");
         game.StepUntil(() => InterfaceMain.Instance.ChatControler.grid.transform.childCount == 1);
-        Assert.Equal("hello", Text("Interface/ChatControler/chatPanel/grid/ChatItem(Clone)/textLabel"));
-        Assert.Equal(main.Instance.playInfo.name, Text("Interface/ChatControler/chatPanel/grid/ChatItem(Clone)/playername"));
-        Assert.Equal("免费9次", Text("Interface/ChatControler/WorldCount"));
+        Assert.Equal("hello", game.Text("Interface/ChatControler/chatPanel/grid/ChatItem(Clone)/textLabel"));
+        Assert.Equal(main.Instance.playInfo.name, game.Text("Interface/ChatControler/chatPanel/grid/ChatItem(Clone)/playername"));
+        Assert.Equal("免费9次", game.Text("Interface/ChatControler/WorldCount"));
         Assert.Single(game.Server.Received.Skip(sent).OfType<stUserChatCmd>());
 
         while (main.Instance.WorldChatCount > 0)
@@ -212,7 +182,7 @@ public class HubTests
         uint diamonds = main.Instance.playInfo.diamond;
         Commands.Type("Interface/ChatControler/chatInput", "paid");
         Commands.Click("Interface/ChatControler/chatInput/Send");
-        Assert.Equal("再次发送消息需要消耗5钻石", Text("main/Camera/MessagePanel/Label"));
+        Assert.Equal("再次发送消息需要消耗5钻石", game.Text("main/Camera/MessagePanel/Label"));
         Commands.Click("main/Camera/MessagePanel/Button1");
         game.StepUntil(() => main.Instance.playInfo.diamond == diamonds - 5);
         Assert.Equal("paid", game.Server.Received.OfType<stUserChatCmd>().Last().content);
@@ -223,20 +193,20 @@ public class HubTests
     {
         EnterHub();
         string first = main.Instance.playInfo.name;
-        EnterHubAsNewGuest();
+        game.EnterHub(1);
         string second = main.Instance.playInfo.name;
         Commands.Click("Interface/Menu");
         Commands.Click("Interface/MenuControler/Friend");
         Commands.Click("Interface/FriendController/friendListPanel/Add");
         Commands.Click("Interface/FriendController/searchAddListPanel/Add");
-        Assert.Equal("名字不能为空", Message());
+        Assert.Equal("名字不能为空", game.Toast());
         Commands.Type("Interface/FriendController/searchAddListPanel/Name", second);
         Commands.Click("Interface/FriendController/searchAddListPanel/Add");
-        Assert.Equal("名字不能与自己相同", Message());
+        Assert.Equal("名字不能与自己相同", game.Toast());
         Commands.Type("Interface/FriendController/searchAddListPanel/Name", first);
         Commands.Click("Interface/FriendController/searchAddListPanel/Add");
-        game.StepUntil(() => main.Instance.MessageBoxPanel.GetComponentInChildren<UILabel>().text == "好友申请发送成功");
-        Assert.Equal(first, Text("Interface/FriendController/draggablePanel/gridPanel/FriendItem(Clone)/nameLabel"));
+        game.StepUntil(() => game.Toast() == "好友申请发送成功");
+        Assert.Equal(first, game.Text("Interface/FriendController/draggablePanel/gridPanel/FriendItem(Clone)/nameLabel"));
 
         EnterHub();
         Commands.Click("Interface/Menu");
@@ -244,21 +214,21 @@ public class HubTests
         Commands.Click("Interface/FriendController/friendListPanel/Requests");
         FriendController friends = InterfaceMain.Instance.FriendController;
         game.StepUntil(() => friends.FriendInfoPanels.Count == 1 && friends.currState == FriendController.GridPanelState.applyFriendListState);
-        Moment();
-        Assert.Equal(second, Text("Interface/FriendController/draggablePanel/gridPanel/FriendItem(Clone)/nameLabel"));
+        game.Wait(0.2f);
+        Assert.Equal(second, game.Text("Interface/FriendController/draggablePanel/gridPanel/FriendItem(Clone)/nameLabel"));
         Commands.Click("Interface/FriendController/draggablePanel/gridPanel/FriendItem(Clone)");
         Commands.Click("Interface/FriendController/applyListPanel/Agree");
-        Assert.Equal("已同意好友申请", Message());
+        Assert.Equal("已同意好友申请", game.Toast());
         game.StepUntil(() => friends.noApplyPrompt.text == "当前没有好友申请");
         Commands.Click("Interface/FriendController/Return");
         game.StepUntil(() => friends.friendNumLabel[0].text == "1");
-        Moment();
-        Assert.Equal(second, Text("Interface/FriendController/draggablePanel/gridPanel/FriendItem(Clone)/nameLabel"));
+        game.Wait(0.2f);
+        Assert.Equal(second, game.Text("Interface/FriendController/draggablePanel/gridPanel/FriendItem(Clone)/nameLabel"));
 
         Commands.Click("Interface/FriendController/draggablePanel/gridPanel/FriendItem(Clone)");
         Commands.Click("Interface/FriendController/friendListPanel/Delete");
         Commands.Click("Interface/FriendController/deleteFriendPanel/OK");
-        Assert.Equal("好友已删除，请稍后刷新", Message());
+        Assert.Equal("好友已删除，请稍后刷新", game.Toast());
         game.StepUntil(() => friends.noFriendPrompt.text == "当前没有好友");
     }
 
@@ -273,10 +243,10 @@ public class HubTests
         foreach (uint id in ids)
         {
             Commands.Click("Interface/ShopControler/itemGrid/ShopItem(Clone)[" + (ConfigManager.Instance.ShopListItem.FindIndex(g => g.itemID == id) + 1) + "]/Buy");
-            float next = Time.time + 1;
-            game.StepUntil(() => Time.time > next && !main.Instance.LoadingCirclePanel.activeSelf);
+            game.Wait(1);
+            game.StepUntil(() => !main.Instance.LoadingCirclePanel.activeSelf);
         }
-        Assert.Equal("购买成功,请到背包中查看", Message());
+        Assert.Equal("购买成功,请到背包中查看", game.Toast());
         Commands.Click("Interface/ShopControler/Close");
         Commands.Click("Interface/Menu");
         Commands.Click("Interface/MenuControler/Items");
@@ -285,27 +255,27 @@ public class HubTests
     [Fact]
     public void BagSelectsAndUsesItemsAndAKeyOpensItsChest()
     {
-        EnterHubAsNewGuest();
+        game.EnterHub(1);
         Commands.Click("Interface/Menu");
         Commands.Click("Interface/MenuControler/Items");
         ItemsController bag = InterfaceMain.Instance.ItemsController;
         BuyItems(1, 1, 51);
         game.StepUntil(() => bag.itemsList.Count == 2);
-        Moment();
+        game.Wait(0.2f);
 
         Commands.Click("Interface/ItemsController/itemsDraggablePanel/gridPanel/Item(Clone)[1]");
-        Assert.Equal("Stamina30", Text("Interface/ItemsController/nameLabel"));
+        Assert.Equal("Stamina30", game.Text("Interface/ItemsController/nameLabel"));
         Commands.Click("Interface/ItemsController/addButton");
-        Assert.Equal("2", Text("Interface/ItemsController/selectedNumLabel"));
+        Assert.Equal("2", game.Text("Interface/ItemsController/selectedNumLabel"));
         Commands.Click("Interface/ItemsController/minusButton");
-        Assert.Equal("1", Text("Interface/ItemsController/selectedNumLabel"));
+        Assert.Equal("1", game.Text("Interface/ItemsController/selectedNumLabel"));
         uint action = main.Instance.playInfo.action;
         Commands.Click("Interface/ItemsController/useButton");
-        Assert.Equal("*30", Text("Interface/ItemsController/TreasureTipPanel/rewardTipNum"));
+        Assert.Equal("*30", game.Text("Interface/ItemsController/TreasureTipPanel/rewardTipNum"));
         game.StepUntil(() => main.Instance.playInfo.action == action + 30);
-        Assert.Equal("1", Text("Interface/ItemsController/itemsDraggablePanel/gridPanel/Item(Clone)[1]/numLabel"));
+        Assert.Equal("1", game.Text("Interface/ItemsController/itemsDraggablePanel/gridPanel/Item(Clone)[1]/numLabel"));
         Commands.Click("Interface/ItemsController/TreasureTipPanel/Close");
-        Moment();
+        game.Wait(0.2f);
 
         Commands.Click("Interface/ItemsController/itemsDraggablePanel/gridPanel/Item(Clone)[2]");
         Commands.Click("Interface/ItemsController/useButton");
@@ -313,13 +283,13 @@ public class HubTests
         Commands.Click("Interface/ItemsController/lackTipPanel/Close");
         BuyItems(54);
         game.StepUntil(() => bag.itemsList.Count == 3);
-        Moment();
+        game.Wait(0.2f);
         Commands.Click("Interface/ItemsController/itemsDraggablePanel/gridPanel/Item(Clone)[2]");
         uint gold = main.Instance.playInfo.gold;
         Commands.Click("Interface/ItemsController/useButton");
         game.StepUntil(() => bag.TreasureTipPanel.gameObject.activeSelf && bag.itemsList.Count == 1);
-        Assert.Equal("金币", Text("Interface/ItemsController/TreasureTipPanel/rewardTipName"));
-        Assert.Equal("*1000", Text("Interface/ItemsController/TreasureTipPanel/rewardTipNum"));
+        Assert.Equal("金币", game.Text("Interface/ItemsController/TreasureTipPanel/rewardTipName"));
+        Assert.Equal("*1000", game.Text("Interface/ItemsController/TreasureTipPanel/rewardTipNum"));
         game.StepUntil(() => main.Instance.playInfo.gold == gold + 1000);
     }
 }

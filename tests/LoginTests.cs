@@ -17,19 +17,9 @@ public class LoginTests
         this.game = game;
     }
 
-    /// <summary>
-    /// The Login level loaded anew: a new connection, not logged in, on the guest panel.
-    /// </summary>
-    void FreshLogin()
-    {
-        LoginMain old = LoginMain.Instance;
-        main.Instance.LoadLeveL(Level.Login);
-        game.StepUntil(() => LoginMain.Instance != old && LeveLManager.Instance.CurrentLevel == Level.Login && game.Connected);
-    }
-
     void Register(string account, string password)
     {
-        FreshLogin();
+        game.LoadLogin();
         Commands.Click("Login/GuestLogin/Register");
         Commands.Type("Login/Registered/Count", account);
         Commands.Type("Login/Registered/PassWork", password);
@@ -44,21 +34,16 @@ public class LoginTests
         Commands.Click("Login/CreateCharacter/Create");
     }
 
-    string Message
-    {
-        get { return main.Instance.MessageBoxPanel.GetComponentInChildren<UILabel>().text; }
-    }
-
     void StepUntilMessage(string text)
     {
-        game.StepUntil(() => main.Instance.MessageBoxPanel.activeSelf && Message == text);
+        game.StepUntil(() => game.Toast() == text);
         main.Instance.MessageBoxPanel.GetComponentInChildren<UILabel>().text = "";
     }
 
     [Fact]
     public void ChoosingAServerConnectsToIt()
     {
-        FreshLogin();
+        game.LoadLogin();
         Commands.Click("Login/GuestLogin/Server");
         game.StepUntil(() => LoginMain.Instance.ChooseServerControler.transform.childCount > 0);
         Assert.Equal(new string[] { "Local", "Localhost" }, LoginMain.Instance.ChooseServerControler.GetComponentsInChildren<UILabel>().Select(l => l.text));
@@ -80,7 +65,7 @@ public class LoginTests
         Register("ann", "secret1");
         CreateCharacter("Ann");
         game.StepUntil(() => LoginMain.Instance.GameActController.gameObject.activeSelf);
-        FreshLogin();
+        game.LoadLogin();
         Commands.Click("Login/GuestLogin/Account");
         Commands.Type("Login/AccountLogin/Input_Account", " ");
         Commands.Click("Login/AccountLogin/Login");
@@ -103,7 +88,7 @@ public class LoginTests
     [Fact]
     public void GuestStartReachesTheNoticeBoardWhoseOkLoadsTheHub()
     {
-        FreshLogin();
+        game.LoadLogin();
         game.EnterAsGuest();
         Assert.Null(Commands.Find("Login/GuestLogin"));
         Commands.Click("Login/GameAct/Panel/Act(Clone)[2]");
@@ -178,8 +163,7 @@ public class LoginTests
     /// </summary>
     void Reconnect()
     {
-        float shown = Time.time;
-        game.StepUntil(() => Time.time > shown + 3.5f);
+        game.Wait(3.5f);
         Commands.Click("main/Camera/LoseConnect");
     }
 
@@ -224,7 +208,7 @@ public class LoginTests
     [Fact]
     public void ReconnectingWithNoSavedAccountGoesBackToTheGuestPanelOnOneSocket()
     {
-        FreshLogin();
+        game.LoadLogin();
         game.EnterAsGuest();
         PlayerPrefs.DeleteKey(PlayerPrefsKey.UserName.ToString());
         game.Server.Stop();

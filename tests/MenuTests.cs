@@ -18,7 +18,7 @@ public class MenuTests
     public void SubMenuButtonLoadsTheSubScreensLevel()
     {
         main.Instance.LoadLeveL(Level.Interface);
-        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Interface && DragMenuMain.Instance.DragMenuControlerIsShow());
+        game.ReachHub();
         DragMenuMain.Instance.MenuButtonObj[(int)DragMenuType.Strengthen].SendMessage("OnClick");
         SecondaryControler secondary = DragMenuMain.Instance.SecondaryController;
         Assert.True(secondary.StrengthenMenu.activeInHierarchy);

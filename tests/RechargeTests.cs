@@ -19,21 +19,20 @@ public class RechargeTests : IDisposable
 
     public void Dispose()
     {
-        TempleTests.RememberGuest(guest);
+        game.RememberGuest(guest);
     }
 
     [Fact]
     public void RechargeFromTheHeadersIngotsStaysUnpaid()
     {
-        RewardTests.EnterHub(game);
+        game.EnterHub(1);
         uint diamonds = main.Instance.playInfo.diamond;
         int sent = game.Server.Received.Count(m => m.GetId() != 0);
         Assert.True(Commands.Click("Interface/HeadControler/diamond/Add"));
         game.StepUntil(() => RechargeControler.Instance.itemGrid.transform.childCount == ConfigManager.Instance.RechargeList.Count);
 
         Assert.True(Commands.Click("main/Camera/Recharge(Clone)/itemGrid/RechargeItem(Clone)[1]/Buy"));
-        float end = Time.time + 2;
-        game.StepUntil(() => Time.time > end);
+        game.Wait(2);
 
         Assert.Equal(diamonds, main.Instance.playInfo.diamond);
         Assert.Equal(sent, game.Server.Received.Count(m => m.GetId() != 0));

@@ -21,28 +21,7 @@ public class RewardTests : IDisposable
 
     public void Dispose()
     {
-        TempleTests.RememberGuest(guest);
-    }
-
-    /// <summary>
-    /// A new character goes into the hub, which shows the day's lottery and, once the hub is in,
-    /// the present button for the new character's gift box.
-    /// </summary>
-    internal static void EnterHub(BootedGame game)
-    {
-        TempleTests.EnterAsNewGuest(game, 1);
-        Commands.Click("Login/GameAct/OK");
-        game.StepUntil(() => LeveLManager.Instance.CurrentLevel == Level.Interface && InterfaceMain.Instance.presentButton != null && InterfaceMain.Instance.presentButton.activeSelf);
-    }
-
-    internal static string Text(string path)
-    {
-        return Commands.Find(path).GetComponent<UILabel>().text;
-    }
-
-    static string Sprite(string path)
-    {
-        return Commands.Find(path).GetComponent<UISprite>().spriteName;
+        game.RememberGuest(guest);
     }
 
     /// <summary>
@@ -55,12 +34,6 @@ public class RewardTests : IDisposable
             && main.Instance.GetRewardController.RewardManagerList[0].icon.spriteName == ConfigManager.Instance.RewardDataDic[first].iconame;
     }
 
-    void Wait(float seconds)
-    {
-        float end = Time.time + seconds;
-        game.StepUntil(() => Time.time > end);
-    }
-
     int Sent<T>()
     {
         return game.Server.Received.Count(m => m is T);
@@ -69,12 +42,12 @@ public class RewardTests : IDisposable
     [Fact]
     public void TasksListTheCharactersTasksByTab()
     {
-        EnterHub(game);
+        game.EnterHub(1);
         Assert.True(Commands.Click("Interface/Achievement"));
         Transform grid = InterfaceMain.Instance.AchievementControler.itemGrid.transform;
         game.StepUntil(() => grid.childCount == ConfigManager.Instance.TaskDataDic.Count);
-        Assert.Equal(ConfigManager.Instance.TaskDataDic.Values.First().Taskname, Text("Interface/AchievementControler/taskPanel/itemGrid/Task(Clone)[1]/Label_Time"));
-        Assert.Equal("进行中", Text("Interface/AchievementControler/taskPanel/itemGrid/Task(Clone)[1]/Label_Mark"));
+        Assert.Equal(ConfigManager.Instance.TaskDataDic.Values.First().Taskname, game.Text("Interface/AchievementControler/taskPanel/itemGrid/Task(Clone)[1]/Label_Time"));
+        Assert.Equal("进行中", game.Text("Interface/AchievementControler/taskPanel/itemGrid/Task(Clone)[1]/Label_Mark"));
 
         Commands.Click("Interface/AchievementControler/TaskEveryDay");
         Assert.Equal(0, grid.childCount);
@@ -83,46 +56,46 @@ public class RewardTests : IDisposable
     [Fact]
     public void RewardCentreGivesTodaysLoginReward()
     {
-        EnterHub(game);
+        game.EnterHub(1);
         Commands.Click("Interface/GameReward");
         Commands.Click("Interface/GameRewardManager/LoginReward");
         string today = "Interface/GameRewardManager/LoginRewardPanel/DargPanel/LevelRewardObj(Clone)[" + DateTime.Now.Day + "]";
         Assert.True(Commands.Click(today + "/GetButton"));
 
-        Assert.Equal("hadGet", Sprite(today + "/Tip"));
+        Assert.Equal("hadGet", game.Sprite(today + "/Tip"));
         game.StepUntil(() => ShowsGift(ConfigManager.Instance.LoginRewardData[DateTime.Now.Day - 1].GiftId));
     }
 
     [Fact]
     public void OnlineRewardBeforeItsTimeIsNotUp()
     {
-        EnterHub(game);
+        game.EnterHub(1);
         Commands.Click("Interface/GameReward");
         Commands.Click("Interface/GameRewardManager/TimeReward");
         int claims = Sent<stUserTakeEncourageRewardCmd>();
         Commands.Click("Interface/GameRewardManager/TimeRewardPanel/GetButton");
-        Wait(1);
+        game.Wait(1);
 
-        Assert.Equal("时间未到,请耐心等待", Text("main/Camera/MessageBox/Label"));
+        Assert.Equal("时间未到,请耐心等待", game.Toast());
         Assert.Equal(claims, Sent<stUserTakeEncourageRewardCmd>());
     }
 
     [Fact]
     public void TwoGoldExchangesMakeTheActivityPointsOfTheFirstTier()
     {
-        EnterHub(game);
+        game.EnterHub(1);
         Commands.Click("Interface/HotAct");
         game.StepUntil(() => InterfaceMain.Instance.HotactManager.gameObject.activeSelf);
         Commands.Click("Interface/HotactManager/Menu/GoldExchange");
         Commands.Click("Interface/HotactManager/GoldExchange/GoldExchangeButton");
-        Assert.Equal("已成功兑换10000金币", Text("main/Camera/MessageBox/Label"));
+        Assert.Equal("已成功兑换10000金币", game.Toast());
         Commands.Click("Interface/HotactManager/GoldExchange/GoldExchangeButton");
-        Assert.Equal("已成功兑换20300金币", Text("main/Camera/MessageBox/Label"));
+        Assert.Equal("已成功兑换20300金币", game.Toast());
 
         Commands.Click("Interface/GameReward");
         game.StepUntil(() => !main.Instance.LoadingCirclePanel.activeSelf);
         Commands.Click("Interface/GameRewardManager/ActReward");
-        Assert.Equal("40/170", Text("Interface/GameRewardManager/ActRewardPanel/ProLabel"));
+        Assert.Equal("40/170", game.Text("Interface/GameRewardManager/ActRewardPanel/ProLabel"));
         Commands.Click("Interface/GameRewardManager/ActRewardPanel/ActReward1");
         game.StepUntil(() => ShowsGift(ConfigManager.Instance.ActRewardData[0].GiftId));
     }
@@ -130,10 +103,10 @@ public class RewardTests : IDisposable
     [Fact]
     public void GiftCodeGivesItsGift()
     {
-        EnterHub(game);
+        game.EnterHub(1);
         Commands.Click("Interface/GameReward");
         Commands.Click("Interface/GameRewardManager/KeyReward");
-        Assert.Equal(ConfigManager.Instance.RewardDataDic[3146].iconame, Sprite("Interface/GameRewardManager/KeyRewardPanel/Icon1/icon"));
+        Assert.Equal(ConfigManager.Instance.RewardDataDic[3146].iconame, game.Sprite("Interface/GameRewardManager/KeyRewardPanel/Icon1/icon"));
 
         Commands.Click("Interface/GameRewardManager/KeyExchange");
         Commands.Type("Interface/GameRewardManager/KeyExchangePanel/input", "WELCOME1");
@@ -144,10 +117,10 @@ public class RewardTests : IDisposable
     [Fact]
     public void LoginLotteryDrawsABoxIntoTheGiftBox()
     {
-        EnterHub(game);
-        Assert.Equal((ConfigManager.Instance.LoginMonRewardData.Value - 1).ToString(), Text("Interface/Layer3Anchor/LoginReward(Clone)/HaveDay"));
+        game.EnterHub(1);
+        Assert.Equal((ConfigManager.Instance.LoginMonRewardData.Value - 1).ToString(), game.Text("Interface/Layer3Anchor/LoginReward(Clone)/HaveDay"));
         LoginRewardManager lottery = game.DrawLoginLottery();
-        Assert.Equal("奖励已发送至邮箱!", Text("main/Camera/MessageBox/Label"));
+        Assert.Equal("奖励已发送至邮箱!", game.Toast());
 
         game.StepUntil(() => InterfaceMain.Instance.boxdata.dwSize == 2);
         Assert.Contains(InterfaceMain.Instance.boxdata.data[1].rewardID, lottery.Rewardid);
@@ -156,33 +129,33 @@ public class RewardTests : IDisposable
     [Fact]
     public void GiftBoxTakesEveryBox()
     {
-        EnterHub(game);
+        game.EnterHub(1);
         Assert.True(Commands.Click("Interface/presentButton"));
-        Assert.EndsWith("枚金币", Text("Interface/presentController/itemGrid/Present(Clone)/Label_Thing"));
+        Assert.EndsWith("枚金币", game.Text("Interface/presentController/itemGrid/Present(Clone)/Label_Thing"));
 
         Commands.Click("Interface/presentController/Take");
         game.StepUntil(() => !InterfaceMain.Instance.presentButton.activeSelf);
-        Assert.Equal("成功领取全部1份奖励", Text("main/Camera/MessageBox/Label"));
+        Assert.Equal("成功领取全部1份奖励", game.Toast());
     }
 
     [Fact]
     public void HotActivitiesShowTheRechargeStagesAndAskIngotsForTheMonthCard()
     {
-        EnterHub(game);
+        game.EnterHub(1);
         Commands.Click("Interface/HotAct");
         game.StepUntil(() => InterfaceMain.Instance.HotactManager.gameObject.activeSelf);
         Commands.Click("Interface/HotactManager/Menu/RechargeReward");
         string stages = "Interface/HotactManager/RechargeReward/RechargeRewardManager/";
-        Assert.Equal("第1阶段", Text(stages + "DargPanel/RechargeRewardObj(Clone)[1]/Title"));
-        Assert.Equal("可达到第1阶段", Text(stages + "TitleLabel4"));
+        Assert.Equal("第1阶段", game.Text(stages + "DargPanel/RechargeRewardObj(Clone)[1]/Title"));
+        Assert.Equal("可达到第1阶段", game.Text(stages + "TitleLabel4"));
 
         Commands.Click("Interface/HotactManager/Menu/MonCardReward");
         Commands.Click("Interface/HotactManager/MonCardReward/MonCardGetBtn");
-        Assert.Equal("购买月卡需消耗300钻石", Text("main/Camera/MessagePanel/Label"));
+        Assert.Equal("购买月卡需消耗300钻石", game.Text("main/Camera/MessagePanel/Label"));
         int bought = Sent<stUserBuyMonCardCmd>();
         Commands.Click("main/Camera/MessagePanel/Button1");
-        Wait(1);
-        Assert.Equal("元宝不足,您当前操作需消费300元宝.", Text("main/Camera/MessagePanel/Label"));
+        game.Wait(1);
+        Assert.Equal("元宝不足,您当前操作需消费300元宝.", game.Text("main/Camera/MessagePanel/Label"));
         Assert.Equal(bought, Sent<stUserBuyMonCardCmd>());
         Commands.Click("main/Camera/MessagePanel/Button1");
     }

@@ -18,7 +18,7 @@ public class ShopTests : IDisposable
 
     public void Dispose()
     {
-        TempleTests.RememberGuest(guest);
+        game.RememberGuest(guest);
     }
 
     /// <summary>
@@ -30,7 +30,7 @@ public class ShopTests : IDisposable
         Commands.Click("Interface/Store");
         Commands.Click("Interface/ShopControler/itemGrid/ShopItem(Clone)/Buy");
         game.StepUntil(() => Commands.Find("main/Camera/GetNewCardAniamtion(Clone)/CloseTip") != null);
-        string card = TempleTests.Label("main/Camera/GetNewCardAniamtion(Clone)/carParent/Card(Clone)/Label_Name");
+        string card = game.Text("main/Camera/GetNewCardAniamtion(Clone)/carParent/Card(Clone)/Label_Name");
         Commands.Click("main/Camera/GetNewCardAniamtion(Clone)");
         game.StepUntil(() => Commands.Find("main/Camera/CardListView(Clone)/grid/Card(Clone)") != null);
         Commands.Click("main/Camera/CardListView(Clone)/Buttons/Close");
@@ -41,10 +41,10 @@ public class ShopTests : IDisposable
     [Fact]
     public void ShopsCardRowGivesItsCardWithTheReveal()
     {
-        RewardTests.EnterHub(game);
+        game.EnterHub(1);
         Goods goods = ConfigManager.Instance.ShopListCard[0];
         Commands.Click("Interface/Store");
-        Assert.Equal(goods.description, TempleTests.Label("Interface/ShopControler/itemGrid/ShopItem(Clone)/Label_ThingName"));
+        Assert.Equal(goods.description, game.Text("Interface/ShopControler/itemGrid/ShopItem(Clone)/Label_ThingName"));
         uint cards = main.Instance.playInfo.cardCurPack;
 
         Assert.Equal(ConfigManager.Instance.CardAttributeDic[ConfigManager.Instance.RewardDataDic[goods.itemID].ItemID].cardname, BuyCard(game));
