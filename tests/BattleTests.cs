@@ -328,6 +328,6 @@ public class BattleTests
         Assert.False(main.Instance.MessagePanelManager.gameObject.activeSelf);
         game.Wait(0.5f);
         Assert.Equal(Level.Map, LeveLManager.Instance.CurrentLevel);
-        Assert.Empty(game.Server.Received.Skip(sent).Where(m => m.GetId() != 0));
+        Assert.DoesNotContain(game.Server.Received.Skip(sent), m => m.GetId() != 0);
     }
 }
