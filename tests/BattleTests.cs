@@ -92,6 +92,8 @@ public class BattleTests
         BattleResultManager result = Fight("Map/MapManager/MapPanel/MapPanel(Clone)/Battle", "Battle3D/HomeHand/HandCard(Clone)");
         Assert.Equal("fight_result_victory", result.isVictory.spriteName);
         Assert.Equal("战斗胜利(已完成)", result.Winrequire.text);
+        Assert.Equal("10", game.Text("Battle3D/Result/DataParent/Reward(Clone)[1]/count"));
+        Assert.Equal("100", game.Text("Battle3D/Result/DataParent/Reward(Clone)[2]/count"));
         Assert.Equal("100", game.Text("Battle3D/Life10/AtValueLabel"));
         Assert.Equal("Skill1", game.Text("Battle3D/SkillName(Clone)"));
         Assert.Equal("-100", game.Text("Battle3D/HPDamageValue(Clone)"));
@@ -102,6 +104,7 @@ public class BattleTests
         Assert.Equal(new string[] { "Map1", "Map2" }, Enumerable.Range(1, 2).Select(i => game.Text("Map/MapManager/MapPanel/MapPanel(Clone)[" + i + "]/Label_MapName")).OrderBy(n => n));
         Assert.Equal("1", game.Text("Map/MapManager/MuPanel/MuPanel(Clone)/Label_MuLevelNowValue"));
         Assert.Equal(95u, main.Instance.playInfo.action);
+        Assert.Equal(1100u, main.Instance.playInfo.gold);
 
         Commands.Click("Map/MapManager/ChooseLevel/Hero");
         game.Wait(0.1f);
@@ -171,6 +174,7 @@ public class BattleTests
         Assert.Equal("100", rounds[8].Money.text);
         Assert.Equal("0/10", game.Text(stage + "/Label_DayCount"));
         Assert.Equal(40u, main.Instance.playInfo.action);
+        Assert.Equal(2200u, main.Instance.playInfo.gold);
     }
 
     /// <summary>

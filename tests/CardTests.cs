@@ -49,7 +49,7 @@ public class CardTests : IDisposable
         OpenDrawCard(game);
         Draw(game, 1);
         Commands.Click("DrawCard/Controler/Item1");
-        Assert.Equal("花费100元宝抽取卡牌", game.Text("main/Camera/MessagePanel/Label"));
+        Assert.Equal("花费30元宝抽取卡牌", game.Text("main/Camera/MessagePanel/Label"));
         int sent = game.Server.Received.Count;
         Commands.Click("main/Camera/MessagePanel/TipCheck");
         Commands.Click("main/Camera/MessagePanel/Button1");
@@ -67,13 +67,14 @@ public class CardTests : IDisposable
         OpenDrawCard(game);
         Draw(game, 1);
         Commands.Click("DrawCard/Controler/Item1");
-        Assert.Equal("花费100元宝抽取卡牌", game.Text("main/Camera/MessagePanel/Label"));
+        Assert.Equal("花费30元宝抽取卡牌", game.Text("main/Camera/MessagePanel/Label"));
         Commands.Click("main/Camera/MessagePanel/Button3");
         game.RememberGuest(player);
         game.EnterAsGuest();
         OpenDrawCard(game);
         Draw(game, 1);
         Assert.Equal(3, game.Server.Received.Skip(sent).OfType<stUserDrawOutCmd>().Count(d => d.drawID == 4));
+        game.StepUntil(() => main.Instance.playInfo.diamond == 10);
     }
 
     [Fact]
@@ -173,15 +174,6 @@ public class CardTests : IDisposable
         Choose("Magic/Anchor/CardSelect(Clone)/CampButton", "MagicStyleFire", 60);
         Pick(null, "Cards/Card1");
         Assert.Equal("2000", game.Text("Magic/Upgrade/Cost"));
-        Commands.Click("main/Camera/DragMenu/Controler/Magic_Upgrade");
-        Assert.Equal("游戏币不足,您的法阵无法进行升级操作", game.Toast());
-
-        Commands.Click("Magic/Upgrade/Sucai/Card0/Cancel");
-        game.StepUntil(() => MagicMain.Instance.selectMagicUIDList.Count == 0);
-        Commands.Click("Magic/Upgrade/AddSucai");
-        game.StepUntil(() => Commands.Find("Magic/Anchor/CardSelect(Clone)/Cards/Card1") != null);
-        Choose("Magic/Anchor/CardSelect(Clone)/CampButton", "MagicStyleWind", -60);
-        Pick(null, "Cards/Card1");
         uint material = MagicMain.Instance.selectMagicUIDList.Single();
         Commands.Click("main/Camera/DragMenu/Controler/Magic_Upgrade");
         game.StepUntil(() => Commands.Find("main/Camera/UpgradeAnim(Clone)/Card/Label_Name") != null);
@@ -319,10 +311,12 @@ public class CardTests : IDisposable
     }
 
     /// <summary>
-    /// Hunts until the pack is full and collects it: two spell arrays of each kind, and gems.
+    /// Hunts until the pack is full, with the gold won at the dice, and collects it: two spell
+    /// arrays of each kind, and gems.
     /// </summary>
     internal static void Hunt(BootedGame game)
     {
+        FateTests.WinAtTheDice(game);
         game.Open("Gamble", "ZhenTu", Level.HuntingFate);
         game.StepUntil(() => HuntingFateMain.Instance.HuntinggemData.Length == 3 && !main.Instance.LoadingCirclePanel.activeSelf);
         for (int i = 1; i <= 10; i++)

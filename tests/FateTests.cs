@@ -22,10 +22,24 @@ public class FateTests : IDisposable
         game.RememberGuest(guest);
     }
 
+    /// <summary>
+    /// Rolls the dice once and collects: the stand-in's first roll is a straight, 30000 gold.
+    /// </summary>
+    internal static void WinAtTheDice(BootedGame game)
+    {
+        game.Open("Gamble", "Tavern", Level.HuntingFate);
+        game.StepUntil(() => Commands.Find("HuntingFate/Gamble/Reward/Number") != null && game.Text("HuntingFate/Gamble/Reward/Number") != "");
+        Commands.Click("HuntingFate/Gamble/TryLuck");
+        game.StepUntil(() => game.Sprite("HuntingFate/Gamble/TryLuck/Label") == "Label_Reward");
+        Commands.Click("HuntingFate/Gamble/TryLuck");
+        game.StepUntil(() => game.Toast() == "获得30000金币");
+    }
+
     [Fact]
     public void HuntingUntilThePackIsFullAndCollectingGivesSpellsAndGems()
     {
         game.EnterAsNewGuest(1);
+        WinAtTheDice(game);
         game.Open("Gamble", "ZhenTu", Level.HuntingFate);
         game.StepUntil(() => HuntingFateMain.Instance != null && HuntingFateMain.Instance.HuntinggemData.Length == 3 && !main.Instance.LoadingCirclePanel.activeSelf);
         for (int i = 1; i <= 10; i++)
@@ -33,6 +47,7 @@ public class FateTests : IDisposable
             Commands.Click("main/Camera/DragMenu/Controler/HuntingFate_Hunting");
             game.StepUntil(() => game.Text("HuntingFate/Hunting/Slot" + i + "/Label_Thing") != "");
         }
+        game.StepUntil(() => main.Instance.playInfo.gold == 21000);
         Assert.Equal("Magic1", game.Text("HuntingFate/Hunting/Slot1/Label_Thing"));
         Assert.Equal("蓝色的宝石", game.Text("HuntingFate/Hunting/Slot3/Label_Thing"));
         Assert.Equal("垃圾的宝石", game.Text("HuntingFate/Hunting/Slot6/Label_Thing"));
@@ -74,6 +89,7 @@ public class FateTests : IDisposable
         Commands.Click("HuntingFate/Gamble/ChangePoint");
         game.StepUntil(() => game.Sprite("HuntingFate/Gamble/Dice1/Bet") == "casino_6");
         Assert.Equal("casino_2", game.Sprite("HuntingFate/Gamble/Dice2/Bet"));
+        game.StepUntil(() => main.Instance.playInfo.diamond == 80);
         Commands.Click("HuntingFate/Gamble/TryLuck");
         game.StepUntil(() => game.Toast() == "获得30000金币");
         Assert.Equal("31000", game.Text("HuntingFate/Gamble/Reward/gold"));

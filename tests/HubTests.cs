@@ -261,6 +261,7 @@ public class HubTests : IDisposable
         ItemsController bag = InterfaceMain.Instance.ItemsController;
         BuyItems(1, 1, 51);
         game.StepUntil(() => bag.itemsList.Count == 2);
+        Assert.Equal("970", game.Text("Interface/HeadControler/gold"));
         game.Wait(0.2f);
 
         Commands.Click("Interface/ItemsController/itemsDraggablePanel/gridPanel/Item(Clone)[1]");

@@ -91,6 +91,8 @@ public class RewardTests : IDisposable
         Assert.Equal("已成功兑换10000金币", game.Toast());
         Commands.Click("Interface/HotactManager/GoldExchange/GoldExchangeButton");
         Assert.Equal("已成功兑换20300金币", game.Toast());
+        game.StepUntil(() => game.Text("Interface/HeadControler/gold") == "31300");
+        Assert.Equal("70", game.Text("Interface/HeadControler/diamond"));
 
         Commands.Click("Interface/GameReward");
         game.StepUntil(() => !main.Instance.LoadingCirclePanel.activeSelf);
@@ -112,6 +114,7 @@ public class RewardTests : IDisposable
         Commands.Type("Interface/GameRewardManager/KeyExchangePanel/input", "WELCOME1");
         Commands.Click("Interface/GameRewardManager/KeyExchangePanel/GetButton");
         game.StepUntil(() => ShowsGift(3));
+        game.StepUntil(() => game.Text("Interface/HeadControler/diamond") == "110");
     }
 
     [Fact]
@@ -136,6 +139,7 @@ public class RewardTests : IDisposable
         Commands.Click("Interface/presentController/Take");
         game.StepUntil(() => !InterfaceMain.Instance.presentButton.activeSelf);
         Assert.Equal("成功领取全部1份奖励", game.Toast());
+        game.StepUntil(() => game.Text("Interface/HeadControler/gold") == "2000");
     }
 
     [Fact]

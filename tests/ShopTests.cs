@@ -3,7 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The hub's shop (Scene4_Interface): a card bought is given, with the new card's reveal.
+/// The hub's shop (Scene4_Interface): a card bought is given, with the new card's reveal, and
+/// costs its price.
 /// </summary>
 [Collection("Game")]
 public class ShopTests : IDisposable
@@ -48,6 +49,15 @@ public class ShopTests : IDisposable
         uint cards = main.Instance.playInfo.cardCurPack;
 
         Assert.Equal(ConfigManager.Instance.CardAttributeDic[ConfigManager.Instance.RewardDataDic[goods.itemID].ItemID].cardname, BuyCard(game));
+        Assert.Equal(cards + 1, main.Instance.playInfo.cardCurPack);
+
+        // It cost the 100 ingots held, so a second one is not bought.
+        Assert.Equal("0", game.Text("Interface/HeadControler/diamond"));
+        game.Wait(1);
+        Commands.Click("Interface/Store");
+        Commands.Click("Interface/ShopControler/itemGrid/ShopItem(Clone)/Buy");
+        game.StepUntil(() => !main.Instance.LoadingCirclePanel.activeSelf);
+        Assert.Null(Commands.Find("main/Camera/GetNewCardAniamtion(Clone)"));
         Assert.Equal(cards + 1, main.Instance.playInfo.cardCurPack);
     }
 }

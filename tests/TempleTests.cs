@@ -45,6 +45,7 @@ public class TempleTests : IDisposable
         Commands.Click("Fane/HunYu/BuyPanel/MinusDiamond");
         Commands.Click("Fane/HunYu/BuyPanel/ByRmb");
         game.StepUntil(() => game.Toast() == "购买成功，增加100将魂值");
+        game.StepUntil(() => main.Instance.playInfo.diamond == 0);
         Assert.Equal("当前魂玉已可升级", game.Text("Fane/HunYu/jianghunNeed"));
 
         Commands.Click("Fane/HunYu/BuyPanel/Close");

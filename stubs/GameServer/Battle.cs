@@ -33,6 +33,7 @@ class Battle
     int m_Round;
     string m_Result;    //the result record, once over
     public bool Over, Won;
+    public uint exp, gold;      //what a won battle gives
 
     public Battle(Card[] away, Card[] home, uint awayLife, uint homeLife)
     {
@@ -176,14 +177,14 @@ class Battle
     }
 
     /// <summary>
-    /// The result record: won or lost, the goal met when won, no exp, coin, reward or extras.
+    /// The result record: won or lost, the goal met, exp and coin when won; no reward or extras.
     /// </summary>
     void End(bool won, StringBuilder report)
     {
         Over = true;
         Won = won;
         int flag = won ? 1 : 0;
-        m_Result = "22;" + flag + ";" + flag + ";0;0;0;0;0;0;0,0;0,0|";
+        m_Result = "22;" + flag + ";" + flag + ";" + (won ? exp : 0) + ";" + (won ? gold : 0) + ";0;0;0;0;0,0;0,0|";
         report.Append(m_Result);
     }
 }

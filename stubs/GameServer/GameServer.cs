@@ -52,6 +52,10 @@ public class GameServer
     internal Dictionary<string, uint> giftCodes = new Dictionary<string, uint>();
     internal Dictionary<uint, string[]> saleTable = Table("itemsale");
     internal Dictionary<uint, string[]> changeTable = Table("magicchange");
+    internal Dictionary<uint, string[]> giftTable = Table("giftbag");
+    internal Dictionary<uint, string[]> shopTable = Table("shop");
+    internal Dictionary<uint, string[]> drawTable = Table("choucard");
+    internal Dictionary<uint, string[]> huntTable = Table("hunt");
 
     public GameServer(int gamePort, int httpPort, string dataDir)
     {

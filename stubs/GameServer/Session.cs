@@ -196,6 +196,8 @@ class Session
                 m_Account.player.action -= Math.Min(m_Account.player.action, uint.Parse(m_Server.mapTable[cleaned][11]));
                 reward.exp = uint.Parse(m_Server.mapTable[cleaned][13]);
                 reward.gold = uint.Parse(m_Server.mapTable[cleaned][14]);
+                m_Account.player.exp += reward.exp;
+                m_Account.player.gold += reward.gold;
             }
             Send(reward, PlayerInfo());
             break;
@@ -226,13 +228,16 @@ class Session
             Send(BetResult());
             break;
         case "stUserChangeBetResultCmd":
+            // The re-roll costs the ingots ChangePointBtn names for the dice held (left unchanged).
             byte[] change = ((stUserChangeBetResultCmd)request).result;
+            int heldDice = Array.FindAll(change, c => c == 0).Length;
+            Pay(new uint[] { 2, 8, 14, 18, 20 }[Math.Min(heldDice, 4)]);
             for (int i = 0; i < 5; i++)
             {
                 if (change[i] != 0)
                     m_Account.bet[i] = 6;
             }
-            Send(BetResult());
+            Send(BetResult(), PlayerInfo());
             break;
         case "stUserTakeBetRewardCmd":
             if (m_Account.bet[0] != 0)
@@ -250,7 +255,10 @@ class Session
             int free = Array.IndexOf(m_Account.huntPack, 0u);
             List<uint> found = m_Server.Rewards(2, 34, 35, 36, 37);     //spell arrays, blue, purple, gold and rubbish gems
             if (free >= 0)
+            {
                 m_Account.huntPack[free] = found[free % found.Count];
+                PayGold(uint.Parse(m_Server.huntTable[1][1]));     //Config/hunt's, for the hunt 1 that the client shows
+            }
             Send(HuntData(), PlayerInfo());
             break;
         case "stUserRequestHuntDataCmd":
@@ -259,11 +267,8 @@ class Session
         case "stUserRequestGetHuntRewardCmd":
             for (int i = 0; i < m_Account.huntPack.Length; i++)
             {
-                uint type = m_Account.huntPack[i] == 0 ? 0 : uint.Parse(m_Server.rewardTable[m_Account.huntPack[i]][1]);
-                if (type == 2)
-                    m_Account.magics.Add(m_Server.NewMagic(m_Server.RewardItem(m_Account.huntPack[i])));
-                if (type >= 34 && type <= 36)
-                    m_Account.gems[type - 34]++;
+                if (m_Account.huntPack[i] != 0)
+                    Give(m_Account.huntPack[i]);
                 m_Account.huntPack[i] = 0;
             }
             Send(HuntData(), PlayerInfo());
@@ -292,6 +297,8 @@ class Session
                 m_Account.drawEndTimes[slot - 1] = GameServer.Now() + (slot == 1 ? 600u : 24 * 3600u);
             if (slot == 1)
                 m_Account.freeDraws++;
+            if (slot >= 4 && slot <= 6)
+                Pay(uint.Parse(m_Server.drawTable[slot][2]));     //the price of Config/choucard that the slot shows
             stUserReturnDrawResultCmd draw = new stUserReturnDrawResultCmd();
             draw.cardID = drawn.cardID;
             Send(draw, PlayerInfo());
@@ -305,7 +312,13 @@ class Session
             Send(drawData);
             break;
         case "stUserBuyJiangHunCmd":
-            m_Account.jiangHun += 100 * ((stUserBuyJiangHunCmd)request).count;    //100 a unit, as the buy panel says
+            // 100 a unit, for 20000 gold or 100 ingots, as the buy panel says.
+            stUserBuyJiangHunCmd jiangHun = (stUserBuyJiangHunCmd)request;
+            if (jiangHun.isRmb != 0)
+                Pay(100 * jiangHun.count);
+            else
+                PayGold(20000 * jiangHun.count);
+            m_Account.jiangHun += 100 * jiangHun.count;
             Send(JiangHun(), PlayerInfo());
             break;
         case "stUserRequstJiangHunInfoCmd":
@@ -313,6 +326,10 @@ class Session
             break;
         case "stUserGetHunYuCmd":
             m_Account.hunYuID = ((stUserGetHunYuCmd)request).hunYuID;
+            if (m_Account.hunYuID == 2001)
+                PayGold(200000);    //"确定花费20万游戏币获得极品魂玉吗？"
+            if (m_Account.hunYuID == 3001)
+                Pay(500);           //"确定花费500元宝获得神品魂玉吗？"
             Send(JiangHun(), PlayerInfo());
             break;
         case "stUserUpgradeHunYuCmd":
@@ -331,6 +348,10 @@ class Session
         case "stUserGetDrumCmd":
             m_Account.drumID = ((stUserGetDrumCmd)request).drumID;
             m_Account.drumEndTime = GameServer.Now() + 24 * 3600;
+            if (m_Account.drumID == 1)
+                PayGold(5000);      //"确定花费5000游戏币获得初级战鼓吗？"
+            else
+                Pay(m_Account.drumID == 2 ? 50u : 100u);   //"...50元宝..." and "...100元宝..."
             Send(Drum(), PlayerInfo());
             break;
         case "stUserRequestDrumInfoCmd":
@@ -340,6 +361,8 @@ class Session
             Send(Boxes());
             break;
         case "stUserTakeBoxRewardCmd":
+            foreach (BoxData box in m_Account.boxes)
+                Give(box.rewardID);
             m_Account.boxes.Clear();
             Send(Boxes(), PlayerInfo());
             break;
@@ -347,8 +370,22 @@ class Session
             uint goods = ((stUserExchangeItemCmd)request).itemID;
             stUserReturnExchangeItemCmd bought = new stUserReturnExchangeItemCmd();
             bought.type = 2;    //"bought, see the bag"
+            // The goods' Config/shop price, in ingots where its pay type is 1 (as the jiang-hun
+            // buy's isRmb), else in gold; with too little held nothing is bought (type 0).
+            string[] goodsPrice = m_Server.shopTable[goods];
+            uint value = uint.Parse(goodsPrice[3]);
+            if ((goodsPrice[1] == "1" ? m_Account.player.diamond : m_Account.player.gold) < value)
+            {
+                bought.type = 0;
+                Send(bought);
+                break;
+            }
+            if (goodsPrice[1] == "1")
+                Pay(value);
+            else
+                PayGold(value);
             if (m_Server.itemTable.ContainsKey(goods))
-                Send(bought, ItemChange(goods, Items(goods) + 1));
+                Send(bought, ItemChange(goods, Items(goods) + 1), PlayerInfo());
             else if (m_Server.rewardTable.ContainsKey(goods) && m_Server.rewardTable[goods][1] == "1")
             {
                 // A card's goods are its card reward: the card is given and shown.
@@ -451,6 +488,7 @@ class Session
             Send(Encourage(), LoginInfo());
             break;
         case "stUserBuyMonCardCmd":
+            Pay(300);   //"购买月卡需消耗300钻石"
             m_Account.monCardEndTime = GameServer.Now() + 30 * 24 * 3600;
             Send(MonCard(), PlayerInfo());
             break;
@@ -472,6 +510,13 @@ class Session
                 Send(Chat(SysInfoType.SYS_INFO_TYPE_GHOST, "", "兑换码无效"));
             break;
         case "stUserExchangeGoldCmd":
+            // The gold HotActManager shows for the ingots traded.
+            uint traded = ((stUserExchangeGoldCmd)request).diamond;
+            int exchange = Array.IndexOf(new uint[] { 10, 20, 50, 100, 200 }, traded);
+            if (exchange < 0)
+                break;
+            Pay(traded);
+            m_Account.player.gold += new uint[] { 10000, 20300, 52500, 107500, 220000 }[exchange];
             m_Account.exGoldCount++;
             m_Account.liveness[(int)ActType.GoldExchange]++;
             Send(HotInfo(), PlayerInfo());
@@ -716,7 +761,7 @@ class Session
             {
                 stUserOpenTreasureBoxInfoCmd box = new stUserOpenTreasureBoxInfoCmd();
                 box.rewardID = m_Server.FirstReward(4);
-                m_Account.player.gold += uint.Parse(m_Server.rewardTable[box.rewardID][3]);     //the gold its row gives
+                Give(box.rewardID);
                 uses.Add(box);
             }
             if (use.itemID == 1 || use.itemID == 2)
@@ -888,6 +933,11 @@ class Session
         cards.awayHeroHp = uint.Parse(m_Server.heroTable[(uint)cards.enemyLevel][3]);
         BattleSide(m_Account, false, cards.homeCard, cards.homeMagic);
         m_Battle = new Battle(cards.awayCard, cards.homeCard, cards.awayHeroHp, cards.homeHeroHp);
+        if (type == BattleType.PVE && m_Server.mapTable.ContainsKey(battleID))
+        {
+            m_Battle.exp = uint.Parse(m_Server.mapTable[battleID][13]);     //the stage's exp and gold, as the mop-up reads them
+            m_Battle.gold = uint.Parse(m_Server.mapTable[battleID][14]);
+        }
         Send(cards);
         if (m_Account.guide == 1)
         {
@@ -917,12 +967,17 @@ class Session
     }
 
     /// <summary>
-    /// A stage won counts a try; an arena fight counts, uses a challenge of the day and starts a
+    /// A battle won gives its exp and gold; a stage won counts a try; an arena fight counts, uses a challenge of the day and starts a
     /// ten-minute cool-down; a tower floor won moves up a floor and gives its camp a point, and the
     /// merchant's floor (type 0) leaves five cards to draw from, while a floor lost counts a failure.
     /// </summary>
     void BattleEnded(bool won)
     {
+        if (won)
+        {
+            m_Account.player.exp += m_Battle.exp;
+            m_Account.player.gold += m_Battle.gold;
+        }
         if (m_BattleType == BattleType.PVE && won)
             m_Account.maps[m_BattleID] = (byte)Math.Min(m_Account.maps.ContainsKey(m_BattleID) ? m_Account.maps[m_BattleID] + 1 : 1, 255);
         if (m_BattleType == BattleType.PVP)
@@ -1026,6 +1081,33 @@ class Session
     void Pay(uint diamonds)
     {
         m_Account.player.diamond -= Math.Min(diamonds, m_Account.player.diamond);
+    }
+
+    void PayGold(uint gold)
+    {
+        m_Account.player.gold -= Math.Min(gold, m_Account.player.gold);
+    }
+
+    /// <summary>
+    /// Gives a reward of Config/reward, its count of what its type names: 1 cards, 2 magics, 3 exp,
+    /// 4 gold, 8 ingots, 34 to 36 blue, purple and gold gems (37, rubbish gems, are kept by none).
+    /// </summary>
+    void Give(uint rewardID)
+    {
+        string[] reward = m_Server.rewardTable[rewardID];
+        uint type = uint.Parse(reward[1]), item = uint.Parse(reward[2]), count = uint.Parse(reward[3]);
+        for (uint i = 0; type == 1 && i < count; i++)
+            m_Account.cards.Add(m_Server.NewCard(item));
+        for (uint i = 0; type == 2 && i < count; i++)
+            m_Account.magics.Add(m_Server.NewMagic(item));
+        if (type == 3)
+            m_Account.player.exp += count;
+        if (type == 4)
+            m_Account.player.gold += count;
+        if (type == 8)
+            m_Account.player.diamond += count;
+        if (type >= 34 && type <= 36)
+            m_Account.gems[type - 34] += count;
     }
 
     /// <summary>
@@ -1161,8 +1243,16 @@ class Session
         return info;
     }
 
-    static stUserGetGiftIDCmd Gift(uint giftID)
+    /// <summary>
+    /// The gift's id, once the character has each reward of its Config/giftbag row.
+    /// </summary>
+    stUserGetGiftIDCmd Gift(uint giftID)
     {
+        foreach (string rewardID in m_Server.giftTable[giftID][2].Split(';'))
+        {
+            if (rewardID != "")
+                Give(uint.Parse(rewardID));
+        }
         stUserGetGiftIDCmd gift = new stUserGetGiftIDCmd();
         gift.giftID = giftID;
         return gift;
