@@ -78,9 +78,10 @@ public class CardTests : IDisposable
     }
 
     [Fact]
-    public void LevelUpTakesItsMaterialsAfterItsChecksAndPreview()
+    public void LevelUpTakesItsMaterialsAndGoldAfterItsChecksAndReachesThePreviewsLevel()
     {
-        OpenStrengthenWithDrawnCards(4);
+        game.EnterAsNewGuest(4);
+        OpenStrengthenWithDrawnCards();
         Commands.Click("main/Camera/DragMenu/Controler/Card_Upgrade");
         Assert.Equal("请选择目标武将", game.Toast());
 
@@ -99,21 +100,27 @@ public class CardTests : IDisposable
         Commands.Click("main/Camera/DragMenu/Controler/Card_Upgrade");
         Assert.Equal("游戏币不足,您的武将无法进行升级操作", game.Toast());
 
-        Commands.Click("Card/Strengthen/Upgrade/Sucai/Card0/Cancel");
-        game.StepUntil(() => CardStrengthenMain.Instance.selectCardsList.Count == 0);
+        // With the gold won at the dice, the drawn Card1 and another raise the heroine two levels.
+        FateTests.WinAtTheDice(game);
+        game.Open("Strengthen", "RoleStreng", Level.Card);
+        game.StepUntil(() => CardStrengthenMain.Instance.cardDic.Count == 4);
+        Pick("Card/Strengthen/Upgrade/Target", "CheckBox", "Cards/Card1");
         Pick("Card/Strengthen/Upgrade/AddSucai", "CheckBox", "Cards/Card1", "Cards/Card2");
+        Commands.Click("main/Camera/MessagePanel/Button1");
         uint[] materials = CardStrengthenMain.Instance.selectCardsList.ToArray();
-        Assert.Equal(new string[] { "Card3", "Card2" }, materials.Select(m => ConfigManager.Instance.CardAttributeDic[CardStrengthenMain.Instance.cardDic[m].cardID].cardname));
-        Assert.Equal("180", game.Text("Card/Strengthen/Cost"));
+        Assert.Equal("1590", game.Text("Card/Strengthen/Cost"));
 
         Commands.Click("main/Camera/DragMenu/Controler/Card_Preview");
-        Assert.Equal("+60", game.Text("Card/Anchor/Preview(Clone)/Label2"));
+        Assert.Equal("+530", game.Text("Card/Anchor/Preview(Clone)/Label2"));
+        Assert.Equal(new string[] { "3", "100", "120", "300", "360", "无" }, Enumerable.Range(4, 6).Select(i => game.Text("Card/Anchor/Preview(Clone)/Label" + i)));
         Commands.Click("Card/Anchor/Preview(Clone)/Buttons/Upgrade");
         game.StepUntil(() => Commands.Find("main/Camera/UpgradeAnim(Clone)/Card/Label_Name") != null);
         stUserUpdateCardLevelCmd upgrade = game.Server.Received.OfType<stUserUpdateCardLevelCmd>().Last();
         Assert.Equal(heroine, upgrade.uCardUID);
         Assert.Equal(materials, upgrade.mCardUID);
         Assert.Equal(2, CardStrengthenMain.Instance.cardDic.Count);
+        Assert.Equal(new string[] { "LV3", "120", "360" }, new string[] { "Label_Level", "Label_Atk", "Label_Hp" }.Select(l => game.Text("Card/Strengthen/Upgrade/Target/Card(Clone)/" + l)));
+        Assert.Equal("29410", game.Text("Card/Strengthen/Gold"));
         Commands.Click("main/Camera/UpgradeAnim(Clone)/Buttons/Close");
 
         // The target among its own materials is refused, however the list came to hold it.
@@ -123,9 +130,11 @@ public class CardTests : IDisposable
     }
 
     [Fact]
-    public void RisingStarAndRebirthSendTheHeroineAndShowTheResult()
+    public void RisingStarMakesTheHeroinesNextStarAndRebirthShowsTheResult()
     {
-        OpenStrengthenWithDrawnCards(10);
+        game.EnterAsNewGuest(10);
+        FateTests.WinAtTheDice(game);
+        OpenStrengthenWithDrawnCards();
         Commands.Click("Card/Strengthen/RisingStarTab");
         Pick("Card/Strengthen/RisingStar/Choose", "CheckBox", "Cards/Card1");
         uint heroine = CardStrengthenMain.Instance.upstarCardUID;
@@ -133,18 +142,25 @@ public class CardTests : IDisposable
         Assert.Equal("1", game.Text("Card/Strengthen/RisingStar/NeedCardTwo/Had"));
         Assert.Equal("Card1Plus", game.Text("Card/Strengthen/RisingStar/Result/Card(Clone)/Label_Name"));
         Commands.Click("main/Camera/DragMenu/Controler/Card_RisingStar");
-        game.StepUntil(() => game.Text("Card/Strengthen/RisingStar/Result/Card(Clone)/Label_Name") == "Card1");
+        game.StepUntil(() => Commands.Find("main/Camera/UpgradeAnim(Clone)/Card/Label_Name") != null);
         Assert.Equal(heroine, game.Server.Received.OfType<stUserUpdateCardStarCmd>().Last().uCardUID);
+        Assert.Equal("Card1Plus", game.Text("Card/Strengthen/RisingStar/Result/Card(Clone)/Label_Name"));
+        Assert.Equal(new uint[] { 60304000, 60303000 }, CardStrengthenMain.Instance.cardDic.Values.Select(c => c.cardID).OrderByDescending(id => id));
+        Assert.Equal("30000", game.Text("Card/Strengthen/Gold"));
         Commands.Click("main/Camera/UpgradeAnim(Clone)/Buttons/Close");
 
         Commands.Click("Card/Strengthen/RebornTab");
         Commands.Click("main/Camera/DragMenu/Controler/Card_Reborn");
         Assert.Equal("请选择转生武将", game.Toast());
-        Pick("Card/Strengthen/Reborn/Choose", "CheckBox", "Cards/Card1");
+        Pick("Card/Strengthen/Reborn/Choose", "Cards/Card2");
+        uint drawn = CardStrengthenMain.Instance.rebornCardUID;
+        Assert.Equal(60303000u, CardStrengthenMain.Instance.cardDic[drawn].cardID);
+        Assert.Equal("1000", game.Text("Card/Strengthen/Cost"));
         Commands.Click("main/Camera/DragMenu/Controler/Card_Reborn");
         game.StepUntil(() => Commands.Find("Card/Strengthen/Reborn/resultPanelTrans/Card(Clone)/Label_Name") != null);
-        Assert.Equal(heroine, game.Server.Received.OfType<stUserZhuanShengCardCmd>().Last().uCardUID);
+        Assert.Equal(drawn, game.Server.Received.OfType<stUserZhuanShengCardCmd>().Last().uCardUID);
         Assert.Equal(0u, CardStrengthenMain.Instance.rebornCardUID);
+        Assert.Equal("29000", game.Text("Card/Strengthen/Gold"));
         Commands.Click("main/Camera/UpgradeAnim(Clone)/Buttons/Close");
     }
 
@@ -181,6 +197,8 @@ public class CardTests : IDisposable
         Assert.Equal(target, upgrade.uMagicUID);
         Assert.Equal(new uint[] { material }, upgrade.mMagicUID);
         Assert.Equal("Magic1", game.Text("main/Camera/UpgradeAnim(Clone)/Card/Label_Name"));
+        Assert.Equal("3", game.Text("Magic/Upgrade/Level"));
+        Assert.Equal("19000", game.Text("Magic/Upgrade/Gold"));
         Commands.Click("main/Camera/UpgradeAnim(Clone)/Buttons/Close");
     }
 
@@ -250,12 +268,11 @@ public class CardTests : IDisposable
     }
 
     /// <summary>
-    /// A new character of the level draws a card in each slot and opens the strengthen screen,
-    /// once its four cards (its heroine's too) are in.
+    /// A new character draws a card in each slot and opens the strengthen screen, once its four
+    /// cards (its heroine's too) are in.
     /// </summary>
-    void OpenStrengthenWithDrawnCards(short level)
+    void OpenStrengthenWithDrawnCards()
     {
-        game.EnterAsNewGuest(level);
         OpenDrawCard(game);
         Draw(game, 1);
         Draw(game, 2);

@@ -56,6 +56,9 @@ public class GameServer
     internal Dictionary<uint, string[]> shopTable = Table("shop");
     internal Dictionary<uint, string[]> drawTable = Table("choucard");
     internal Dictionary<uint, string[]> huntTable = Table("hunt");
+    internal Dictionary<uint, string[]> starTable = Table("star");
+    internal Dictionary<uint, string[]> cardLevelTable = Table("cardlevel", 1);     //by level
+    internal Dictionary<uint, string[]> magicLevelTable = Table("fwlevel", 1);
 
     public GameServer(int gamePort, int httpPort, string dataDir)
     {
@@ -262,11 +265,21 @@ public class GameServer
     /// </summary>
     internal Card NewCard(uint cardID)
     {
-        string[] fields = cardTable[cardID];
         Card card = new Card();
         card.uID = ++m_LastUID;
-        card.cardID = cardID;
         card.level = 1;
+        SetRow(card, cardID);
+        card.createTime = Now();
+        return card;
+    }
+
+    /// <summary>
+    /// Gives the card the id and the values of a row of Config/card.
+    /// </summary>
+    internal void SetRow(Card card, uint cardID)
+    {
+        string[] fields = cardTable[cardID];
+        card.cardID = cardID;
         card.att = uint.Parse(fields[3]);
         card.hp = uint.Parse(fields[4]);
         card.camp = byte.Parse(fields[5]);
@@ -275,8 +288,6 @@ public class GameServer
         card.cost = uint.Parse(fields[8]);
         for (int i = 0; i < 4; i++)
             card.skill[i] = uint.Parse(fields[10 + i]);
-        card.createTime = Now();
-        return card;
     }
 
     /// <summary>
@@ -356,21 +367,22 @@ public class GameServer
         return (uint)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
 
-    static Dictionary<uint, string[]> Table(string name)
+    static Dictionary<uint, string[]> Table(string name, int key = 0)
     {
-        return Records((Resources.Load("Config/" + name, typeof(TextAsset)) as TextAsset).text);
+        return Records((Resources.Load("Config/" + name, typeof(TextAsset)) as TextAsset).text, key);
     }
 
     /// <summary>
-    /// A config table's records ('|'-separated, fields ','-separated) by their first field.
+    /// A config table's records ('|'-separated, fields ','-separated) by their first field, or the
+    /// field given.
     /// </summary>
-    static Dictionary<uint, string[]> Records(string text)
+    static Dictionary<uint, string[]> Records(string text, int key = 0)
     {
         Dictionary<uint, string[]> table = new Dictionary<uint, string[]>();
         foreach (string record in text.Split('|'))
         {
             string[] fields = record.Split(',');
-            table[uint.Parse(fields[0])] = fields;
+            table[uint.Parse(fields[key])] = fields;
         }
         return table;
     }

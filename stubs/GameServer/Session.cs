@@ -415,17 +415,18 @@ class Session
             SendGuide();
             break;
         case "stUserRequestTuJianCmd":
+            // The handbook lists the level 1 rows: a levelled card's is its id less the levels gained.
             List<uint> cardIDs = new List<uint>();
             foreach (Card card in m_Account.cards)
             {
-                if (!cardIDs.Contains(card.cardID))
-                    cardIDs.Add(card.cardID);
+                if (!cardIDs.Contains(card.cardID - (uint)(card.level - 1)))
+                    cardIDs.Add(card.cardID - (uint)(card.level - 1));
             }
             List<uint> magicIDs = new List<uint>();
             foreach (Magic magic in m_Account.magics)
             {
-                if (!magicIDs.Contains(magic.magicID))
-                    magicIDs.Add(magic.magicID);
+                if (!magicIDs.Contains(magic.magicID - (uint)(magic.level - 1)))
+                    magicIDs.Add(magic.magicID - (uint)(magic.level - 1));
             }
             stUserReturnTuJianCmd book = new stUserReturnTuJianCmd();
             cardIDs.CopyTo(0, book.cards, 0, Math.Min(cardIDs.Count, book.cards.Length));
@@ -629,16 +630,23 @@ class Session
             break;
         case "stUserUpdateCardLevelCmd":
             stUserUpdateCardLevelCmd level = (stUserUpdateCardLevelCmd)request;
+            LevelUp(level.uCardUID, level.mCardUID);
             Upgraded(level.uCardUID, level.mCardUID);
             break;
         case "stUserUpdateCardStarCmd":
-            Upgraded(((stUserUpdateCardStarCmd)request).uCardUID, new uint[0]);
+            Upgraded(((stUserUpdateCardStarCmd)request).uCardUID, RisingStar(((stUserUpdateCardStarCmd)request).uCardUID));
             break;
         case "stUserZhuanShengCardCmd":
+            // No table names what a rebirth makes: the card comes back, and the gold its screen
+            // shows (Config/star's) is paid.
+            Card reborn = m_Account.FindCard(((stUserZhuanShengCardCmd)request).uCardUID);
+            if (reborn != null && m_Server.starTable.ContainsKey(reborn.cardID))
+                PayGold(uint.Parse(m_Server.starTable[reborn.cardID][2]));
             Upgraded(((stUserZhuanShengCardCmd)request).uCardUID, new uint[0]);
             break;
         case "stUserUpdateMagicLevelCmd":
             stUserUpdateMagicLevelCmd magicLevel = (stUserUpdateMagicLevelCmd)request;
+            LevelUp(magicLevel.uMagicUID, magicLevel.mMagicUID);
             Upgraded(magicLevel.uMagicUID, magicLevel.mMagicUID);
             break;
         case "stUserSellCardCmd":
@@ -1030,19 +1038,85 @@ class Session
     }
 
     /// <summary>
-    /// An upgrade uses up its materials; the upgraded card or magic itself comes back as it was,
-    /// since its new level is a game rule.
+    /// A level-up or spell upgrade as PreviewMain shows it: the target gets its materials' exp
+    /// (each one's own and its row's strengthening exp) and the levels that exp passes in
+    /// Config/cardlevel (a card's next level, up to its cap) or Config/fwlevel (a magic's own
+    /// level, up to 5), and moves to its new level's row, the id plus the levels gained. The cost
+    /// its screen shows, the exp times its star's factor, is paid in gold.
+    /// </summary>
+    void LevelUp(uint target, uint[] materials)
+    {
+        Card card = m_Account.FindCard(target);
+        Magic magic = m_Account.FindMagic(target);
+        uint exp = 0;
+        foreach (uint uID in materials)
+        {
+            Card cardMaterial = m_Account.FindCard(uID);
+            Magic magicMaterial = m_Account.FindMagic(uID);
+            if (cardMaterial != null)
+                exp += cardMaterial.exp + uint.Parse(m_Server.cardTable[cardMaterial.cardID][19]);
+            if (magicMaterial != null)
+                exp += magicMaterial.exp + uint.Parse(m_Server.magicTable[magicMaterial.magicID][12]);
+        }
+        if (card != null)
+        {
+            PayGold(exp * new uint[] { 0, 1, 2, 3, 5, 8, 13 }[card.star]);     //CardStrengthenMain.ShowUpgradeNeedChip
+            short before = card.level;
+            uint cap = uint.Parse(m_Server.cardTable[card.cardID][9]);
+            for (card.exp += exp; card.level < cap && card.exp > uint.Parse(m_Server.cardLevelTable[(uint)card.level + 1][card.star + 1]); card.level++)
+                card.exp -= uint.Parse(m_Server.cardLevelTable[(uint)card.level + 1][card.star + 1]);
+            m_Server.SetRow(card, card.cardID + (uint)(card.level - before));
+        }
+        if (magic != null)
+        {
+            PayGold(exp * new uint[] { 0, 10, 12, 20, 30, 40 }[magic.star]);  //MagicMain.ShowUpgradeNeedChip
+            short before = magic.level;
+            for (magic.exp += exp; magic.level < 5 && magic.exp > uint.Parse(m_Server.magicLevelTable[(uint)magic.level][magic.star + 1]); magic.level++)
+                magic.exp -= uint.Parse(m_Server.magicLevelTable[(uint)magic.level][magic.star + 1]);
+            magic.magicID += (uint)(magic.level - before);
+        }
+    }
+
+    /// <summary>
+    /// Rising star, as its screen shows it: the card becomes its next star's card (Config/card's
+    /// id plus 1000) for the gold of its Config/star row, and gives up the cards that row names,
+    /// "id-count" each; the cards given up come back.
+    /// </summary>
+    uint[] RisingStar(uint target)
+    {
+        Card card = m_Account.FindCard(target);
+        List<uint> given = new List<uint>();
+        if (card == null || !m_Server.starTable.ContainsKey(card.cardID) || !m_Server.cardTable.ContainsKey(card.cardID + 1000))
+            return given.ToArray();
+        string[] star = m_Server.starTable[card.cardID];
+        foreach (string need in star[1].Split(';'))
+        {
+            string[] idCount = need.Split('-');
+            int count = int.Parse(idCount[1]);
+            foreach (Card other in m_Account.cards)
+            {
+                if (other != card && other.cardID == uint.Parse(idCount[0]) && count-- > 0)
+                    given.Add(other.uID);
+            }
+        }
+        PayGold(uint.Parse(star[2]));
+        m_Server.SetRow(card, card.cardID + 1000);
+        return given.ToArray();
+    }
+
+    /// <summary>
+    /// The materials go; the player's gold, then the upgraded card or magic, come back.
     /// </summary>
     void Upgraded(uint target, uint[] materials)
     {
         List<ProtocolMessage> replies = Removed(materials);
         Card card = m_Account.FindCard(target);
         Magic magic = m_Account.FindMagic(target);
+        replies.Add(PlayerInfo());
         if (card != null)
             replies.Add(CardChange(2, card));
         if (magic != null)
             replies.Add(MagicChange(2, magic));
-        replies.Add(PlayerInfo());
         Send(replies.ToArray());
     }
 
