@@ -78,9 +78,17 @@ public static partial class Scenes
         GameObject ui = Child(root, "Camera");
         ui.AddComponent<Camera>().orthographic = true;
 
+        // The toast: its background and text fade to clear, and a fade that ends closes it.
         game.MessageBoxPanel = Child(ui, "MessageBox");
-        Child<UISprite>(game.MessageBoxPanel, "Bg").gameObject.AddComponent<TweenColor>();
-        Child<UILabel>(game.MessageBoxPanel, "Label").gameObject.AddComponent<TweenColor>();
+        game.MessageBoxPanel.AddComponent<MessageBox>();
+        foreach (UIWidget widget in new UIWidget[] { Child<UISprite>(game.MessageBoxPanel, "Bg"), Child<UILabel>(game.MessageBoxPanel, "Label") })
+        {
+            TweenColor fade = widget.gameObject.AddComponent<TweenColor>();
+            fade.to = new Color(1f, 1f, 1f, 0f);
+            fade.duration = 3f;
+            fade.eventReceiver = game.MessageBoxPanel;
+            fade.callWhenFinished = "CloseMessageBox";
+        }
         game.MessageBoxPanel.SetActive(false);
         game.LoadingCirclePanel = Child(ui, "LoadingCircle");
         game.LoadingCirclePanel.SetActive(false);
