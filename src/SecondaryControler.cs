@@ -44,7 +44,8 @@ public class SecondaryControler : InterfacePanelBasic
 			main.Instance.GoSceneType = type;
 			main.Instance.LoadLeveL(Level.Map);
 			break;
-		// The same level check as the side menu's ARide button.
+		// The same level checks as the side menu's ARide button (11) and the menu bar's Temple (12)
+		// and Battle (8).
 		case SecondaryButton.ARide:
 			if(main.Instance.CheckLevel(11u))
 			{
@@ -67,8 +68,11 @@ public class SecondaryControler : InterfacePanelBasic
 		case SecondaryButton.Soul:
 		case SecondaryButton.Altar:
 		case SecondaryButton.Wardrum:
-			main.Instance.GoSceneType = type;
-			main.Instance.LoadLeveL(Level.Fane);
+			if(main.Instance.CheckLevel(12u))
+			{
+				main.Instance.GoSceneType = type;
+				main.Instance.LoadLeveL(Level.Fane);
+			}
 			break;
 		case SecondaryButton.Tavern:
 		case SecondaryButton.ZhenTu:
@@ -76,8 +80,11 @@ public class SecondaryControler : InterfacePanelBasic
 			main.Instance.LoadLeveL(Level.HuntingFate);
 			break;
 		case SecondaryButton.Battle:
-			main.Instance.GoSceneType = type;
-			main.Instance.LoadLeveL(Level.PvP);
+			if(main.Instance.CheckLevel(8u))
+			{
+				main.Instance.GoSceneType = type;
+				main.Instance.LoadLeveL(Level.PvP);
+			}
 			break;
 		}
 	}

@@ -55,22 +55,9 @@ public class TempleTests : IDisposable
     }
 
     [Fact]
-    public void SoulJadeNeedsLevel12()
-    {
-        game.EnterAsNewGuest(11);
-        game.Open("Temple", "Soul", Level.Fane);
-        game.StepUntil(() => Commands.Find("Fane/Choose/primary") != null);
-        Commands.Click("Fane/Choose/primary");
-        Assert.Equal("等级达到12级才可以选择初级魂玉", game.Text("main/Camera/MessagePanel/Label"));
-        int sent = game.Server.Received.Count;
-        Commands.Click("main/Camera/MessagePanel/Button1");
-        Assert.Equal(sent, game.Server.Received.Count);
-    }
-
-    [Fact]
     public void WarDrumBoughtCountsDownAndBackReturnsToItFromARechoice()
     {
-        game.EnterAsNewGuest(1);
+        game.EnterAsNewGuest(12);
         game.Open("Temple", "Wardrum", Level.Fane);
         game.StepUntil(() => Commands.Find("Fane/Choose/advance") != null);
         Commands.Click("Fane/Choose/advance");
