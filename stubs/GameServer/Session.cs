@@ -389,7 +389,7 @@ class Session
             else if (m_Server.rewardTable.ContainsKey(goods) && m_Server.rewardTable[goods][1] == "1")
             {
                 // A card's goods are its card reward: the card is given and shown.
-                m_Account.cards.Add(m_Server.NewCard(m_Server.RewardItem(goods)));
+                Give(goods);
                 bought.type = 1;
                 bought.rewardID[0] = goods;
                 Send(bought, PlayerInfo());
@@ -975,9 +975,10 @@ class Session
     }
 
     /// <summary>
-    /// A battle won gives its exp and gold; a stage won counts a try; an arena fight counts, uses a challenge of the day and starts a
-    /// ten-minute cool-down; a tower floor won moves up a floor and gives its camp a point, and the
-    /// merchant's floor (type 0) leaves five cards to draw from, while a floor lost counts a failure.
+    /// A battle won gives its exp and gold; a stage won counts a try; an arena fight counts, uses a
+    /// challenge of the day and starts a ten-minute cool-down; a tower floor won moves up a floor
+    /// and gives its camp a point, and the merchant's floor (type 0) leaves five cards to draw
+    /// from, while a floor lost counts a failure.
     /// </summary>
     void BattleEnded(bool won)
     {
