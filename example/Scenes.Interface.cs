@@ -203,7 +203,7 @@ public static partial class Scenes
         friends.refuseFriendUIBtn = Button(Child(friends.applyListPanel, "Refuse"));
         friends.refuseFriendUIBtn.gameObject.AddComponent<AgreeButton>().agreeOrRefuse = 0;
         friends.deleteFriendPanel = Child(panel, "deleteFriendPanel");
-        Child<DeleteFriendBtn>(friends.deleteFriendPanel, "OK");
+        Child<DeleteFriendBtn>(friends.deleteFriendPanel, "OK").gameObject.AddComponent<FriendReturn>();     //back to the list once sent
         Child<FriendReturn>(friends.deleteFriendPanel, "Cancel");
         foreach (GameObject page in new GameObject[] { friends.inviteFriendPanel, friends.searchAddListPanel, friends.applyListPanel, friends.deleteFriendPanel })
             page.SetActive(false);

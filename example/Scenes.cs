@@ -165,8 +165,7 @@ public static partial class Scenes
         game.Tips.Bg = Child<UISprite>(game.Tips.gameObject, "Bg");
         game.Tips.LabelColor = game.Tips.Label.gameObject.AddComponent<TweenColor>();
         game.Tips.BgColor = game.Tips.Bg.gameObject.AddComponent<TweenColor>();
-        game.UpLevelAnim = Child(ui, "UpLevelAnim");
-        game.UpLevelAnim.SetActive(false);
+        game.UpLevelAnim = Prefab("UpLevelAnim", delegate { });
         game.GetRewardController = Child<GetRewardManager>(ui, "GetReward");
         game.GetRewardController.RewardManagerList = new IconManager[4];
         for (int i = 0; i < 4; i++)

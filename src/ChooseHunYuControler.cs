@@ -158,7 +158,7 @@ public class ChooseHunYuControler : MonoBehaviour
         {
             if (main.Instance.playInfo.gold < 5000)
             {
-                main.Instance.ShowMessagePanel(MessagePanelType.YesOrNo, "战鼓需要花费[ff0000]5000万游戏币[-]，你的游戏币不够！");
+                main.Instance.ShowMessagePanel(MessagePanelType.YesOrNo, "战鼓需要花费[ff0000]5000游戏币[-]，你的游戏币不够！");
                 return;
             }
 

@@ -40,15 +40,20 @@ public class BattleTests
 
     /// <summary>
     /// Taps the battle button at the path, waits for the opening's draws, asks for the rest with
-    /// the auto button (in turbo from level 3) and waits for the result panel. Where a card is
+    /// the auto button (in turbo from level 3; below, turbo stays off and tells its level) and
+    /// waits for the result panel. Where a card is
     /// given, a tap on it shows its details, which hold the battle back until a tap closes them.
     /// </summary>
     BattleResultManager Fight(string path, string card = null)
     {
         Assert.True(Commands.Click(path));
         PlayUntil(() => LeveLManager.Instance.CurrentLevel == Level.Battle3D && Battle3DMain.Instance.Buttons[0].isEnabled);
-        if (main.Instance.playInfo.level >= 3)
-            Commands.Click("Battle3D/Turbo");
+        Commands.Click("Battle3D/Turbo");
+        if (main.Instance.playInfo.level < 3)
+        {
+            Assert.Equal("主角达到3级后开启", game.Text("main/Camera/Tips/Label"));
+            Assert.NotEqual("speed2", game.Sprite("Battle3D/Turbo"));
+        }
         Commands.Click("Battle3D/Auto");
         if (card != null)
         {
@@ -175,6 +180,10 @@ public class BattleTests
         Assert.Equal("0/10", game.Text(stage + "/Label_DayCount"));
         Assert.Equal(40u, main.Instance.playInfo.action);
         Assert.Equal(2200u, main.Instance.playInfo.gold);
+        // The 120 exp of three wins and nine rounds pass level 1's 100.
+        Assert.Equal(2, main.Instance.playInfo.level);
+        Assert.Equal(20u, main.Instance.playInfo.exp);
+        Assert.NotNull(Commands.Find("main/Camera/UpLevelAnim(Clone)"));
     }
 
     /// <summary>

@@ -229,6 +229,7 @@ public class HubTests : IDisposable
         Commands.Click("Interface/FriendController/friendListPanel/Delete");
         Commands.Click("Interface/FriendController/deleteFriendPanel/OK");
         Assert.Equal("好友已删除，请稍后刷新", game.Toast());
+        Assert.False(friends.deleteFriendPanel.activeSelf);
         game.StepUntil(() => friends.noFriendPrompt.text == "当前没有好友");
     }
 

@@ -45,12 +45,13 @@ public class RewardTests : IDisposable
         game.EnterHub(1);
         Assert.True(Commands.Click("Interface/Achievement"));
         Transform grid = InterfaceMain.Instance.AchievementControler.itemGrid.transform;
-        game.StepUntil(() => grid.childCount == ConfigManager.Instance.TaskDataDic.Count);
-        Assert.Equal(ConfigManager.Instance.TaskDataDic.Values.First().Taskname, game.Text("Interface/AchievementControler/taskPanel/itemGrid/Task(Clone)[1]/Label_Time"));
-        Assert.Equal("进行中", game.Text("Interface/AchievementControler/taskPanel/itemGrid/Task(Clone)[1]/Label_Mark"));
+        game.StepUntil(() => grid.childCount == 1);
+        Assert.Equal("Task1", game.Text("Interface/AchievementControler/taskPanel/itemGrid/Task(Clone)/Label_Time"));
+        Assert.Equal("进行中", game.Text("Interface/AchievementControler/taskPanel/itemGrid/Task(Clone)/Label_Mark"));
 
         Commands.Click("Interface/AchievementControler/TaskEveryDay");
-        Assert.Equal(0, grid.childCount);
+        Assert.Equal(1, grid.childCount);
+        Assert.Equal("Task3", game.Text("Interface/AchievementControler/taskPanel/itemGrid/Task(Clone)/Label_Time"));
     }
 
     [Fact]

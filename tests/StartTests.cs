@@ -33,7 +33,7 @@ public class StartTests
     {
         ConfigManager config = ConfigManager.Instance;
         game.StepUntil(() => config.MapDataDic.Count > 0 && config.TaskDataDic.Count > 0 && config.GameActDataDic.Count > 0);
-        Assert.Equal(new int[] { 4, 2, 4, 25, 5, 5, 2, 2, 16, 12, 3, 12, 4, 2, 1, 9, 3, 3, 10, 15, 30, 2, 16, 14, 4, 3, 2, 3, 4, 3, 7, 13, 2, 2, 2, 2, 31, 5, 3, 3, 10, 4 },
+        Assert.Equal(new int[] { 4, 2, 4, 25, 5, 5, 2, 2, 16, 12, 4, 12, 4, 2, 1, 9, 3, 3, 10, 15, 30, 2, 16, 14, 4, 3, 2, 3, 4, 3, 7, 13, 2, 2, 2, 2, 31, 5, 3, 3, 10, 4 },
             new int[] {
                 config.SkillDataDic.Count, config.BuffDataDic.Count, config.EffectDataDic.Count, config.CardAttributeDic.Count,
                 config.CardLevelDic.Count, config.MagicLevelDic.Count, config.UpStarDic.Count, config.TransMigrationDic.Count,

@@ -46,6 +46,7 @@ public class TempleTests : IDisposable
         Commands.Click("Fane/HunYu/BuyPanel/ByRmb");
         game.StepUntil(() => game.Toast() == "购买成功，增加100将魂值");
         game.StepUntil(() => main.Instance.playInfo.diamond == 0);
+        Assert.Equal("0", game.Text("Fane/HunYu/diamond_"));
         Assert.Equal("当前魂玉已可升级", game.Text("Fane/HunYu/jianghunNeed"));
 
         Commands.Click("Fane/HunYu/BuyPanel/Close");
@@ -53,6 +54,16 @@ public class TempleTests : IDisposable
         game.StepUntil(() => game.Toast() == "当前魂玉升到2级");
         Assert.Equal("LV2", game.Text("Fane/HunYu/Lvel/Label"));
         Assert.Equal("0", game.Text("Fane/HunYu/bling_"));
+
+        // Chosen again, the jade starts over and the jiang-hun it took comes back.
+        Commands.Click("Fane/HunYu/ReChoose");
+        Commands.Click("main/Camera/MessagePanel/Button1");
+        game.StepUntil(() => Commands.Find("Fane/Choose/primary") != null);
+        Commands.Click("Fane/Choose/primary");
+        Commands.Click("main/Camera/MessagePanel/Button1");
+        game.StepUntil(() => Commands.Find("Fane/HunYu/Lvel/Label") != null);
+        Assert.Equal("LV1", game.Text("Fane/HunYu/Lvel/Label"));
+        Assert.Equal("100", game.Text("Fane/HunYu/bling_"));
     }
 
     [Fact]

@@ -196,7 +196,7 @@ class Session
                 m_Account.player.action -= Math.Min(m_Account.player.action, uint.Parse(m_Server.mapTable[cleaned][11]));
                 reward.exp = uint.Parse(m_Server.mapTable[cleaned][13]);
                 reward.gold = uint.Parse(m_Server.mapTable[cleaned][14]);
-                m_Account.player.exp += reward.exp;
+                GainExp(reward.exp);
                 m_Account.player.gold += reward.gold;
             }
             Send(reward, PlayerInfo());
@@ -319,7 +319,7 @@ class Session
             else
                 PayGold(20000 * jiangHun.count);
             m_Account.jiangHun += 100 * jiangHun.count;
-            Send(JiangHun(), PlayerInfo());
+            Send(PlayerInfo(), JiangHun());     //the temple copies gold and ingots from the info it holds
             break;
         case "stUserRequstJiangHunInfoCmd":
             Send(JiangHun());
@@ -330,7 +330,7 @@ class Session
                 PayGold(200000);    //"确定花费20万游戏币获得极品魂玉吗？"
             if (m_Account.hunYuID == 3001)
                 Pay(500);           //"确定花费500元宝获得神品魂玉吗？"
-            Send(JiangHun(), PlayerInfo());
+            Send(PlayerInfo(), JiangHun());
             break;
         case "stUserUpgradeHunYuCmd":
             uint jade = m_Account.hunYuID;
@@ -342,6 +342,9 @@ class Session
             Send(JiangHun(), PlayerInfo());
             break;
         case "stUserResetHunYuCmd":
+            // "消耗的魂玉会全部返还": the jiang-hun of each level the jade passed comes back.
+            for (uint passed = m_Account.hunYuID / 1000 * 1000 + 1; passed < m_Account.hunYuID; passed++)
+                m_Account.jiangHun += uint.Parse(m_Server.hunyuTable[passed][6]);
             m_Account.hunYuID = 0;
             Send(JiangHun(), PlayerInfo());
             break;
@@ -352,7 +355,7 @@ class Session
                 PayGold(5000);      //"确定花费5000游戏币获得初级战鼓吗？"
             else
                 Pay(m_Account.drumID == 2 ? 50u : 100u);   //"...50元宝..." and "...100元宝..."
-            Send(Drum(), PlayerInfo());
+            Send(PlayerInfo(), Drum());
             break;
         case "stUserRequestDrumInfoCmd":
             Send(Drum());
@@ -844,7 +847,7 @@ class Session
     /// <summary>
     /// The character starts at the server's new-character level (1 unless set) with the chosen card
     /// as its head and its only card, which stands first in group 1, with the tasks of Config/task
-    /// in progress, and with a box of gold in its gift box.
+    /// in progress, each tab's type in turn, and with a box of gold in its gift box.
     /// </summary>
     void CreateCharacter(stUserRequestCreateCharacterCmd create)
     {
@@ -891,7 +894,7 @@ class Session
             {
                 TaskInfo task = new TaskInfo();
                 task.taskID = taskID;
-                task.tasktype = (byte)TaskType.TaskNewHelper;
+                task.tasktype = (byte)(1 + m_Account.tasks.Count % 4);     //each tab's TaskType in turn
                 task.taskstate = 1;
                 task.rewardid = m_Server.FirstReward(4);
                 task.rewardtype = 4;
@@ -984,7 +987,7 @@ class Session
     {
         if (won)
         {
-            m_Account.player.exp += m_Battle.exp;
+            GainExp(m_Battle.exp);
             m_Account.player.gold += m_Battle.gold;
         }
         if (m_BattleType == BattleType.PVE && won)
@@ -1158,6 +1161,18 @@ class Session
         m_Account.player.diamond -= Math.Min(diamonds, m_Account.player.diamond);
     }
 
+    /// <summary>
+    /// Exp comes to the character: while it reaches its level's Config/hero experience, below the
+    /// table's top, that is taken off and the level rises, with the new level's leadership.
+    /// </summary>
+    void GainExp(uint exp)
+    {
+        Player player = m_Account.player;
+        for (player.exp += exp; m_Server.heroTable.ContainsKey((uint)player.level + 1) && player.exp >= uint.Parse(m_Server.heroTable[(uint)player.level][1]); player.level++)
+            player.exp -= uint.Parse(m_Server.heroTable[(uint)player.level][1]);
+        player.cost = uint.Parse(m_Server.heroTable[(uint)player.level][2]);
+    }
+
     void PayGold(uint gold)
     {
         m_Account.player.gold -= Math.Min(gold, m_Account.player.gold);
@@ -1176,7 +1191,7 @@ class Session
         for (uint i = 0; type == 2 && i < count; i++)
             m_Account.magics.Add(m_Server.NewMagic(item));
         if (type == 3)
-            m_Account.player.exp += count;
+            GainExp(count);
         if (type == 4)
             m_Account.player.gold += count;
         if (type == 8)

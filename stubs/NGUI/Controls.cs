@@ -42,8 +42,8 @@ public class UIButtonColor : MonoBehaviour
 }
 
 /// <summary>
-/// A button that can be switched off: switching turns its collider (if any) on or off, so it
-/// takes no clicks, and greys it.
+/// A button that can be switched off: switching turns the button and its collider (if any) on or
+/// off, so it takes no clicks, and greys it.
 /// </summary>
 public class UIButton : UIButtonColor
 {
@@ -60,6 +60,7 @@ public class UIButton : UIButtonColor
         {
             if (isEnabled == value) return;
             mEnabled = value;
+            enabled = value;
             Collider col = GetComponent<Collider>();
             if (col != null) col.enabled = value;
             UpdateColor(value, false);
