@@ -41,8 +41,8 @@ public class BattleTests
     /// <summary>
     /// Taps the battle button at the path, waits for the opening's draws, asks for the rest with
     /// the auto button (in turbo from level 3; below, turbo stays off and tells its level) and
-    /// waits for the result panel. Where a card is
-    /// given, a tap on it shows its details, which hold the battle back until a tap closes them.
+    /// waits for the result panel. Where a card is given, a tap on it shows its details, which
+    /// hold the battle back until a tap closes them.
     /// </summary>
     BattleResultManager Fight(string path, string card = null)
     {
