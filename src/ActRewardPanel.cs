@@ -229,7 +229,7 @@ using UnityEngine;
 			}
 			else if (type == 4 && MonRewardTake == 0 && MonValue >= 3500)
 			{
-				ActReward[4].isEnabled = false;
+				MonReward.isEnabled = false;
 				InterfaceMain.Instance.GameRewardManager.GetReward(ConfigManager.Instance.ActRewardData[type].Id);
 			}
 
