@@ -52,7 +52,8 @@ public class Battle3D_MagicController : MonoBehaviour {
             {
                 if (Battle3DMain.Instance.AllMagic[i].magicID == MagicID)
                 {
-                    Battle3DMain.Instance.AllMagic[i].useCount--;
+                    if (Battle3DMain.Instance.AllMagic[i].useCount > 0)
+                        Battle3DMain.Instance.AllMagic[i].useCount--;
                     InitMagic(i);
                 }
             }
@@ -63,7 +64,8 @@ public class Battle3D_MagicController : MonoBehaviour {
             {
                 if (Battle3DMain.Instance.AllMagic[i].magicID == MagicID)
                 {
-                    Battle3DMain.Instance.AllMagic[i].useCount--;
+                    if (Battle3DMain.Instance.AllMagic[i].useCount > 0)
+                        Battle3DMain.Instance.AllMagic[i].useCount--;
                     InitMagic(i);
                 }
             }
