@@ -709,7 +709,7 @@ public class BattleMain : MonoBehaviour {
 			// the caster on the field. Magic parry (type 5) is checked last.
 			if(GetCenterCoroller(int.Parse(ActionStr[3])).CardNOWhp == uint.Parse(ActionStr[4]) && HaveSkillInMagicSKillListORCardByType( GetCenterCoroller(int.Parse(ActionStr[3])).card ,int.Parse(ActionStr[3]),6))
 			{						
-				CreateAnimation(int.Parse(ActionStr[2]),141001,ActionType.Immune);				
+				CreateAnimation(int.Parse(ActionStr[3]),141001,ActionType.Immune);				
 			}
 			else if( HaveSkillInMagicSKillListORCardByType( GetCenterCoroller(int.Parse(ActionStr[3])).card ,int.Parse(ActionStr[3]),10) && int.Parse(ActionStr[1]) < 20 )
 			{
