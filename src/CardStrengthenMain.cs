@@ -1021,7 +1021,7 @@ public class CardStrengthenMain : MonoBehaviour {
     public void UpdateCard(byte changeType, Card card)
     {
 
-        // 0 does nothing. 1 appends a new card to the list only. 2 replaces an upgraded card and
+        // 0 does nothing. 1 appends a new card to the list and the dictionary. 2 replaces an upgraded card and
         // refreshes the open panel. 3 removes a card, such as a consumed material.
         switch (changeType)
         {
@@ -1029,6 +1029,10 @@ public class CardStrengthenMain : MonoBehaviour {
                 break;
             case 1:
                 cardShowList.Add(card);
+                if (!cardDic.ContainsKey(card.uID))
+                {
+                    cardDic.Add(card.uID, card);
+                }
                 break;
             case 2:
                 if (card.uID != 0)
@@ -1218,10 +1222,14 @@ public class CardStrengthenMain : MonoBehaviour {
     {
         main.Instance.LoadingCircle(true);
         DragMenuMain.Instance.ShowDragMenu(false);
-        // Only the upgrade interface sets 1. The other interfaces keep whatever value was there.
+        // Only the upgrade interface sets 1. The other interfaces reset it to 0.
         if (currentShowInterface == ShowInterface.ShowUpgrade)
         {
             remarkCardChoose = 1;      
+        }
+        else
+        {
+            remarkCardChoose = 0;
         }
         ShowCardSelect(true);
     }
