@@ -89,6 +89,11 @@ public class CardTexLoadManager : MonoBehaviour
     {
         Debug.LogError("file:///" + Application.streamingAssetsPath + "/" + pic + ".assetbundle");
         AssetBundle Temp = AssetBundle.CreateFromFile(Application.streamingAssetsPath + "/" + pic + ".assetbundle");
+        if (Temp == null)
+        {
+            LoadingTex.Remove(pic);
+            return;
+        }
         TextureAsset NewWWW = new TextureAsset(Temp);
         // Add throws if pic is already cached, so call this only for pics not in CardTexDic.
         CardTexDic.Add(pic, NewWWW);
