@@ -84,9 +84,12 @@ public class CenterCardController : MonoBehaviour
             ChangeTimer += Time.deltaTime;
             // Dividing by BattleSpeed slows the count when the speed value is above 1.
             ChangeTimer /= BattleMain.Instance.BattleSpeed;
-            // Step grows each frame by timer times the total change, added to the current label
-            // value.
-            CardHP.text = ((int)(int.Parse(CardHP.text) + (int)(ChangeTimer * (float)HpChangeTo))).ToString();
+            // Step grows each frame by timer times the total change, at least one, added to the
+            // current label value.
+            int hpStep = (int)(ChangeTimer * (float)HpChangeTo);
+            if (hpStep == 0)
+                hpStep = Math.Sign(HpChangeTo);
+            CardHP.text = ((int)(int.Parse(CardHP.text) + hpStep)).ToString();
             // Stops once the label passes the target and snaps it to the exact value; only then is
             // HpChangeEnd reported.
             if ((HpChangeTo > 0 && int.Parse(CardHP.text) >= CardNowHp) || (HpChangeTo < 0 && int.Parse(CardHP.text) <= CardNowHp))
@@ -103,7 +106,10 @@ public class CenterCardController : MonoBehaviour
         {
             ChangeTimer += Time.deltaTime;
             ChangeTimer /= BattleMain.Instance.BattleSpeed;
-            CardAT.text = ((int)(int.Parse(CardAT.text) + (int)(ChangeTimer * (float)AttChangeTo))).ToString();
+            int attStep = (int)(ChangeTimer * (float)AttChangeTo);
+            if (attStep == 0)
+                attStep = Math.Sign(AttChangeTo);
+            CardAT.text = ((int)(int.Parse(CardAT.text) + attStep)).ToString();
             if ((AttChangeTo > 0 && int.Parse(CardAT.text) >= CardNowAtt) || (AttChangeTo < 0 && int.Parse(CardAT.text) <= CardNowAtt))
             {
                 CardAT.text = CardNowAtt.ToString();
