@@ -93,13 +93,17 @@ public class ChooseHunYuControler : MonoBehaviour
         }
         else if (chooseType == ChooseType.drum)
         {
-            // Sets the countdown only while the drum is still active. Otherwise warDrumEnd keeps
-            // its last value; it never resets here.
+            // Sets the countdown only while the drum is still active. Otherwise warDrumEnd is reset
+            // to zero, so no countdown runs.
             if (main.Instance.wardrumBuff.drumEndTime > main.Instance.NowServerTime)
             {
                 // The cast is taken only when the end time is later, so the difference is
                 // positive.
                 warDrumEnd = (uint)(main.Instance.wardrumBuff.drumEndTime - main.Instance.NowServerTime);
+            }
+            else
+            {
+                warDrumEnd = 0;
             }
 
             for (int i = 0; i < chooseBtn.Length; i++)
