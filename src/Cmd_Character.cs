@@ -243,6 +243,10 @@ public class stUserSendActionCmd : stFriendUserCmd
         subId = 9;
         userID = 0;
     }
+    public override void Serialize(Archive ar)
+    {
+        ar.DoSomething(ref userID);
+    }
 }
 public class stItemUserCmd : ProtocolMessage
 {
