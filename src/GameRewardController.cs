@@ -129,8 +129,9 @@ public class GameRewardController : InterfacePanelBasic {
 
 		OnlineRewardNotice.enabled = false;
 
-		// Picks the first online reward not yet taken; if all are taken OnlineReward keeps its
-		// previous value.
+		// Picks the first online reward not yet taken; if all are taken OnlineReward stays empty
+		// (Id 0).
+		OnlineReward = new GameRewardData();
 		for (int i = 0; i < ConfigManager.Instance.OnlineRewardData.Count;i++ )
 		{
 			if(RewardInfo.onlineRewardTime[i] == 0)
