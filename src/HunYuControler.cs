@@ -89,6 +89,13 @@ public class HunYuControler : MonoBehaviour {
         {
             warDrumEnd = (uint)(main.Instance.wardrumBuff.drumEndTime - main.Instance.NowServerTime);
         }
+        else if (warDrumEnd > 0)
+        {
+            // The drum ran out while the panel was hidden: Update's next tick reaches zero and
+            // opens the drum choice, which this panel cannot do while it is being activated.
+            warDrumEnd = 1;
+            timing = 1.0f;
+        }
     }
 
     /// <summary>
