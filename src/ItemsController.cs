@@ -253,6 +253,14 @@ public class ItemsController : InterfacePanelBasic
                         // that entry is then skipped. Ids are expected to be unique, so this does
                         // no harm.
                         itemRecordList.RemoveAt(i);
+                        if (selectN == i)
+                        {
+                            selectN = -1;
+                        }
+                        else if (selectN > i)
+                        {
+                            selectN--;
+                        }
                         selectedNumLabel.text = "0";
                     }
                 }
