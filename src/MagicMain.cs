@@ -346,7 +346,7 @@ public class MagicMain : MonoBehaviour
 
     public void IsMagicUidInGroup()
     {
-        foreach (var item in eMagic1)
+        foreach (var item in new List<uint>(eMagic1))
         {
             if (!magicDic.ContainsKey(item) && item != 0)
             {
@@ -354,7 +354,7 @@ public class MagicMain : MonoBehaviour
                 eMagic1[eMagic1.IndexOf(item)] = 0;
             }
         }
-        foreach (var item in eMagic2)
+        foreach (var item in new List<uint>(eMagic2))
         {
             if (!magicDic.ContainsKey(item) && item != 0)
             {
@@ -362,7 +362,7 @@ public class MagicMain : MonoBehaviour
                 eMagic2[eMagic2.IndexOf(item)] = 0;
             }
         }
-        foreach (var item in eMagic3)
+        foreach (var item in new List<uint>(eMagic3))
         {
             if (!magicDic.ContainsKey(item) && item != 0)
             {
@@ -370,7 +370,7 @@ public class MagicMain : MonoBehaviour
                 eMagic3[eMagic3.IndexOf(item)] = 0;
             }
         }
-        foreach (var item in eMagic4)
+        foreach (var item in new List<uint>(eMagic4))
         {
             if (!magicDic.ContainsKey(item) && item != 0)
             {
