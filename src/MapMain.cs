@@ -187,7 +187,7 @@ public class MapMain : MonoBehaviour
 
 		int num=0;
 		//创建新卡面板
-		if(MapDataFromCmd[(uint)Type].ContainsKey(Muid))
+		if(MapDataFromCmd[(uint)Type].ContainsKey(Muid)&&MuScript.ContainsKey(Muid))
 		{
 			//改变墓碑
 			MuScript [main.Instance.CurrentMu].SetActive (false);
