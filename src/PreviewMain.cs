@@ -116,10 +116,10 @@ public class PreviewMain : MonoBehaviour
             {
                 levelCap = ConfigManager.Instance.CardAttributeDic[cardId].levelcap;
 
-                // One step reaches the cap, so the final level is the cap.
-                if (thisLevel == levelCap)
+                // One step reaches the cap, or the card is already there, so the final level is the cap.
+                if (thisLevel >= levelCap)
                 {
-                    finallevel = thisLevel;
+                    finallevel = (short)levelCap;
                 }
                 else
                 {
@@ -324,10 +324,10 @@ public class PreviewMain : MonoBehaviour
         }
         else//表示能升级
         {
-            // 5 is the highest spell level; from level 4 any level up ends at 5.
-            if (magiCLevel == 4)//最大等级
+            // 5 is the highest spell level; from level 4 or above the result is 5.
+            if (magiCLevel >= 4)//最大等级
             {
-                finallevel = (short)(magiCLevel + 1);
+                finallevel = 5;
             }
             else
             {
