@@ -541,6 +541,7 @@ public class stUserYqdqCkCmd : stYQDQUserCmd
     public override void Serialize(Archive ar)
     {
         ar.DoSomething(ref dwSize);
+        Array.Resize(ref data, (int)dwSize);
         for (int i = 0; i < data.Length; i++)
         {
             ar.DoSomething(ref data[i]);
