@@ -144,8 +144,8 @@ public class PvPMain : MonoBehaviour
 		}
 		
 		DayFightCount = pvpDayCount;
-		// The uint subtraction runs before the conversion to double, so an end time already passed
-		// wraps to a huge value instead of going negative.
+		// NowServerTime is a double, so the subtraction is done in double and an end time already
+		// passed gives a negative value.
 		StartTimingRank(pvpEndTime - main.Instance.NowServerTime);
 		
 		if (pvpCoolTime == 0 || pvpCoolTime <= main.Instance.NowServerTime) {
