@@ -137,10 +137,10 @@ public class ShowRebornController : MonoBehaviour {
             cardNeedNum = uint.Parse(materialCard[1]);
 
           
-            for (int i = 0; i <= CardStrengthenMain.Instance.cardDic.Count - 1; i++)
+            foreach (var ownedCard in CardStrengthenMain.Instance.cardDic.Values)
             {
 
-                if (CardStrengthenMain.Instance.cardDic[uID].cardID == cardNeedId)
+                if (ownedCard.cardID == cardNeedId)
                 {
                     tmpNum += 1;
                 }
@@ -185,6 +185,7 @@ public class ShowRebornController : MonoBehaviour {
         {
             cardClone = Instantiate(cardPrefab) as GameObject;
         }
+        cardClone.SetActive(true);
         // Re-parent under the result panel before setting the local position and scale.
         cardClone.transform.parent = resultPanelTrans;
         cardClone.transform.localPosition = new Vector3(0, 0, 0);
