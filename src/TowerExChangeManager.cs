@@ -45,7 +45,12 @@ public class TowerExChangeManager : MonoBehaviour {
 		//*刷新表格
 		for(int i=0;i<ConfigManager.Instance.ARideShopItemDic[group].Count;i++)
 		{
+			itemmanager[i].gameObject.SetActive(true);
 			itemmanager[i].InitPanel(ConfigManager.Instance.ARideShopItemDic[group][i]);
+		}
+		for(int i=ConfigManager.Instance.ARideShopItemDic[group].Count;i<itemmanager.Length;i++)
+		{
+			itemmanager[i].gameObject.SetActive(false);
 		}
 		Nowgroup=group;
 	}
