@@ -67,7 +67,8 @@ public class MagicController : MonoBehaviour {
             {
                 if (BattleMain.Instance.AllMagic[i].magicID == MagicID)
                 {
-                    BattleMain.Instance.AllMagic[i].useCount--;
+                    if (BattleMain.Instance.AllMagic[i].useCount > 0)
+                        BattleMain.Instance.AllMagic[i].useCount--;
                     InitMagic(i);
                 }
             }
@@ -78,7 +79,8 @@ public class MagicController : MonoBehaviour {
             {
                 if (BattleMain.Instance.AllMagic[i].magicID == MagicID)
                 {
-                    BattleMain.Instance.AllMagic[i].useCount--;
+                    if (BattleMain.Instance.AllMagic[i].useCount > 0)
+                        BattleMain.Instance.AllMagic[i].useCount--;
                     InitMagic(i);
                 }
             }
