@@ -9,10 +9,14 @@ public class TargetCardOnclick : MonoBehaviour
 
         DragMenuMain.Instance.ShowDragMenu(false);
 
-        // On the other panels remarkCardChoose keeps whatever value it had before.
+        // On the other panels remarkCardChoose is reset to 0.
         if (CardStrengthenMain.Instance.currentShowInterface == ShowInterface.ShowStrengThen)
         {
             CardStrengthenMain.Instance.remarkCardChoose = 1;
+        }
+        else
+        {
+            CardStrengthenMain.Instance.remarkCardChoose = 0;
         }
 
 
