@@ -360,6 +360,7 @@ public class stUserSellCardCmd : stCardUserCmd
     {        
         ar.DoSomething(ref type);//类型
         ar.DoSomething(ref dwSize);//包含卡牌数量
+        System.Array.Resize(ref uID, (int)dwSize);
         for (int i = 0; i < uID.Length; i++)
         {
             ar.DoSomething(ref uID[i]);
