@@ -128,6 +128,7 @@ public class ShowSkillUpController : MonoBehaviour
         {
             cardClone = GameObject.Instantiate(cardPrefab) as GameObject;
         }
+        cardClone.SetActive(true);
         // The parent and transform are set again on every result, not only when the card is first
         // created.
         cardClone.transform.parent = resultPanelTrans;
