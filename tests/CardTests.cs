@@ -162,6 +162,13 @@ public class CardTests : IDisposable
         Assert.Equal(0u, CardStrengthenMain.Instance.rebornCardUID);
         Assert.Equal("29000", game.Text("Card/Strengthen/Gold"));
         Commands.Click("main/Camera/UpgradeAnim(Clone)/Buttons/Close");
+
+        // Choosing a card again hides the last result, and the next rebirth shows its own.
+        Pick("Card/Strengthen/Reborn/Choose", "Cards/Card2");
+        Assert.Null(Commands.Find("Card/Strengthen/Reborn/resultPanelTrans/Card(Clone)/Label_Name"));
+        Commands.Click("main/Camera/DragMenu/Controler/Card_Reborn");
+        game.StepUntil(() => Commands.Find("Card/Strengthen/Reborn/resultPanelTrans/Card(Clone)/Label_Name") != null);
+        Commands.Click("main/Camera/UpgradeAnim(Clone)/Buttons/Close");
     }
 
     [Fact]
