@@ -293,5 +293,17 @@ public class HubTests : IDisposable
         Assert.Equal("金币", game.Text("Interface/ItemsController/TreasureTipPanel/rewardTipName"));
         Assert.Equal("*1000", game.Text("Interface/ItemsController/TreasureTipPanel/rewardTipNum"));
         game.StepUntil(() => main.Instance.playInfo.gold == gold + 1000);
+
+        // Using up the chosen item leaves none chosen, so Use does not go on to the next one.
+        Commands.Click("Interface/ItemsController/TreasureTipPanel/Close");
+        BuyItems(51);
+        game.StepUntil(() => bag.itemsList.Count == 2);
+        game.Wait(0.2f);
+        Commands.Click("Interface/ItemsController/itemsDraggablePanel/gridPanel/Item(Clone)[1]");
+        Commands.Click("Interface/ItemsController/useButton");
+        game.StepUntil(() => bag.itemsList.Count == 1);
+        Commands.Click("Interface/ItemsController/TreasureTipPanel/Close");
+        Commands.Click("Interface/ItemsController/useButton");
+        Assert.False(bag.lackTipPanel.gameObject.activeSelf);
     }
 }
