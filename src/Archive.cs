@@ -33,38 +33,38 @@ public interface Archive
     /// 序列化标志
     /// </summary>
     /// <param name="t"></param>
-    void DoSomething(Serializable t);
+    void Transfer(Serializable t);
 
     /// <summary>
     /// Collections are handled as whole units, each element through the same archive.
     /// </summary>
-    void DoSomething<T>(List<T> t);
-    void DoSomething<T>(HashSet<T> t);
-    void DoSomething<T>(T[] t);
+    void Transfer<T>(List<T> t);
+    void Transfer<T>(HashSet<T> t);
+    void Transfer<T>(T[] t);
 
 
     /// <summary>
     /// Values pass by ref so a receiving archive can write back into the caller's fields; a type
     /// must call these in the same order when sending and receiving.
     /// </summary>
-    void DoSomething(ref byte t);
-    void DoSomething(ref sbyte t);
-    void DoSomething(ref short t);
-    void DoSomething(ref ushort t);
-    void DoSomething(ref int t);
-    void DoSomething(ref uint t);
-    void DoSomething(ref long t);
-    void DoSomething(ref ulong t);
-    void DoSomething(ref float t);
-    void DoSomething(ref double t);
-    void DoSomething(ref bool t);
+    void Transfer(ref byte t);
+    void Transfer(ref sbyte t);
+    void Transfer(ref short t);
+    void Transfer(ref ushort t);
+    void Transfer(ref int t);
+    void Transfer(ref uint t);
+    void Transfer(ref long t);
+    void Transfer(ref ulong t);
+    void Transfer(ref float t);
+    void Transfer(ref double t);
+    void Transfer(ref bool t);
 
     /// <summary>
     /// Takes a limit on the string handled by this call, where the other overload takes none.
     /// </summary>
-    void DoSomething(ref string t, int max);
+    void Transfer(ref string t, int max);
 
-    void DoSomething(ref string t);
+    void Transfer(ref string t);
 
     /// <summary>
     /// 获取索引

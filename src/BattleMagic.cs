@@ -19,12 +19,12 @@ public class BattleMagic : Serializable
 	/// </summary>
 	public void Serialize(Archive ar)
 	{
-		ar.DoSomething(ref magicID);
-		ar.DoSomething(ref touchTime);
-		ar.DoSomething(ref touchValue);	
-		ar.DoSomething(ref touchValue2);
-		ar.DoSomething(ref magicSkillID);
-		ar.DoSomething(ref useCount);
-		ar.DoSomething(ref style);
+		ar.Transfer(ref magicID);
+		ar.Transfer(ref touchTime);
+		ar.Transfer(ref touchValue);	
+		ar.Transfer(ref touchValue2);
+		ar.Transfer(ref magicSkillID);
+		ar.Transfer(ref useCount);
+		ar.Transfer(ref style);
 	}
 };

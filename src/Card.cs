@@ -26,20 +26,20 @@ public class Card : Serializable
 	/// </summary>
 	public void Serialize(Archive ar)
 	{
-		ar.DoSomething(ref uID);
-		ar.DoSomething(ref cardID);
-		ar.DoSomething(ref level);
-		ar.DoSomething(ref star);
-		ar.DoSomething(ref exp);
-		ar.DoSomething(ref hp);
-		ar.DoSomething(ref att);
-		ar.DoSomething(ref cost);
-		ar.DoSomething(ref camp);
-		ar.DoSomething(ref waitTurn);
+		ar.Transfer(ref uID);
+		ar.Transfer(ref cardID);
+		ar.Transfer(ref level);
+		ar.Transfer(ref star);
+		ar.Transfer(ref exp);
+		ar.Transfer(ref hp);
+		ar.Transfer(ref att);
+		ar.Transfer(ref cost);
+		ar.Transfer(ref camp);
+		ar.Transfer(ref waitTurn);
 		for (int i = 0; i < skill.Length; i++)
 		{
-			ar.DoSomething(ref skill[i]);
+			ar.Transfer(ref skill[i]);
 		}
-		ar.DoSomething(ref createTime);
+		ar.Transfer(ref createTime);
 	}
 };

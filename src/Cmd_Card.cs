@@ -52,46 +52,46 @@ public class stUserReturnCardInfoCmd : stCardUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(cards);//卡牌列表
+        ar.Transfer(cards);//卡牌列表
 
         for (int i = 0; i < cardA1.Length; i++)
         {
-            ar.DoSomething(ref cardA1[i]);
+            ar.Transfer(ref cardA1[i]);
         }
         for (int i = 0; i < cardA2.Length; i++)
         {
-            ar.DoSomething(ref cardA2[i]);
+            ar.Transfer(ref cardA2[i]);
         }
         for (int i = 0; i < cardA3.Length; i++)
         {
-            ar.DoSomething(ref cardA3[i]);
+            ar.Transfer(ref cardA3[i]);
         }
         for (int i = 0; i < cardA4.Length; i++)
         {
-            ar.DoSomething(ref cardA4[i]);
+            ar.Transfer(ref cardA4[i]);
         }
 
-        ar.DoSomething(magic);//魔法物品列表
+        ar.Transfer(magic);//魔法物品列表
 
         for (int i = 0; i < eMagic1.Length; i++)
         {
-            ar.DoSomething(ref eMagic1[i]);
+            ar.Transfer(ref eMagic1[i]);
         }
         for (int i = 0; i < eMagic2.Length; i++)
         {
-            ar.DoSomething(ref eMagic2[i]);
+            ar.Transfer(ref eMagic2[i]);
         }
         for (int i = 0; i < eMagic3.Length; i++)
         {
-            ar.DoSomething(ref eMagic3[i]);
+            ar.Transfer(ref eMagic3[i]);
         }
         for (int i = 0; i < eMagic4.Length; i++)
         {
-            ar.DoSomething(ref eMagic4[i]);
+            ar.Transfer(ref eMagic4[i]);
         }
 
 
-         ar.DoSomething(ref battleArr);//出战序列号
+         ar.Transfer(ref battleArr);//出战序列号
     }
 
 }
@@ -116,8 +116,8 @@ public class stUserCardChangeCmd : stCardUserCmd
 
     public override void Serialize(Archive ar)
     {        
-        ar.DoSomething(ref changeType);
-        ar.DoSomething(card);
+        ar.Transfer(ref changeType);
+        ar.Transfer(card);
 
     }
 }
@@ -146,14 +146,14 @@ public class stUserSettingCardArrCmd : stCardUserCmd
     public override void Serialize(Archive ar)
     {
 
-        ar.DoSomething(ref arrNnm);
+        ar.Transfer(ref arrNnm);
         for (int i = 0; i < cardA.Length; i++)
         {
-            ar.DoSomething(ref cardA[i]);
+            ar.Transfer(ref cardA[i]);
         }
         for (int i = 0; i < magic.Length; i++)
         {
-            ar.DoSomething(ref magic[i]);
+            ar.Transfer(ref magic[i]);
         }
        
     }
@@ -181,10 +181,10 @@ public class stUserUpdateCardLevelCmd : stCardUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref uCardUID);
+        ar.Transfer(ref uCardUID);
         for (int i = 0; i < mCardUID.Length; i++)
         {
-            ar.DoSomething(ref mCardUID[i]);
+            ar.Transfer(ref mCardUID[i]);
         }
        
     }
@@ -212,7 +212,7 @@ public class stUserUpdateCardStarCmd : stCardUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref uCardUID);//卡牌升星
+        ar.Transfer(ref uCardUID);//卡牌升星
     }
 }
 
@@ -238,7 +238,7 @@ public class stUserZhuanShengCardCmd : stCardUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref uCardUID);//卡牌转生
+        ar.Transfer(ref uCardUID);//卡牌转生
     }
 }
 
@@ -265,7 +265,7 @@ public class stUserSelectBattleCardarrCmd : stCardUserCmd
     public override void Serialize(Archive ar)
     {
 
-        ar.DoSomething(ref arrNum);
+        ar.Transfer(ref arrNum);
 
     }
 
@@ -293,8 +293,8 @@ public class stUserMagicChangeCmd : stCardUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref changeType);
-        ar.DoSomething(magic);
+        ar.Transfer(ref changeType);
+        ar.Transfer(magic);
 
     }
 }
@@ -323,10 +323,10 @@ public class stUserUpdateMagicLevelCmd : stCardUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref uMagicUID);
+        ar.Transfer(ref uMagicUID);
         for (int i = 0; i < mMagicUID.Length; i++)
         {
-            ar.DoSomething(ref mMagicUID[i]);
+            ar.Transfer(ref mMagicUID[i]);
         }
 
     }
@@ -358,12 +358,12 @@ public class stUserSellCardCmd : stCardUserCmd
 
     public override void Serialize(Archive ar)
     {        
-        ar.DoSomething(ref type);//类型
-        ar.DoSomething(ref dwSize);//包含卡牌数量
+        ar.Transfer(ref type);//类型
+        ar.Transfer(ref dwSize);//包含卡牌数量
         System.Array.Resize(ref uID, (int)dwSize);
         for (int i = 0; i < uID.Length; i++)
         {
-            ar.DoSomething(ref uID[i]);
+            ar.Transfer(ref uID[i]);
         }
 
     }
@@ -389,7 +389,7 @@ public class stUserReturnUserInfoCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(PlayerInfo);
+        ar.Transfer(PlayerInfo);
 
     }
 }
@@ -434,7 +434,7 @@ public class stUserReturnMapDataCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(mapData);
+        ar.Transfer(mapData);
 
     }
 }
@@ -450,9 +450,9 @@ public class MapData : Serializable
     }
     public void Serialize(Archive ar)
     {
-        ar.DoSomething(ref mapID);
+        ar.Transfer(ref mapID);
 
-        ar.DoSomething(ref time);
+        ar.Transfer(ref time);
     }
 }
 
@@ -498,10 +498,10 @@ public class stUserReturnBetDayCountCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref betDayCount);
+        ar.Transfer(ref betDayCount);
         for (int i = 0; i < result.Length; i++)
         {
-            ar.DoSomething(ref result[i]);
+            ar.Transfer(ref result[i]);
         }
     }
  }
@@ -550,7 +550,7 @@ public class stUserReturnBetResultCmd : stCharacUserCmd
     {
         for (int i = 0; i < result.Length; i++)
         {
-            ar.DoSomething(ref result[i]);
+            ar.Transfer(ref result[i]);
         }
     }
 
@@ -577,7 +577,7 @@ public class stUserChangeBetResultCmd : stCharacUserCmd
     {
         for (int i = 0; i < result.Length; i++)
         {
-            ar.DoSomething(ref result[i]);
+            ar.Transfer(ref result[i]);
         }
     }
 
@@ -673,14 +673,14 @@ public class stUserReturnHuntDataCmd : stCharacUserCmd
     public override void Serialize(Archive ar)
     {
 
-        ar.DoSomething(ref currentHuntID);//当前剩余寻魔
+        ar.Transfer(ref currentHuntID);//当前剩余寻魔
         for (int i = 0; i < HuntingData.Length; i++)
         {
-            ar.DoSomething(ref HuntingData[i]);
+            ar.Transfer(ref HuntingData[i]);
         }
         for (int i = 0; i < huntTmpPack.Length; i++)
         {
-            ar.DoSomething(ref huntTmpPack[i]);
+            ar.Transfer(ref huntTmpPack[i]);
         }
         
 
@@ -728,7 +728,7 @@ public class stUserDrawOutCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref drawID);
+        ar.Transfer(ref drawID);
 
     }
 
@@ -753,7 +753,7 @@ public class stUserReturnDrawResultCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref cardID);
+        ar.Transfer(ref cardID);
 
 
     }
@@ -802,10 +802,10 @@ public class stUserReturnDrawDataCmd : stCharacUserCmd
     public override void Serialize(Archive ar)
     {
 
-        ar.DoSomething(ref freeDrawC);
-        ar.DoSomething(ref endTiemCD);
-        ar.DoSomething(ref endTimeCD1);
-        ar.DoSomething(ref endTimeCD2);
+        ar.Transfer(ref freeDrawC);
+        ar.Transfer(ref endTiemCD);
+        ar.Transfer(ref endTimeCD1);
+        ar.Transfer(ref endTimeCD2);
 
         
     }
@@ -831,8 +831,8 @@ public class stUserBuyJiangHunCmd : stCharacUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref isRmb);
-        ar.DoSomething(ref count);
+        ar.Transfer(ref isRmb);
+        ar.Transfer(ref count);
     }
 
 }
@@ -883,8 +883,8 @@ public class stUserReturnJiangHunInfoCmd : stCharacUserCmd
    
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref jiangHunValue);
-        ar.DoSomething(ref hunYuID);
+        ar.Transfer(ref jiangHunValue);
+        ar.Transfer(ref hunYuID);
     }
 }
 /// <summary>
@@ -906,7 +906,7 @@ public class stUserGetHunYuCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref hunYuID);//魂玉的ID
+        ar.Transfer(ref hunYuID);//魂玉的ID
     }
 }
 /// <summary>
@@ -989,11 +989,11 @@ public class stUserReturnRewardBoxCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref dwSize);
+        ar.Transfer(ref dwSize);
         if (dwSize > 0)
         {
             data = new BoxData[dwSize];
-            ar.DoSomething(data);
+            ar.Transfer(data);
         }
 
    
@@ -1019,10 +1019,10 @@ public class BoxData : Serializable
     }
     public void Serialize(Archive ar)
     {
-        ar.DoSomething(ref id);
-        ar.DoSomething(ref rewardID);
-        ar.DoSomething(ref describe, 100);
-        ar.DoSomething(ref time);
+        ar.Transfer(ref id);
+        ar.Transfer(ref rewardID);
+        ar.Transfer(ref describe, 100);
+        ar.Transfer(ref time);
     }
 }
 
@@ -1066,7 +1066,7 @@ public class stUserBuyItemCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref itemId, 32);
+        ar.Transfer(ref itemId, 32);
     }
 
 }
@@ -1086,7 +1086,7 @@ public class stUserExchangeItemCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref itemID);
+        ar.Transfer(ref itemID);
     }
 }
 
@@ -1109,9 +1109,9 @@ public class stUserReturnExchangeItemCmd : stCharacUserCmd
     {
         for (int i = 0; i < rewardID.Length; i++)
         {
-            ar.DoSomething(ref rewardID[i]);
+            ar.Transfer(ref rewardID[i]);
         }
-        ar.DoSomething(ref type);
+        ar.Transfer(ref type);
     }
 }
 /// <summary>
@@ -1150,7 +1150,7 @@ public class stUserReturnAltarInfoCmd : stCharacUserCmd
     {
         for (int i = 0; i < altarID.Length; i++)
         {
-            ar.DoSomething(ref altarID[i]);
+            ar.Transfer(ref altarID[i]);
         }
     }
 }
@@ -1171,7 +1171,7 @@ public class stUserUpdataAltarCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref altarID);
+        ar.Transfer(ref altarID);
     }
 }
 /// <summary>
@@ -1190,7 +1190,7 @@ public class stUserNtfTyroIdCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref tyroID);
+        ar.Transfer(ref tyroID);
     }
 
 
@@ -1212,7 +1212,7 @@ public class stUserFinishTyroIdCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref tyroID);
+        ar.Transfer(ref tyroID);
     }
 
 }
@@ -1254,11 +1254,11 @@ public class stUserReturnTuJianCmd : stCharacUserCmd
     {
         for (int i = 0; i < cards.Length; i++)
         {
-            ar.DoSomething(ref cards[i]);
+            ar.Transfer(ref cards[i]);
         }
         for (int i = 0; i < magics.Length; i++)
         {
-            ar.DoSomething(ref magics[i]);
+            ar.Transfer(ref magics[i]);
         }
     }
 }
@@ -1278,7 +1278,7 @@ public class stUserRequestHuntChangeCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref magicID);
+        ar.Transfer(ref magicID);
     }
 }
 /// <summary>
@@ -1314,7 +1314,7 @@ public class stUserGetDrumCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref drumID);
+        ar.Transfer(ref drumID);
     }
 
 }
@@ -1353,8 +1353,8 @@ public class stUserReturnDrumInfoCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref drumID);
-        ar.DoSomething(ref drumEndTime);
+        ar.Transfer(ref drumID);
+        ar.Transfer(ref drumEndTime);
     }
 }
 /// <summary>
@@ -1374,7 +1374,7 @@ public class stUserSetHeadCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref head);
+        ar.Transfer(ref head);
     }
 }
 /// <summary>
@@ -1446,7 +1446,7 @@ public class stUserReturnPayDoubleInfoCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref isDoubled);
+        ar.Transfer(ref isDoubled);
     }
 }
 /// <summary>
@@ -1490,15 +1490,15 @@ public class stUserReturnLoginInfoCmd : stCharacUserCmd
 
         for (int i = 0; i < login.Length; i++)
         {
-            ar.DoSomething(ref login[i]);
+            ar.Transfer(ref login[i]);
         }
-        ar.DoSomething(ref isLoginTake);
+        ar.Transfer(ref isLoginTake);
         for (int i = 0; i < todayLoginReward.Length; i++)
         {
-            ar.DoSomething(ref todayLoginReward[i]);
+            ar.Transfer(ref todayLoginReward[i]);
         }
-        ar.DoSomething(ref monNeedDays);
-        ar.DoSomething(ref monLoginRewardID);
+        ar.Transfer(ref monNeedDays);
+        ar.Transfer(ref monLoginRewardID);
     }
 }
 /// <summary>
@@ -1534,7 +1534,7 @@ public class stUserReturnLoginRewardCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref rewardID);
+        ar.Transfer(ref rewardID);
     }
 }
 /// <summary>
@@ -1554,8 +1554,8 @@ public class stUserRequestSetDialogBoxShowCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref value);
-        ar.DoSomething(ref getenumDialopType);
+        ar.Transfer(ref value);
+        ar.Transfer(ref getenumDialopType);
     }
 }
 /// <summary>
@@ -1578,7 +1578,7 @@ public class stUserSetDialogBoxRemindCmd : stCharacUserCmd
     {
         for (int i = 0; i < dialog.Length; i++)
         {
-            ar.DoSomething(ref dialog[i]);
+            ar.Transfer(ref dialog[i]);
         }
     }
 }
@@ -1625,35 +1625,35 @@ public class stUserReturnEncourageInfoCmd :stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref onlineTotalTime);
+        ar.Transfer(ref onlineTotalTime);
         for (int i = 0; i < onlineRewardTime.Length; i++)
         {
-            ar.DoSomething(ref onlineRewardTime[i]);
+            ar.Transfer(ref onlineRewardTime[i]);
         }
 
         for (int i = 0; i < levelReward.Length; i++)
         {
-            ar.DoSomething(ref levelReward[i]);
+            ar.Transfer(ref levelReward[i]);
         }
         for (int i = 0; i < login.Length; i++)
         {
-            ar.DoSomething(ref login[i]);
+            ar.Transfer(ref login[i]);
         }
         for (int i = 0; i < monLoginReward.Length; i++)
         {
-            ar.DoSomething(ref monLoginReward[i]);
+            ar.Transfer(ref monLoginReward[i]);
         }
         for (int i = 0; i < livenessInfo.Length; i++)
         {
-            ar.DoSomething(ref livenessInfo[i]);
+            ar.Transfer(ref livenessInfo[i]);
         }
         for (int i = 0; i < livenessTake.Length; i++)
         {
-            ar.DoSomething(ref livenessTake[i]);
+            ar.Transfer(ref livenessTake[i]);
         }
-        ar.DoSomething(ref monLivenessTotal);
-        ar.DoSomething(ref monLivenessTake);
-        ar.DoSomething(ref isTakeMonLoginReward);
+        ar.Transfer(ref monLivenessTotal);
+        ar.Transfer(ref monLivenessTake);
+        ar.Transfer(ref isTakeMonLoginReward);
     }
 }
 /// <summary>
@@ -1672,7 +1672,7 @@ public class stUserTakeEncourageRewardCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref enID);
+        ar.Transfer(ref enID);
     }
 }
 /// <summary>
@@ -1691,7 +1691,7 @@ public class stUserGetGiftIDCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref giftID);
+        ar.Transfer(ref giftID);
     }
 }
 /// <summary>
@@ -1746,8 +1746,8 @@ public class stUserReturnMonCardInfoCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref endTime);
-        ar.DoSomething(ref isTakeToday);
+        ar.Transfer(ref endTime);
+        ar.Transfer(ref isTakeToday);
     }
 }
 /// <summary>
@@ -1783,7 +1783,7 @@ public class stUserExChangeGiftCodeCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref code, 32);
+        ar.Transfer(ref code, 32);
     }
 }
 /// <summary>
@@ -1803,7 +1803,7 @@ public class stUserExchangeGoldCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref diamond);
+        ar.Transfer(ref diamond);
     }
 }
 /// <summary>
@@ -1842,15 +1842,15 @@ public class stUserReturnHotInfoCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref exGoldCount);
+        ar.Transfer(ref exGoldCount);
         for (int i = 0; i < takeAction.Length; i++)
         {
-            ar.DoSomething(ref takeAction[i]);
+            ar.Transfer(ref takeAction[i]);
         }
-        ar.DoSomething(ref totalConsume);
+        ar.Transfer(ref totalConsume);
         for (int i = 0; i < takeTotalConsume.Length; i++)
         {
-            ar.DoSomething(ref takeTotalConsume[i]);
+            ar.Transfer(ref takeTotalConsume[i]);
         }
     }
 }
@@ -1888,7 +1888,7 @@ public class stUserTakeTotalChongzhiCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref id);
+        ar.Transfer(ref id);
     }
 }
 /// <summary>
@@ -1924,7 +1924,7 @@ public class stUserReturnWorldChatCountCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref count);
+        ar.Transfer(ref count);
     }
 }
 /// <summary>
@@ -1963,38 +1963,38 @@ public class stUserChatCmd : stChatUserCmd
     public override void Serialize(Archive ar)
     {
         //基础信息
-        ar.DoSomething(ref chatType);
-        ar.DoSomething(ref sysInfoType);
-        ar.DoSomething(ref chatTime);
+        ar.Transfer(ref chatType);
+        ar.Transfer(ref sysInfoType);
+        ar.Transfer(ref chatTime);
 
         if (ar.IsSending())
         {
             int len = 1;
-            ar.DoSomething(ref len);
+            ar.Transfer(ref len);
         }
         //发送人昵称
-        ar.DoSomething(ref name, 33);
+        ar.Transfer(ref name, 33);
 
-        ar.DoSomething(ref head);
+        ar.Transfer(ref head);
 
 
 
         if (ar.IsSending())
         {
             int len = 1;
-            ar.DoSomething(ref len);
+            ar.Transfer(ref len);
         }
         //发送目的地
-        ar.DoSomething(ref toName, 33);
+        ar.Transfer(ref toName, 33);
 
 
 
         if (ar.IsSending())
         {
             int len = 1;
-            ar.DoSomething(ref len);
+            ar.Transfer(ref len);
         }
         //发送的内容
-        ar.DoSomething(ref content, 256);
+        ar.Transfer(ref content, 256);
     }
 }

@@ -43,7 +43,7 @@ public class stUserAddFriendCmd : stFriendUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref name, 32);
+        ar.Transfer(ref name, 32);
     }
 
 }
@@ -70,8 +70,8 @@ public class stUserReturnAddFriendCmd : stFriendUserCmd
     public override void Serialize(Archive ar)
     {
         finfo = new friendInfo();
-        ar.DoSomething(finfo);
-        ar.DoSomething(ref result);
+        ar.Transfer(finfo);
+        ar.Transfer(ref result);
     }
 
 }
@@ -92,7 +92,7 @@ public class stUserDelFriendCmd : stFriendUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref userid);
+        ar.Transfer(ref userid);
     }
 
 }
@@ -132,10 +132,10 @@ public class stUserReturnFriendListCmd : stFriendUserCmd
     public friendInfo[] data;
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref dwSize);
+        ar.Transfer(ref dwSize);
 
         data = new friendInfo[dwSize];
-        ar.DoSomething(data);
+        ar.Transfer(data);
     }
 }
 
@@ -151,10 +151,10 @@ public class friendInfo:Serializable
     }
     public void Serialize(Archive ar)
     {
-        ar.DoSomething(ref userid);
-        ar.DoSomething(ref name, 32);
-        ar.DoSomething(ref head);
-        ar.DoSomething(ref level);
+        ar.Transfer(ref userid);
+        ar.Transfer(ref name, 32);
+        ar.Transfer(ref head);
+        ar.Transfer(ref level);
     }
 
 }
@@ -198,9 +198,9 @@ public class stUserReturnAddInviteListCmd : stFriendUserCmd
     public friendInfo[] data;
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref dwSize);
+        ar.Transfer(ref dwSize);
         data = new friendInfo[dwSize];
-        ar.DoSomething(data);
+        ar.Transfer(data);
     }
 }
 /// <summary>
@@ -223,8 +223,8 @@ public class stUserAgreeInviteCmd : stFriendUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref isAgree);
-        ar.DoSomething(ref inviteID);
+        ar.Transfer(ref isAgree);
+        ar.Transfer(ref inviteID);
     }
 }
 /// <summary>
@@ -245,7 +245,7 @@ public class stUserSendActionCmd : stFriendUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref userID);
+        ar.Transfer(ref userID);
     }
 }
 public class stItemUserCmd : ProtocolMessage
@@ -282,8 +282,8 @@ public class stUserItemChangeCmd : stItemUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref itemID);
-        ar.DoSomething(ref itemNum);
+        ar.Transfer(ref itemID);
+        ar.Transfer(ref itemNum);
 
 
     }
@@ -311,8 +311,8 @@ public class stUserUseItemCmd : stItemUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref itemID);
-        ar.DoSomething(ref useNum);
+        ar.Transfer(ref itemID);
+        ar.Transfer(ref useNum);
 
     }
 }
@@ -355,10 +355,10 @@ public class stUserReturnItemInfoCmd : stItemUserCmd
     public Item[] data;
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref dwSize);
+        ar.Transfer(ref dwSize);
 
         data = new Item[dwSize];
-        ar.DoSomething(data);
+        ar.Transfer(data);
     }
 }
 
@@ -379,7 +379,7 @@ public class stUserOpenTreasureBoxInfoCmd : stCharacUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref rewardID);
+        ar.Transfer(ref rewardID);
     }
 }
 
@@ -400,8 +400,8 @@ public class Item : Serializable
 
     public void Serialize(Archive ar)
     {
-        ar.DoSomething(ref itemID);
-        ar.DoSomething(ref itemNum);
+        ar.Transfer(ref itemID);
+        ar.Transfer(ref itemNum);
 
     }
 

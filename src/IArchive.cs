@@ -54,16 +54,16 @@ public class IArchive : Archive
         return m_Buffer.Length - m_Used;
     }
 
-    public void DoSomething(Serializable t)
+    public void Transfer(Serializable t)
     {
         t.Serialize(this);
     }
 
-    public void DoSomething<T>(HashSet<T> t) //HashSet
+    public void Transfer<T>(HashSet<T> t) //HashSet
     {
         int count = 0;
 
-        DoSomething(ref count);
+        Transfer(ref count);
 
         LoadMethod load = CheckTargetType(typeof(T));
         t.Clear();
@@ -73,11 +73,11 @@ public class IArchive : Archive
         }
     }
 
-    public void DoSomething<T>(List<T> t) // List
+    public void Transfer<T>(List<T> t) // List
     {
         int count = 0;
 
-        DoSomething(ref count);
+        Transfer(ref count);
 
         LoadMethod load = CheckTargetType(typeof(T));
         t.Clear();
@@ -87,7 +87,7 @@ public class IArchive : Archive
         }
     }
 
-    public void DoSomething<T>(T[] t) // array
+    public void Transfer<T>(T[] t) // array
     {
         LoadMethod load = CheckTargetType(typeof(T));
         for (int i = 0; i < t.Length; ++i)
@@ -97,7 +97,7 @@ public class IArchive : Archive
     }
 
     #region PureSomething
-    public void DoSomething(ref byte t)
+    public void Transfer(ref byte t)
     {
         if (GetRemaining() < 1) throw new IArchiveSizeException(m_Buffer.Length, GetSize(), 1);
 
@@ -105,7 +105,7 @@ public class IArchive : Archive
         ++m_Used;
     }
 
-    public void DoSomething(ref sbyte t)
+    public void Transfer(ref sbyte t)
     {
         if (GetRemaining() < 1) throw new IArchiveSizeException(m_Buffer.Length, GetSize(), 1);
 
@@ -113,75 +113,75 @@ public class IArchive : Archive
         ++m_Used;
     }
 
-    public void DoSomething(ref short t)
+    public void Transfer(ref short t)
     {
         if (GetRemaining() < 2) throw new IArchiveSizeException(m_Buffer.Length, GetSize(), 2);
 
         t = BitConverter.ToInt16(m_Buffer, m_Used); m_Used += 2;
     }
 
-    public void DoSomething(ref ushort t)
+    public void Transfer(ref ushort t)
     {
         if (GetRemaining() < 2) throw new IArchiveSizeException(m_Buffer.Length, GetSize(), 2);
 
         t = BitConverter.ToUInt16(m_Buffer, m_Used); m_Used += 2;
     }
 
-    public void DoSomething(ref int t)
+    public void Transfer(ref int t)
     {
         if (GetRemaining() < 4) throw new Exception("Remaining data: " + GetRemaining() + ", requested: " + 4);
 
         t = BitConverter.ToInt32(m_Buffer, m_Used); m_Used += 4;
     }
 
-    public void DoSomething(ref uint t)
+    public void Transfer(ref uint t)
     {
         if (GetRemaining() < 4) throw new IArchiveSizeException(m_Buffer.Length, GetSize(), 4);
 
         t = BitConverter.ToUInt32(m_Buffer, m_Used); m_Used += 4;
     }
 
-    public void DoSomething(ref long t)
+    public void Transfer(ref long t)
     {
         if (GetRemaining() < 8) throw new IArchiveSizeException(m_Buffer.Length, GetSize(), 8);
 
         t = BitConverter.ToInt64(m_Buffer, m_Used); m_Used += 8;
     }
 
-    public void DoSomething(ref ulong t)
+    public void Transfer(ref ulong t)
     {
         if (GetRemaining() < 8) throw new IArchiveSizeException(m_Buffer.Length, GetSize(), 8);
 
         t = BitConverter.ToUInt64(m_Buffer, m_Used); m_Used += 8;
     }
-    public void DoSomething(ref float t)
+    public void Transfer(ref float t)
     {
         if (GetRemaining() < 4) throw new IArchiveSizeException(m_Buffer.Length, GetSize(), 4);
 
         t = BitConverter.ToSingle(m_Buffer, m_Used); m_Used += 4;
     }
 
-    public void DoSomething(ref double t)
+    public void Transfer(ref double t)
     {
         if (GetRemaining() < 8) throw new IArchiveSizeException(m_Buffer.Length, GetSize(), 8);
 
         t = BitConverter.ToDouble(m_Buffer, m_Used); m_Used += 8;
     }
 
-    public void DoSomething(ref bool t)
+    public void Transfer(ref bool t)
     {
         byte b = 0;
         if (GetRemaining() < 1) throw new IArchiveSizeException(m_Buffer.Length, GetSize(), 1);
 
-        DoSomething(ref b);
+        Transfer(ref b);
         if (b == 0) t = false;
         else t = true;
     }
 
-    public void DoSomething(ref string t, int max)
+    public void Transfer(ref string t, int max)
     {
         int length = 0;
-        DoSomething(ref length);
+        Transfer(ref length);
         try
         {
             t = Encoding.UTF8.GetString(m_Buffer, m_Used, length);
@@ -193,7 +193,7 @@ public class IArchive : Archive
         }
     }
 
-    public void DoSomething(ref string t)
+    public void Transfer(ref string t)
     {
         try
         {
@@ -278,82 +278,82 @@ public class IArchive : Archive
     private System.Object Loadserializable(System.Type type)
     {
         System.Object o = Activator.CreateInstance(type);
-        DoSomething((Serializable)o);
+        Transfer((Serializable)o);
         return o;
     }
     private System.Object LoadByte(System.Type type)
     {
         byte o = 0;
-        DoSomething(ref o);
+        Transfer(ref o);
         return o;
     }
     private System.Object LoadSByte(System.Type type)
     {
         sbyte o = 0;
-        DoSomething(ref o);
+        Transfer(ref o);
         return o;
     }
 
     private System.Object LoadShort(System.Type type)
     {
         short o = 0;
-        DoSomething(ref o);
+        Transfer(ref o);
         return o;
     }
 
     private System.Object LoadUShort(System.Type type)
     {
         ushort o = 0;
-        DoSomething(ref o);
+        Transfer(ref o);
         return o;
     }
 
     private System.Object LoadInt(System.Type type)
     {
         int o = 0;
-        DoSomething(ref o);
+        Transfer(ref o);
         return o;
     }
 
     private System.Object LoadUInt(System.Type type)
     {
         uint o = 0;
-        DoSomething(ref o);
+        Transfer(ref o);
         return o;
     }
 
     private System.Object LoadLong(System.Type type)
     {
         long o = 0;
-        DoSomething(ref o);
+        Transfer(ref o);
         return o;
     }
 
     private System.Object LoadULong(System.Type type)
     {
         ulong o = 0;
-        DoSomething(ref o);
+        Transfer(ref o);
         return o;
     }
 
     private System.Object LoadFloat(System.Type type)
     {
         float o = 0;
-        DoSomething(ref o);
+        Transfer(ref o);
         return o;
     }
 
     private System.Object LoadDouble(System.Type type)
     {
         double o = 0;
-        DoSomething(ref o);
+        Transfer(ref o);
         return o;
     }
 
     private System.Object LoadBool(System.Type type)
     {
         bool o = false;
-        DoSomething(ref o);
+        Transfer(ref o);
         return o;
     }
     #endregion

@@ -15,11 +15,11 @@ public class Magic : Serializable
 	/// </summary>
 	public void Serialize(Archive ar)
 	{
-		ar.DoSomething(ref uID);
-		ar.DoSomething(ref magicID);
-		ar.DoSomething(ref level);
-		ar.DoSomething(ref star);
-		ar.DoSomething(ref exp);
-		ar.DoSomething(ref createTime);
+		ar.Transfer(ref uID);
+		ar.Transfer(ref magicID);
+		ar.Transfer(ref level);
+		ar.Transfer(ref star);
+		ar.Transfer(ref exp);
+		ar.Transfer(ref createTime);
 	}
 };

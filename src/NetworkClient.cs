@@ -126,13 +126,13 @@ public class NetworkClient
 		{
 			m_MessageHeader.messageId = cmd.messageId;
 			m_MessageHeader.subId = cmd.subId;
-			chunk.DoSomething(m_MessageHeader);
-			chunk.DoSomething(cmd);
+			chunk.Transfer(m_MessageHeader);
+			chunk.Transfer(cmd);
 
 			// The size counts its own 4 bytes. Example: a 20-byte body gives a size field of 24.
 			int chunksize = chunk.GetSize() + 4;
 			OArchive chunkSizeField = new OArchive(m_SendBuffer, 0);
-			chunkSizeField.DoSomething(ref chunksize);
+			chunkSizeField.Transfer(ref chunksize);
 
 			Send(m_SendBuffer,chunksize);
 		}
@@ -210,7 +210,7 @@ public class NetworkClient
 						}
 						// The 4-byte chunk size here excludes the size field itself, unlike the
 						// value written by Send.
-						data.DoSomething(ref chunkSize);
+						data.Transfer(ref chunkSize);
 						recvSize -= 4;
 
 						// An out-of-range size throws and ends the thread, which closes the
@@ -260,7 +260,7 @@ public class NetworkClient
 							));
 			int msgSize = 0; // size of current message (within chunk)
 			
-			ia.DoSomething(ref msgSize); // get size of incoming message.
+			ia.Transfer(ref msgSize); // get size of incoming message.
 			
 			// Zero or a negative size would never advance the loop, so it is rejected along with
 			// oversized values.
@@ -277,7 +277,7 @@ public class NetworkClient
 			chunkSize -= msgSize; // Decrement chunk size by size of current message.  We'll check parsing & validity below.
 
 			ProtocolMessage cmd = new ProtocolMessage();
-			ia.DoSomething(cmd);
+			ia.Transfer(cmd);
 			Debug.Log("messageId="+cmd.messageId+"subId="+cmd.subId);
 			// Id 0 with sub-id 0 is a keepalive. It is echoed back from this thread and never
 			// queued.
@@ -298,7 +298,7 @@ public class NetworkClient
 					try 
 					{
 						// Parse the current message.
-						ia.DoSomething(incomingMsg);
+						ia.Transfer(incomingMsg);
 						// Don't forget to add it to the queue so handlers can process.
 						m_IncomingMessages.Enqueue(incomingMsg);
 					

@@ -24,35 +24,35 @@ public class OArchive : Archive
     public bool IsReceiving() { return false; }
     public int GetSize() { return m_Used - m_Original; }
 
-    public void DoSomething(Serializable t)
+    public void Transfer(Serializable t)
     {
         t.Serialize(this);
     }
 
-    public void DoSomething<T>(HashSet<T> t) //HashSet
+    public void Transfer<T>(HashSet<T> t) //HashSet
     {
         int count = t.Count;
-        DoSomething(ref count);
+        Transfer(ref count);
         SaveMethod save = CheckTargetType(typeof(T));
         foreach (T i in t) save(i);
     }
 
-    public void DoSomething<T>(List<T> t) //List
+    public void Transfer<T>(List<T> t) //List
     {
         int count = t.Count;
-        DoSomething(ref count);
+        Transfer(ref count);
         SaveMethod save = CheckTargetType(typeof(T));
         foreach (T i in t) save(i);
     }
 
-    public void DoSomething<T>(T[] t) // array
+    public void Transfer<T>(T[] t) // array
     {
         SaveMethod save = CheckTargetType(typeof(T));
         foreach (T i in t) save(i);
     }
 
     #region PureSomething
-    public void DoSomething(ref byte t)
+    public void Transfer(ref byte t)
     {
         try
         {
@@ -64,7 +64,7 @@ public class OArchive : Archive
         }
     }
 
-    public void DoSomething(ref sbyte t)
+    public void Transfer(ref sbyte t)
     {
         try
         {
@@ -76,7 +76,7 @@ public class OArchive : Archive
         }
     }
 
-    public void DoSomething(ref short t)
+    public void Transfer(ref short t)
     {
         try
         {
@@ -89,7 +89,7 @@ public class OArchive : Archive
         }
     }
 
-    public void DoSomething(ref ushort t)
+    public void Transfer(ref ushort t)
     {
         try
         {
@@ -102,7 +102,7 @@ public class OArchive : Archive
         }
     }
 
-    public void DoSomething(ref int t)
+    public void Transfer(ref int t)
     {
         try
         {
@@ -115,7 +115,7 @@ public class OArchive : Archive
         }
     }
 
-    public void DoSomething(ref uint t)
+    public void Transfer(ref uint t)
     {
         try
         {
@@ -129,7 +129,7 @@ public class OArchive : Archive
         }
     }
 
-    public void DoSomething(ref long t)
+    public void Transfer(ref long t)
     {
         try
         {
@@ -142,7 +142,7 @@ public class OArchive : Archive
         }
     }
 
-    public void DoSomething(ref ulong t)
+    public void Transfer(ref ulong t)
     {
         try
         {
@@ -154,20 +154,7 @@ public class OArchive : Archive
             throw new OArchiveSizeException(m_Buffer.Length, GetSize(), 1);
         }
     }
-    public void DoSomething(ref float t)
-    {
-        try
-        {
-            byte[] b = BitConverter.GetBytes(t);
-            Array.Copy(b, 0, m_Buffer, m_Used, b.Length); m_Used += b.Length;
-        }
-        catch
-        {
-            throw new OArchiveSizeException(m_Buffer.Length, GetSize(), 1);
-        }
-    }
-
-    public void DoSomething(ref double t)
+    public void Transfer(ref float t)
     {
         try
         {
@@ -180,13 +167,26 @@ public class OArchive : Archive
         }
     }
 
-    public void DoSomething(ref bool t)
+    public void Transfer(ref double t)
+    {
+        try
+        {
+            byte[] b = BitConverter.GetBytes(t);
+            Array.Copy(b, 0, m_Buffer, m_Used, b.Length); m_Used += b.Length;
+        }
+        catch
+        {
+            throw new OArchiveSizeException(m_Buffer.Length, GetSize(), 1);
+        }
+    }
+
+    public void Transfer(ref bool t)
     {
         byte b = 0;
         if (t == true) b = 1;
-        DoSomething(ref b);
+        Transfer(ref b);
     }
-    public void DoSomething(ref string t, int max)
+    public void Transfer(ref string t, int max)
     {
         try
         {
@@ -202,7 +202,7 @@ public class OArchive : Archive
         }
     }
 
-    public void DoSomething(ref string t)
+    public void Transfer(ref string t)
     {
         try
         {
@@ -288,70 +288,70 @@ public class OArchive : Archive
 
     private void Saveserializable(System.Object o)
     {
-        DoSomething((Serializable) o);
+        Transfer((Serializable) o);
     }
     private void SaveByte(System.Object o)
     {
         byte type = (byte) o;
-        DoSomething(ref type);
+        Transfer(ref type);
     }
     private void SaveSByte(System.Object o)
     {
         sbyte type = (sbyte)o;
-        DoSomething(ref type);
+        Transfer(ref type);
     }
 
     private void SaveShort(System.Object o)
     {
         short type = (short) o;
-        DoSomething(ref type);
+        Transfer(ref type);
     }
 
     private void SaveUShort(System.Object o)
     {
         ushort type = (ushort)o;
-        DoSomething(ref type);
+        Transfer(ref type);
     }
 
     private void SaveInt(System.Object o)
     {
         int type = (int)o;
-        DoSomething(ref type);
+        Transfer(ref type);
     }
 
     private void SaveUInt(System.Object o)
     {
         uint type = (uint)o;
-        DoSomething(ref type);
+        Transfer(ref type);
     }
 
     private void SaveLong(System.Object o)
     {
         long type = (long)o;
-        DoSomething(ref type);
+        Transfer(ref type);
     }
 
     private void SaveULong(System.Object o)
     {
         ulong type = (ulong)o;
-        DoSomething(ref type);
+        Transfer(ref type);
     }
     private void SaveFloat(System.Object o)
     {
         float type = (float)o;
-        DoSomething(ref type);
+        Transfer(ref type);
     }
 
     private void SaveDouble(System.Object o)
     {
         double type = (double)o;
-        DoSomething(ref type);
+        Transfer(ref type);
     }
 
     private void SaveBool(System.Object o)
     {
         bool type = (bool) o;
-        DoSomething(ref type);
+        Transfer(ref type);
     }
     #endregion
 

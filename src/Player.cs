@@ -27,19 +27,19 @@ public class Player : Serializable
 	/// </summary>
 	public void Serialize(Archive ar)
 	{
-		ar.DoSomething(ref name, 32);
-		ar.DoSomething(ref head);
-		ar.DoSomething(ref level);
-		ar.DoSomething(ref exp);
-		ar.DoSomething(ref gold);
-		ar.DoSomething(ref diamond);
-		ar.DoSomething(ref action);
-		ar.DoSomething(ref actionRestoreTime);
-		ar.DoSomething(ref honor);
-		ar.DoSomething(ref credit);
-		ar.DoSomething(ref cost);
-		ar.DoSomething(ref cardCurPack);
-		ar.DoSomething(ref magicCurPack);
-		ar.DoSomething(ref cardmagicAddPack);
+		ar.Transfer(ref name, 32);
+		ar.Transfer(ref head);
+		ar.Transfer(ref level);
+		ar.Transfer(ref exp);
+		ar.Transfer(ref gold);
+		ar.Transfer(ref diamond);
+		ar.Transfer(ref action);
+		ar.Transfer(ref actionRestoreTime);
+		ar.Transfer(ref honor);
+		ar.Transfer(ref credit);
+		ar.Transfer(ref cost);
+		ar.Transfer(ref cardCurPack);
+		ar.Transfer(ref magicCurPack);
+		ar.Transfer(ref cardmagicAddPack);
 	}
 };

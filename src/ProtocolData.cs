@@ -27,10 +27,10 @@ public class stUserRequestLoginCmd : stLogonUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref name, name_max);		//登陆   
-        ar.DoSomething(ref password, password_max);
-        ar.DoSomething(ref isGuest);
-        ar.DoSomething(ref platformID);
+        ar.Transfer(ref name, name_max);		//登陆   
+        ar.Transfer(ref password, password_max);
+        ar.Transfer(ref isGuest);
+        ar.Transfer(ref platformID);
     }
 }
 
@@ -56,10 +56,10 @@ public class stUserReturnLoginCmd : stLogonUserCmd
     public override void Serialize(Archive ar)
     {
         byte tresult = 0;
-        ar.DoSomething(ref tresult);
+        ar.Transfer(ref tresult);
         result = (LoginResult)tresult;
-        ar.DoSomething(ref id);
-        ar.DoSomething(ref isGuest);
+        ar.Transfer(ref id);
+        ar.Transfer(ref isGuest);
     }
 }
 
@@ -95,10 +95,10 @@ public class stUserReturnIsCharacterCmd : stLogonUserCmd
     public override void Serialize(Archive ar)
     {
         byte tresult = 0;
-        ar.DoSomething(ref tresult);
+        ar.Transfer(ref tresult);
         result = (CharacterResult)tresult;
-        ar.DoSomething(player);
-        ar.DoSomething(ref serverid);
+        ar.Transfer(player);
+        ar.Transfer(ref serverid);
     }
 }
 
@@ -113,8 +113,8 @@ public class stUserRequestCreateCharacterCmd : stLogonUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref name, 33);
-        ar.DoSomething(ref selectCardid);
+        ar.Transfer(ref name, 33);
+        ar.Transfer(ref selectCardid);
     }
 }
 
@@ -141,7 +141,7 @@ public class stUserReturnCreateCharacterCmd : stLogonUserCmd
     public override void Serialize(Archive ar)
     {
         byte tresult = 0;
-        ar.DoSomething(ref tresult);
+        ar.Transfer(ref tresult);
         result = (CreateCharacterResult)tresult;
     }
 }
@@ -158,10 +158,10 @@ public class stUserRequestRegisterAccountCmd : stLogonUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref account, 33);
-        ar.DoSomething(ref passwd, 17);
-        ar.DoSomething(ref name, 33);
-        ar.DoSomething(ref platformID);
+        ar.Transfer(ref account, 33);
+        ar.Transfer(ref passwd, 17);
+        ar.Transfer(ref name, 33);
+        ar.Transfer(ref platformID);
     }
 }
 
@@ -176,7 +176,7 @@ public class stUserReturnRegisterAccountCmd : stLogonUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref result);
+        ar.Transfer(ref result);
     }
 }
 public class stUserRequestGuestCountCmd : stLogonUserCmd
@@ -195,7 +195,7 @@ public class stUserReturnGuestCountCmd : stLogonUserCmd
     }
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref count);
+        ar.Transfer(ref count);
     }
 }
 
@@ -210,7 +210,7 @@ public class stUserSyncSystemTimeCmd : stLogonUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref time);
+        ar.Transfer(ref time);
     }
 }
 
@@ -299,13 +299,13 @@ public class stUserReturnPvPmatchEnemyCmd : stPvPUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(pvpData);
-        ar.DoSomething(ref pvpRank);
-        ar.DoSomething(ref winCount);
-        ar.DoSomething(ref pvpBattleCount);
-        ar.DoSomething(ref pvpDayCount);
-        ar.DoSomething(ref pvpCoolTime);
-        ar.DoSomething(ref pvpEndTime);
+        ar.Transfer(pvpData);
+        ar.Transfer(ref pvpRank);
+        ar.Transfer(ref winCount);
+        ar.Transfer(ref pvpBattleCount);
+        ar.Transfer(ref pvpDayCount);
+        ar.Transfer(ref pvpCoolTime);
+        ar.Transfer(ref pvpEndTime);
 
     }
 }
@@ -335,7 +335,7 @@ public class stUserReturnPvpTop10InfoCmd : stPvPUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(pvpTop10Data);
+        ar.Transfer(pvpTop10Data);
     }
 }
 
@@ -354,11 +354,11 @@ public class PvPData : Serializable
 
     public void Serialize(Archive ar)
     {
-        ar.DoSomething(ref rank);
-        ar.DoSomething(ref head);
-        ar.DoSomething(ref name, 32);
-        ar.DoSomething(ref winCount);
-        ar.DoSomething(ref battleCount);
+        ar.Transfer(ref rank);
+        ar.Transfer(ref head);
+        ar.Transfer(ref name, 32);
+        ar.Transfer(ref winCount);
+        ar.Transfer(ref battleCount);
     }
 }
 
@@ -415,14 +415,14 @@ public class stUserRefreshTaskListCmd : stTaskUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref dwSize);
+        ar.Transfer(ref dwSize);
         if(dwSize > 0)
         {
             List<TaskInfo> items = new List<TaskInfo>();
             for (uint i = 0; i < dwSize; i++)
             {
                 TaskInfo item = new TaskInfo();
-                ar.DoSomething(item);
+                ar.Transfer(item);
                 items.Add(item);
             }
             data = items.ToArray();
@@ -486,20 +486,20 @@ public class stUserReturnYqdqInfoCmd : stYQDQUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref layer);
-        ar.DoSomething(ref fightCamp);
-        ar.DoSomething(ref weiValue);
-        ar.DoSomething(ref shuValue);
-        ar.DoSomething(ref wuValue);
-        ar.DoSomething(ref qunValue);
-        ar.DoSomething(ref refreshYqdq);
-        ar.DoSomething(ref resetYqdq);
+        ar.Transfer(ref layer);
+        ar.Transfer(ref fightCamp);
+        ar.Transfer(ref weiValue);
+        ar.Transfer(ref shuValue);
+        ar.Transfer(ref wuValue);
+        ar.Transfer(ref qunValue);
+        ar.Transfer(ref refreshYqdq);
+        ar.Transfer(ref resetYqdq);
         for (int i = 0; i < ck.Length; i++)
         {
-            ar.DoSomething(ref ck[i]);
+            ar.Transfer(ref ck[i]);
         }
-        ar.DoSomething(ref yqdqFailCount);
-        ar.DoSomething(ref yqdqBuyCount);
+        ar.Transfer(ref yqdqFailCount);
+        ar.Transfer(ref yqdqBuyCount);
     }
 }
 
@@ -540,11 +540,11 @@ public class stUserYqdqCkCmd : stYQDQUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref dwSize);
+        ar.Transfer(ref dwSize);
         Array.Resize(ref data, (int)dwSize);
         for (int i = 0; i < data.Length; i++)
         {
-            ar.DoSomething(ref data[i]);
+            ar.Transfer(ref data[i]);
         }
     }
 }
@@ -573,7 +573,7 @@ public class stUserExchangeYqdqShopCmd : stYQDQUserCmd
 
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref id);
+        ar.Transfer(ref id);
     }
 }
 

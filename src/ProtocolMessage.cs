@@ -35,8 +35,8 @@ public class ProtocolMessage : System.EventArgs, ProtocolMessageBase, Serializab
 	/// Serialize covers only the body that follows the header.
 	/// </summary>
 	public virtual void Serialize(Archive ar) {
-		ar.DoSomething(ref messageId);
-		ar.DoSomething(ref subId);
+		ar.Transfer(ref messageId);
+		ar.Transfer(ref subId);
 	}	
 };
 
@@ -97,14 +97,14 @@ public class stUserReturnCardDataCmd : stBattleUserCmd {
 	/// that order.
 	/// </summary>
 	public override void Serialize(Archive ar) {
-		ar.DoSomething(ref awayHeroHp);
-        ar.DoSomething(ref homeHeroHp);
-		ar.DoSomething<Card>(awayCard);
-        ar.DoSomething<Card>(homeCard);
-		ar.DoSomething<BattleMagic>(awayMagic);
-        ar.DoSomething<BattleMagic>(homeMagic);
-		ar.DoSomething (ref enemyHead);
-		ar.DoSomething (ref enemyLevel);
+		ar.Transfer(ref awayHeroHp);
+        ar.Transfer(ref homeHeroHp);
+		ar.Transfer<Card>(awayCard);
+        ar.Transfer<Card>(homeCard);
+		ar.Transfer<BattleMagic>(awayMagic);
+        ar.Transfer<BattleMagic>(homeMagic);
+		ar.Transfer (ref enemyHead);
+		ar.Transfer (ref enemyLevel);
     }
 };
 
@@ -116,7 +116,7 @@ public class stUserRequestBattleCmd : stBattleUserCmd {
 	}
 
 	public override void Serialize(Archive ar) {
-		ar.DoSomething(ref MapID);
+		ar.Transfer(ref MapID);
 	}
 }
 
@@ -156,45 +156,45 @@ public class stUserReturnAutoBattleCmd : stBattleUserCmd {
 	/// (1+1+4+1) * 2 + (1+1) = 16.
 	/// </summary>
 	public override void Serialize(Archive ar) {
-		ar.DoSomething(ref dwSize);
+		ar.Transfer(ref dwSize);
 
 		// Stops once the counted bytes reach dwSize. If dwSize is 0, nothing beyond the size is
 		// read and data stays unset.
 		while (lenght < dwSize){
-			ar.DoSomething(ref BYTE);			//最外面的大类型
+			ar.Transfer(ref BYTE);			//最外面的大类型
 			data += BYTE.ToString ();
 			lenght += 1;
-			ar.DoSomething(ref Str);
+			ar.Transfer(ref Str);
 			data += Str.ToString ();
 			lenght += 1;
 			// The type byte read above is reused as the switch key before being overwritten inside
 			// the case.
 			switch(BYTE) {
 			case 1:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 2:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
@@ -202,400 +202,400 @@ public class stUserReturnAutoBattleCmd : stBattleUserCmd {
 			case 3:
 				break;
 			case 4:	//起始BUFF
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 5:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 6:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 
 				// A variable-length list of byte entries follows, ended when the separator read is
 				// "|".
 				while(Str != "|") {
-					ar.DoSomething(ref BYTE);
+					ar.Transfer(ref BYTE);
 					data += BYTE.ToString ();
 					lenght += 1;
-					ar.DoSomething(ref Str);
+					ar.Transfer(ref Str);
 					data += Str.ToString ();
 					lenght += 1;
 				}
 				break;
 			case 7:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 
 				// A variable list of byte-plus-dword pairs follows, ended by a "|" separator.
 				while(Str != "|") {
-					ar.DoSomething(ref BYTE);
+					ar.Transfer(ref BYTE);
 					data += BYTE.ToString ();
 					lenght += 1;
-					ar.DoSomething(ref Str);
+					ar.Transfer(ref Str);
 					data += Str.ToString ();
 					lenght += 1;
-					ar.DoSomething(ref DWORD);
+					ar.Transfer(ref DWORD);
 					data += DWORD.ToString ();
 					lenght += 4;
-					ar.DoSomething(ref Str);
+					ar.Transfer(ref Str);
 					data += Str.ToString ();
 					lenght += 1;
 				}
 				break;
 			case 8:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 9:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 10:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 11:
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 12:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 13:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 14:
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 15:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 16:
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 17:
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 18:
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 
@@ -603,111 +603,111 @@ public class stUserReturnAutoBattleCmd : stBattleUserCmd {
 			case 19:
                 break;
 			case 20:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 21:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				break;
 			case 22:
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref BYTE);
+				ar.Transfer(ref BYTE);
 				data += BYTE.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
-				ar.DoSomething(ref DWORD);
+				ar.Transfer(ref DWORD);
 				data += DWORD.ToString ();
 				lenght += 4;
-				ar.DoSomething(ref Str);
+				ar.Transfer(ref Str);
 				data += Str.ToString ();
 				lenght += 1;
 				// Two lists of dword pairs follow: the first ends at a ";" separator, the second
 				// at "|". If the last fixed separator is already ";", the first list is skipped.
 				while(Str != ";") {
-					ar.DoSomething(ref DWORD);
+					ar.Transfer(ref DWORD);
 					data += DWORD.ToString ();
 					lenght += 4;
-					ar.DoSomething(ref Str);
+					ar.Transfer(ref Str);
 					data += Str.ToString ();
 					lenght += 1;
-					ar.DoSomething(ref DWORD);
+					ar.Transfer(ref DWORD);
 					data += DWORD.ToString ();
 					lenght += 4;
-					ar.DoSomething(ref Str);
+					ar.Transfer(ref Str);
 					data += Str.ToString ();
 					lenght += 1;
 				}				
 				// Runs until the separator is "|". If the previous loop ended on ";", at least one
 				// pair is read here.
 				while(Str != "|") {
-					ar.DoSomething(ref DWORD);
+					ar.Transfer(ref DWORD);
 					data += DWORD.ToString ();
 					lenght += 4;
-					ar.DoSomething(ref Str);
+					ar.Transfer(ref Str);
 					data += Str.ToString ();
 					lenght += 1;
-					ar.DoSomething(ref DWORD);
+					ar.Transfer(ref DWORD);
 					data += DWORD.ToString ();
 					lenght += 4;
-					ar.DoSomething(ref Str);
+					ar.Transfer(ref Str);
 					data += Str.ToString ();
 					lenght += 1;
 				}
@@ -730,7 +730,7 @@ public class stUserRequestPvPBattleCmd : stBattleUserCmd {
 	}
 	
 	public override void Serialize(Archive ar) {
-		ar.DoSomething(ref rank);
+		ar.Transfer(ref rank);
 	}
 }
 
@@ -745,7 +745,7 @@ public class stUserManualCardHandToBattleCmd : stBattleUserCmd {
 	}
 	
 	public override void Serialize(Archive ar) {
-		ar.DoSomething(ref pos);
+		ar.Transfer(ref pos);
 	}
 }
 
@@ -761,8 +761,8 @@ public class stUserManualCardBattleToHandCmd : stBattleUserCmd {
 	/// Battle slot first, then hand slot; the server reads them in this order.
 	/// </summary>
 	public override void Serialize(Archive ar) {
-		ar.DoSomething(ref battlePos);
-        ar.DoSomething(ref handPos);
+		ar.Transfer(ref battlePos);
+        ar.Transfer(ref handPos);
 	}
 }
 
@@ -799,9 +799,9 @@ public class stUserCleanMapCmd: stBattleUserCmd {
 	}
 
 	public override void Serialize(Archive ar) {
-		ar.DoSomething(ref mapID);
-		ar.DoSomething(ref cleanCount);
-		ar.DoSomething(ref isStart);
+		ar.Transfer(ref mapID);
+		ar.Transfer(ref cleanCount);
+		ar.Transfer(ref isStart);
 	}
 }
 
@@ -826,7 +826,7 @@ public class stUserReturnCleanMapEndTimeCmd: stBattleUserCmd {
 	}
 
 	public override void Serialize(Archive ar) {
-		ar.DoSomething(ref time);
+		ar.Transfer(ref time);
 	}
 }
 
@@ -855,35 +855,35 @@ public class stUserReturnCleanMapRewardCmd: stBattleUserCmd {
 	/// After that come six dword/separator pairs.
 	/// </summary>
 	public override void Serialize(Archive ar) {
-		ar.DoSomething(ref DWORD);
-		ar.DoSomething(ref DWORD);
+		ar.Transfer(ref DWORD);
+		ar.Transfer(ref DWORD);
 		data += DWORD.ToString ();
-		ar.DoSomething(ref Str);
+		ar.Transfer(ref Str);
 		data += Str.ToString ();
 
-		ar.DoSomething(ref DWORD);
+		ar.Transfer(ref DWORD);
 		data += DWORD.ToString ();
-		ar.DoSomething(ref Str);
+		ar.Transfer(ref Str);
 		data += Str.ToString ();
 
-		ar.DoSomething(ref DWORD);
+		ar.Transfer(ref DWORD);
 		data += DWORD.ToString ();
-		ar.DoSomething(ref Str);
+		ar.Transfer(ref Str);
 		data += Str.ToString ();
 
-		ar.DoSomething(ref DWORD);
+		ar.Transfer(ref DWORD);
 		data += DWORD.ToString ();
-		ar.DoSomething(ref Str);
+		ar.Transfer(ref Str);
 		data += Str.ToString ();
 
-		ar.DoSomething(ref DWORD);
+		ar.Transfer(ref DWORD);
 		data += DWORD.ToString ();
-		ar.DoSomething(ref Str);
+		ar.Transfer(ref Str);
 		data += Str.ToString ();
 
-		ar.DoSomething(ref DWORD);
+		ar.Transfer(ref DWORD);
 		data += DWORD.ToString ();
-		ar.DoSomething(ref Str);
+		ar.Transfer(ref Str);
 	}
 }
 

@@ -15,10 +15,10 @@ public class TaskInfo : Serializable
 	/// </summary>
 	public void Serialize(Archive ar)
 	{
-		ar.DoSomething(ref taskID);
-		ar.DoSomething(ref tasktype);
-		ar.DoSomething(ref taskstate);
-		ar.DoSomething(ref rewardid);
-		ar.DoSomething(ref rewardtype);
+		ar.Transfer(ref taskID);
+		ar.Transfer(ref tasktype);
+		ar.Transfer(ref taskstate);
+		ar.Transfer(ref rewardid);
+		ar.Transfer(ref rewardtype);
 	}
 };

@@ -11,9 +11,9 @@ class LoginReply : stUserReturnLoginCmd
     public override void Serialize(Archive ar)
     {
         byte value = (byte)result;
-        ar.DoSomething(ref value);
-        ar.DoSomething(ref id);
-        ar.DoSomething(ref isGuest);
+        ar.Transfer(ref value);
+        ar.Transfer(ref id);
+        ar.Transfer(ref isGuest);
     }
 }
 
@@ -22,9 +22,9 @@ class IsCharacterReply : stUserReturnIsCharacterCmd
     public override void Serialize(Archive ar)
     {
         byte value = (byte)result;
-        ar.DoSomething(ref value);
-        ar.DoSomething(player);
-        ar.DoSomething(ref serverid);
+        ar.Transfer(ref value);
+        ar.Transfer(player);
+        ar.Transfer(ref serverid);
     }
 }
 
@@ -33,7 +33,7 @@ class CreateCharacterReply : stUserReturnCreateCharacterCmd
     public override void Serialize(Archive ar)
     {
         byte value = (byte)result;
-        ar.DoSomething(ref value);
+        ar.Transfer(ref value);
     }
 }
 
@@ -41,8 +41,8 @@ class AddFriendReply : stUserReturnAddFriendCmd
 {
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(finfo);
-        ar.DoSomething(ref result);
+        ar.Transfer(finfo);
+        ar.Transfer(ref result);
     }
 }
 
@@ -51,8 +51,8 @@ class FriendListReply : stUserReturnFriendListCmd
     public override void Serialize(Archive ar)
     {
         uint size = (uint)data.Length;
-        ar.DoSomething(ref size);
-        ar.DoSomething(data);
+        ar.Transfer(ref size);
+        ar.Transfer(data);
     }
 }
 
@@ -61,8 +61,8 @@ class InviteListReply : stUserReturnAddInviteListCmd
     public override void Serialize(Archive ar)
     {
         dwSize = (uint)data.Length;
-        ar.DoSomething(ref dwSize);
-        ar.DoSomething(data);
+        ar.Transfer(ref dwSize);
+        ar.Transfer(data);
     }
 }
 
@@ -71,8 +71,8 @@ class ItemInfoReply : stUserReturnItemInfoCmd
     public override void Serialize(Archive ar)
     {
         dwSize = (uint)data.Length;
-        ar.DoSomething(ref dwSize);
-        ar.DoSomething(data);
+        ar.Transfer(ref dwSize);
+        ar.Transfer(data);
     }
 }
 
@@ -81,8 +81,8 @@ class TaskListReply : stUserRefreshTaskListCmd
     public override void Serialize(Archive ar)
     {
         dwSize = (uint)data.Length;
-        ar.DoSomething(ref dwSize);
-        ar.DoSomething(data);
+        ar.Transfer(ref dwSize);
+        ar.Transfer(data);
     }
 }
 
@@ -107,7 +107,7 @@ class BattleReportReply : stUserReturnAutoBattleCmd
         uint size = 0;
         foreach (bool dword in Sizes(values))
             size += dword ? 5u : 2u;
-        ar.DoSomething(ref size);
+        ar.Transfer(ref size);
         int i = 0;
         foreach (bool dword in Sizes(values))
         {
@@ -115,14 +115,14 @@ class BattleReportReply : stUserReturnAutoBattleCmd
             if (dword)
             {
                 uint value = uint.Parse(values[i].Groups[1].Value);
-                ar.DoSomething(ref value);
+                ar.Transfer(ref value);
             }
             else
             {
                 byte value = byte.Parse(values[i].Groups[1].Value);
-                ar.DoSomething(ref value);
+                ar.Transfer(ref value);
             }
-            ar.DoSomething(ref separator);
+            ar.Transfer(ref separator);
             i++;
         }
     }
@@ -161,11 +161,11 @@ class CleanMapRewardReply : stUserReturnCleanMapRewardCmd
     {
         uint[] values = { 0, exp, gold, 0, 0, 0, 0 };
         string separator = ";";
-        ar.DoSomething(ref values[0]);
+        ar.Transfer(ref values[0]);
         for (int i = 1; i < values.Length; i++)
         {
-            ar.DoSomething(ref values[i]);
-            ar.DoSomething(ref separator);
+            ar.Transfer(ref values[i]);
+            ar.Transfer(ref separator);
         }
     }
 }
@@ -174,7 +174,7 @@ class RewardBoxReply : stUserReturnRewardBoxCmd
 {
     public override void Serialize(Archive ar)
     {
-        ar.DoSomething(ref dwSize);
-        ar.DoSomething(data);
+        ar.Transfer(ref dwSize);
+        ar.Transfer(data);
     }
 }

@@ -30,13 +30,13 @@ public class ReplyArchive : Archive
             message.Serialize(body);
             int size = body.GetSize() + 6;
             OArchive head = new OArchive(buffer, used);
-            head.DoSomething(ref size);
-            head.DoSomething(ref message.messageId);
-            head.DoSomething(ref message.subId);
+            head.Transfer(ref size);
+            head.Transfer(ref message.messageId);
+            head.Transfer(ref message.subId);
             used += size;
         }
         int chunkSize = used - 4;
-        new OArchive(buffer, 0).DoSomething(ref chunkSize);
+        new OArchive(buffer, 0).Transfer(ref chunkSize);
         byte[] chunk = new byte[used];
         Array.Copy(buffer, chunk, used);
         return chunk;
@@ -52,41 +52,41 @@ public class ReplyArchive : Archive
     public bool IsReceiving() { return true; }
     public int GetBuffPos() { return m_Out.GetBuffPos(); }
 
-    public void DoSomething(Serializable t) { t.Serialize(this); }
-    public void DoSomething<T>(List<T> t) { m_Out.DoSomething(t); }
-    public void DoSomething<T>(HashSet<T> t) { m_Out.DoSomething(t); }
+    public void Transfer(Serializable t) { t.Serialize(this); }
+    public void Transfer<T>(List<T> t) { m_Out.Transfer(t); }
+    public void Transfer<T>(HashSet<T> t) { m_Out.Transfer(t); }
 
     /// <summary>
     /// Nested records come back through this archive, so their strings get their lengths too.
     /// </summary>
-    public void DoSomething<T>(T[] t)
+    public void Transfer<T>(T[] t)
     {
         if (!typeof(Serializable).IsAssignableFrom(typeof(T)))
         {
-            m_Out.DoSomething(t);
+            m_Out.Transfer(t);
             return;
         }
-        foreach (T i in t) DoSomething((Serializable)i);
+        foreach (T i in t) Transfer((Serializable)i);
     }
 
-    public void DoSomething(ref byte t) { m_Out.DoSomething(ref t); }
-    public void DoSomething(ref sbyte t) { m_Out.DoSomething(ref t); }
-    public void DoSomething(ref short t) { m_Out.DoSomething(ref t); }
-    public void DoSomething(ref ushort t) { m_Out.DoSomething(ref t); }
-    public void DoSomething(ref int t) { m_Out.DoSomething(ref t); }
-    public void DoSomething(ref uint t) { m_Out.DoSomething(ref t); }
-    public void DoSomething(ref long t) { m_Out.DoSomething(ref t); }
-    public void DoSomething(ref ulong t) { m_Out.DoSomething(ref t); }
-    public void DoSomething(ref float t) { m_Out.DoSomething(ref t); }
-    public void DoSomething(ref double t) { m_Out.DoSomething(ref t); }
-    public void DoSomething(ref bool t) { m_Out.DoSomething(ref t); }
+    public void Transfer(ref byte t) { m_Out.Transfer(ref t); }
+    public void Transfer(ref sbyte t) { m_Out.Transfer(ref t); }
+    public void Transfer(ref short t) { m_Out.Transfer(ref t); }
+    public void Transfer(ref ushort t) { m_Out.Transfer(ref t); }
+    public void Transfer(ref int t) { m_Out.Transfer(ref t); }
+    public void Transfer(ref uint t) { m_Out.Transfer(ref t); }
+    public void Transfer(ref long t) { m_Out.Transfer(ref t); }
+    public void Transfer(ref ulong t) { m_Out.Transfer(ref t); }
+    public void Transfer(ref float t) { m_Out.Transfer(ref t); }
+    public void Transfer(ref double t) { m_Out.Transfer(ref t); }
+    public void Transfer(ref bool t) { m_Out.Transfer(ref t); }
 
-    public void DoSomething(ref string t, int max)
+    public void Transfer(ref string t, int max)
     {
         int length = Math.Min(Encoding.UTF8.GetByteCount(t), max);
-        m_Out.DoSomething(ref length);
-        m_Out.DoSomething(ref t, max);
+        m_Out.Transfer(ref length);
+        m_Out.Transfer(ref t, max);
     }
 
-    public void DoSomething(ref string t) { m_Out.DoSomething(ref t); }
+    public void Transfer(ref string t) { m_Out.Transfer(ref t); }
 }

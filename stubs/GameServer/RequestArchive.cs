@@ -26,24 +26,24 @@ public class RequestArchive : Archive
     public bool IsReceiving() { return false; }
     public int GetBuffPos() { return m_In.GetBuffPos(); }
 
-    public void DoSomething(Serializable t) { t.Serialize(this); }
-    public void DoSomething<T>(List<T> t) { m_In.DoSomething(t); }
-    public void DoSomething<T>(HashSet<T> t) { m_In.DoSomething(t); }
-    public void DoSomething<T>(T[] t) { m_In.DoSomething(t); }
+    public void Transfer(Serializable t) { t.Serialize(this); }
+    public void Transfer<T>(List<T> t) { m_In.Transfer(t); }
+    public void Transfer<T>(HashSet<T> t) { m_In.Transfer(t); }
+    public void Transfer<T>(T[] t) { m_In.Transfer(t); }
 
-    public void DoSomething(ref byte t) { m_In.DoSomething(ref t); }
-    public void DoSomething(ref sbyte t) { m_In.DoSomething(ref t); }
-    public void DoSomething(ref short t) { m_In.DoSomething(ref t); }
-    public void DoSomething(ref ushort t) { m_In.DoSomething(ref t); }
-    public void DoSomething(ref int t) { m_In.DoSomething(ref t); }
-    public void DoSomething(ref uint t) { m_In.DoSomething(ref t); }
-    public void DoSomething(ref long t) { m_In.DoSomething(ref t); }
-    public void DoSomething(ref ulong t) { m_In.DoSomething(ref t); }
-    public void DoSomething(ref float t) { m_In.DoSomething(ref t); }
-    public void DoSomething(ref double t) { m_In.DoSomething(ref t); }
-    public void DoSomething(ref bool t) { m_In.DoSomething(ref t); }
+    public void Transfer(ref byte t) { m_In.Transfer(ref t); }
+    public void Transfer(ref sbyte t) { m_In.Transfer(ref t); }
+    public void Transfer(ref short t) { m_In.Transfer(ref t); }
+    public void Transfer(ref ushort t) { m_In.Transfer(ref t); }
+    public void Transfer(ref int t) { m_In.Transfer(ref t); }
+    public void Transfer(ref uint t) { m_In.Transfer(ref t); }
+    public void Transfer(ref long t) { m_In.Transfer(ref t); }
+    public void Transfer(ref ulong t) { m_In.Transfer(ref t); }
+    public void Transfer(ref float t) { m_In.Transfer(ref t); }
+    public void Transfer(ref double t) { m_In.Transfer(ref t); }
+    public void Transfer(ref bool t) { m_In.Transfer(ref t); }
 
-    public void DoSomething(ref string t, int max)
+    public void Transfer(ref string t, int max)
     {
         byte[] buffer = m_In.Buffer;
         int start = m_In.BufferPosition;
@@ -54,5 +54,5 @@ public class RequestArchive : Archive
         m_In.BufferPosition = start + max;
     }
 
-    public void DoSomething(ref string t) { m_In.DoSomething(ref t); }
+    public void Transfer(ref string t) { m_In.Transfer(ref t); }
 }
