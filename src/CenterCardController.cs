@@ -89,7 +89,7 @@ public class CenterCardController : MonoBehaviour
             int hpStep = (int)(ChangeTimer * (float)HpChangeTo);
             if (hpStep == 0)
                 hpStep = Math.Sign(HpChangeTo);
-            CardHP.text = ((int)(int.Parse(CardHP.text) + hpStep)).ToString();
+            CardHP.text = (int.Parse(CardHP.text) + hpStep).ToString();
             // Stops once the label passes the target and snaps it to the exact value; only then is
             // HpChangeEnd reported.
             if ((HpChangeTo > 0 && int.Parse(CardHP.text) >= CardNowHp) || (HpChangeTo < 0 && int.Parse(CardHP.text) <= CardNowHp))
@@ -109,7 +109,7 @@ public class CenterCardController : MonoBehaviour
             int attStep = (int)(ChangeTimer * (float)AttChangeTo);
             if (attStep == 0)
                 attStep = Math.Sign(AttChangeTo);
-            CardAT.text = ((int)(int.Parse(CardAT.text) + attStep)).ToString();
+            CardAT.text = (int.Parse(CardAT.text) + attStep).ToString();
             if ((AttChangeTo > 0 && int.Parse(CardAT.text) >= CardNowAtt) || (AttChangeTo < 0 && int.Parse(CardAT.text) <= CardNowAtt))
             {
                 CardAT.text = CardNowAtt.ToString();
