@@ -195,10 +195,6 @@ public class GameServer
             ((stUserUpdateCardLevelCmd)request).mCardUID = new uint[(body - 4) / 4];
         if (request is stUserUpdateMagicLevelCmd)
             ((stUserUpdateMagicLevelCmd)request).mMagicUID = new uint[(body - 4) / 4];
-        if (request is stUserSellCardCmd)
-            ((stUserSellCardCmd)request).uID = new uint[(body - 5) / 4];
-        if (request is stUserYqdqCkCmd)
-            ((stUserYqdqCkCmd)request).data = new uint[(body - 4) / 4];
         request.Serialize(new RequestArchive(message, 2));
         lock (m_Received)
             m_Received.Add(request);
