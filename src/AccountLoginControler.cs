@@ -35,13 +35,13 @@ public class AccountLoginControler : LoginControlerBase
 	void Start () {
         SetSelectedServer();
 
-        // Fields are filled only when both the user name and password are saved; one alone is
-        // ignored.
+        // Fields are filled only when the user name is saved and this run holds the password; one
+        // alone is ignored.
         if (PlayerPrefs.HasKey(PlayerPrefsKey.UserName.ToString()) &&
-            PlayerPrefs.HasKey(PlayerPrefsKey.PassWork.ToString()))
+            NetworkManager.Instance.PassWork != null)
         {
             Account = PlayerPrefs.GetString(PlayerPrefsKey.UserName.ToString());
-            Password = PlayerPrefs.GetString(PlayerPrefsKey.PassWork.ToString());
+            Password = NetworkManager.Instance.PassWork;
         }
 	}
 	

@@ -9,6 +9,10 @@ using System.Text;
 public class NetworkManager : NetworkClientListener
 {
     public float m_heartbeatTime;
+    /// <summary>
+    /// The account login's password, kept in memory for this run's reconnect and never saved.
+    /// </summary>
+    public string PassWork;
 
 
     private NetworkClient m_Client;
@@ -76,11 +80,11 @@ public class NetworkManager : NetworkClientListener
             if (this.NetworkClient.isConnect())
             {
                 if (PlayerPrefs.HasKey(PlayerPrefsKey.UserName.ToString()) &&
-                    PlayerPrefs.HasKey(PlayerPrefsKey.PassWork.ToString())
+                    this.PassWork != null
                     && main.Instance.LoseConnectType == 0)
                 {
                     this.AccoutLogin(PlayerPrefs.GetString(PlayerPrefsKey.UserName.ToString()),
-                        PlayerPrefs.GetString(PlayerPrefsKey.PassWork.ToString()),false);
+                        this.PassWork,false);
                 }
                 else
                 {

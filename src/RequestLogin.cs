@@ -32,6 +32,6 @@ public class RequestLogin : MonoBehaviour
         main.Instance.LoadingCircle(true);
         NetworkManager.Instance.AccoutLogin(loginname, passwork,false);
         PlayerPrefs.SetString(PlayerPrefsKey.UserName.ToString(), loginname);
-        PlayerPrefs.SetString(PlayerPrefsKey.PassWork.ToString(), passwork);
+        NetworkManager.Instance.PassWork = passwork;
     }
 }

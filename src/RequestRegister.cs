@@ -48,6 +48,6 @@ public class RequestRegister : MonoBehaviour
         NetworkManager.Instance.Send(cmd);
         main.Instance.LoadingCircle(true);
         PlayerPrefs.SetString(PlayerPrefsKey.UserName.ToString(), logincount);
-        PlayerPrefs.SetString(PlayerPrefsKey.PassWork.ToString(), passwork1);
+        NetworkManager.Instance.PassWork = passwork1;
     }
 }

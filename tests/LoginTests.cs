@@ -82,6 +82,7 @@ public class LoginTests
         Commands.Click("Login/AccountLogin/Login");
         game.StepUntil(() => LoginMain.Instance.GameActController.gameObject.activeSelf);
         Assert.Equal("Ann", main.Instance.playInfo.name);
+        Assert.False(PlayerPrefs.HasKey(PlayerPrefsKey.PassWork.ToString()));
         Assert.Equal(new string[] { "Title1", "Title2" }, LoginMain.Instance.GameActController.DargPanel.GetComponentsInChildren<UILabel>().Select(l => l.text));
     }
 
