@@ -110,6 +110,7 @@ public class LoginTests
         game.StepUntil(() => LoginMain.Instance.CreateCharacterControler.gameObject.activeSelf);
         stUserRequestLoginCmd login = game.Server.Received.OfType<stUserRequestLoginCmd>().Last();
         Assert.Equal(new object[] { "bob", "secret1" }, new object[] { login.name, login.password });
+        Assert.False(PlayerPrefs.HasKey(PlayerPrefsKey.PassWork.ToString()));
 
         Register("bob", "secret2");
         UILabel tip = LoginMain.Instance.RegisteredControler.transform.FindChild("CountTip").GetComponent<UILabel>();
